@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RMXVFX_CurveColorFade : MonoBehaviour 
+{
+	
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,10 @@
+public enum BELREBEX_AntiAliasMode{
+  QUAD_PIXEL,
+  DOUBLE_PIXEL,
+  QUAD_DOUBLE_PIXEL,
+  RECT_PIXEL,
+  NONE,
+  TWO_AA,
+  FOUR_AA,
+  EIGHT_AA
+}

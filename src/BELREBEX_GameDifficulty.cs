@@ -1,0 +1,8 @@
+public enum BELREBEX_GameDifficulty{
+  VERY_EASY,
+  EASY,
+  NORMAL,
+  HARD,
+  VERY_HARD,
+  INSANE
+}

@@ -1,0 +1,8 @@
+public enum SQ_DietType{
+  NONE,
+  OMNIVORE,
+  CARNIVORE,
+  HERBIVORE,
+  INSECTIVORE,
+  DEADLY
+}

@@ -1,0 +1,5 @@
+public enum SQ_Emote{
+  NORMAL,
+  HAPPY,
+  DEAD
+}

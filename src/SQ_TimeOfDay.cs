@@ -1,0 +1,6 @@
+public enum SQ_TimeOfDay{
+  MORNING,
+  AFTERNOON,
+  EVENING,
+  NIGHT
+}

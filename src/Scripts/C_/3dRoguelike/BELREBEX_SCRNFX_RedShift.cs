@@ -1,0 +1,89 @@
+using UnityEngine;
+
+[RequireComponent (typeof(Camera))]
+[AddComponentMenu ("BELREBEX Camera FX/Screen Red Shift")]
+public class BELREBEX_SCRNFX_RedShift : MonoBehaviour  {
+
+	public	Shader 	shader;
+
+	private Material 	m_Material;
+
+	private	Vector2 		m_offset;
+	public	Vector2 		offset = new Vector2(0.2f, 0.2f);
+	
+	protected Material material {
+		get
+		{
+			if (m_Material == null)
+			{
+				m_Material = new Material(shader);		
+				m_Material.hideFlags = HideFlags.HideAndDontSave;
+			}		
+			return m_Material;
+		}
+	}	
+	
+	protected void OnDisable() {
+		if( m_Material ) {
+			DestroyImmediate( m_Material );
+		}
+	}
+	
+	
+	void Awake ()
+	{		
+		shader = Shader.Find("BELREBEX/Screen/SCRN_Red_Shift");
+	}	
+
+	void Start ()
+	{
+		if(!SystemInfo.supportsImageEffects) 
+		{
+			enabled = false;
+			return;
+		}
+		
+		if(!shader)
+		{			
+			Debug.Log("No shader assigned! Disabling Effect.");
+			enabled = false;
+		}
+		
+		if (!material.shader.isSupported)
+		{
+			enabled = false;
+		}
+		
+		if (!shader || !shader.isSupported)
+		{
+			enabled = false;
+		}
+			
+	}
+	
+	
+	void Update()
+	{
+
+	}	
+	
+	
+	// Called by the camera to apply the image effect
+	void OnRenderImage (RenderTexture source, RenderTexture destination)	
+	{			
+		RenderDistortion(material, source, destination);
+	}
+	
+	public void RenderDistortion (Material material, RenderTexture source, RenderTexture destination)
+	{
+
+			m_offset.x = offset.x * 0.0001f;
+			m_offset.y = offset.y * 0.0001f;
+
+			material.SetVector("_Offset", m_offset);		
+			
+			Graphics.Blit (source, destination, material);		
+	}
+	
+	
+}

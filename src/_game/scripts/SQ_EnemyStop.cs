@@ -1,0 +1,56 @@
+/*
+	For killing enemies upon contact - DON'T USE ON PLAYERS!
+*/
+using UnityEngine;
+
+public class SQ_EnemyStop : MonoBehaviour 
+{
+	void Start () {
+	
+	}
+	
+	
+	void Update () {
+	
+	}
+	
+	//if the trigger collider hits anything, if it is an enemy, kill it
+	public void OnTriggerEnter(Collider other)
+	{
+		SQ_Enemy enemyTemp			= null;
+		
+		if(other != null)
+		{
+			enemyTemp				= other.gameObject.GetComponent<SQ_Enemy>();
+			
+			if(enemyTemp != null)
+			{
+				if(!enemyTemp.isDead)
+				{
+					enemyTemp.Kill();
+					enemyTemp.parentSpawner.ResetLastSpawn();
+				}
+			}
+		}
+	}
+
+	//if the trigger collider hits anything, if it is an enemy, kill it
+	public void OnCollisionEnter(Collision other)
+	{
+		SQ_Enemy enemyTemp			= null;
+		
+		if(other != null)
+		{
+			enemyTemp				= other.gameObject.GetComponent<SQ_Enemy>();
+			
+			if(enemyTemp != null)
+			{
+				if(!enemyTemp.isDead)
+				{
+					enemyTemp.Kill();
+					enemyTemp.parentSpawner.ResetLastSpawn();
+				}
+			}
+		}
+	}
+}
