@@ -10,6 +10,14 @@ public enum RMXGUIButtonStates
 	Hidden = 5					// btnState_HIDDEN
 }
 
+public enum RMXGUIButtonEventState
+{
+	Up = 0,						// handed to the button callbacks by SetBtnUp/Down/Over
+	Enabled = 1,				// SetEnabledUp
+	Hidden = 2,					// SetDisableHidden
+	Disabled = 3				// SetBtnDisabled
+}
+
 public enum RMXGUI_ControlMode
 {
 	TOUCH,

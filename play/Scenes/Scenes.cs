@@ -1,0 +1,8 @@
+using UnityEngine;
+
+// The scenes the start can load, by name.
+public static partial class Scenes
+{
+	public static void Register() {
+	}
+}
