@@ -4,5 +4,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	public static void Register() {
+		Engine.RegisterScene("sqrl_game", Game);
+		Engine.RegisterScene("BELREBEX_GamepadTest", GamepadTest);
 	}
 }

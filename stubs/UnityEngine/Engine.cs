@@ -19,6 +19,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
 		static string s_PendingScene;
 		static bool s_Loading;
+		static readonly Dictionary<Type, int> s_ExecutionOrder = new Dictionary<Type, int>();
 		static float s_FixedAccumulator;
 
 		internal static IEnumerable<GameObject> Objects { get { return s_Objects.ToArray(); } }
@@ -73,6 +74,7 @@ namespace UnityEngine
 		public static void Reset() {
 			ClearScene();
 			s_Scenes.Clear();
+			s_ExecutionOrder.Clear();
 			sceneName = null;
 			quitRequested = false;
 			frameCount = 0;
@@ -208,9 +210,16 @@ namespace UnityEngine
 		internal static void Track(Component c) {
 			if (c is MonoBehaviour mb) {
 				mb.m_Messages = Messages.For(mb.GetType());
-				s_Behaviours.Add(mb);
+				int order = OrderOf(mb), at = s_Behaviours.Count;
+				while (at > 0 && OrderOf(s_Behaviours[at - 1]) > order) at--;
+				s_Behaviours.Insert(at, mb);
 			}
 		}
+
+		static int OrderOf(MonoBehaviour mb) { return s_ExecutionOrder.TryGetValue(mb.GetType(), out int o) ? o : 0; }
+
+		/// <summary>The project's script execution order: scripts of a later order get their messages after the others (default 0).</summary>
+		public static void SetExecutionOrder(Type script, int order) { s_ExecutionOrder[script] = order; }
 
 		// Brings the scripts under this object up to date with its state: Awake when it first becomes
 		// active in the scene, OnEnable/OnDisable as the script and its object turn on and off.

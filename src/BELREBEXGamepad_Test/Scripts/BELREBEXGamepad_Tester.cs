@@ -88,6 +88,13 @@ public class BELREBEXGamepad_Tester : MonoBehaviour {
 
 		if(isFIRETVGAMEPAD)
 			curLayout.Load_FIRETV_GAMEPAD_Layout();		
+
+		if(isXBOX)
+			curLayout.Load_XBOX_Layout();
+		if(isPS3)
+			curLayout.Load_PS3_Layout();
+		if(isPS4)
+			curLayout.Load_PS4_Layout();
 	}
 
 	public void GetButtons(string playerPrefix, BELREBEXGamepad_Test_Buttons plyrUI)

@@ -1,0 +1,190 @@
+using System.Collections.Generic;
+using UnityEngine;
+using static Build;
+
+// sqrl_game: the character prefabs, the level prefabs with their objective spawners, and the enemies,
+// kill zones, teleporters and pickup items of the first level.
+public static partial class Scenes
+{
+	// the species the character select offers, with the names of their prefabs and HUD icons
+	static readonly (SQ_CharType type, string name)[] Species = {
+		(SQ_CharType.SQUIRREL, "squirrel"), (SQ_CharType.RED_SQRL, "red_squirrel"), (SQ_CharType.FOX_SQRL, "fox_squirrel"),
+		(SQ_CharType.EASTERN_GREY_SQRL, "eastern_grey_squirrel"), (SQ_CharType.SOUTHERN_FLYING_SQRL, "southern_flying_squirrel"),
+		(SQ_CharType.CHIPMUNK, "chipmunk"), (SQ_CharType.PLUM, "plum"), (SQ_CharType.ALPACA, "alpaca"), (SQ_CharType.RANDOM, "random"),
+	};
+
+	// every sequence a player's atlas is asked to play
+	static readonly string[] PlayerSequences = {
+		"idle", "walk", "walk_attack_ranged", "walk_attack_ranged_boom", "run", "run_attack_ranged", "run_attack_ranged_boom", "slide",
+		"jump", "jump_in", "jump_mid", "jump_out", "jump_down", "jump_attack_ranged", "jump_attack_ranged_boom", "attack_ranged",
+		"attack_ranged_boom", "catch", "miss", "eat_bad", "dmg", "crouch_idle", "crouch_walk", "crouch_attack_ranged",
+		"crouch_attack_ranged_boom", "death", "dead", "sleep", "look",
+	};
+
+	static void Levels(SQ_MissionControl mission) {
+		foreach (var s in Species) {
+			hud.charData.availableCharTypes.Add(s.type);
+			hud.charData.charPrefabs.Add(CharPrefab(s.name));
+		}
+		mission.plyrDefaultPrefab = CharPrefab("default");
+
+		GameObject acorn = ObjectivePrefab("acorn", SQ_ObjectiveType.ACORN, SQ_DietType.OMNIVORE);
+		GameObject walnut = ObjectivePrefab("walnut", SQ_ObjectiveType.WALNUT, SQ_DietType.HERBIVORE);
+		GameObject grass = ObjectivePrefab("grass", SQ_ObjectiveType.GRASS, SQ_DietType.HERBIVORE);
+		GameObject poop = ObjectivePrefab("poop", SQ_ObjectiveType.POOP, SQ_DietType.DEADLY);
+
+		// level 0 ends by the clock and holds the enemy, kill zones, teleporters and pickups;
+		// level 1 ends at a score goal; level 2 spawns a random mix
+		SQ_Level l0 = Level(0, "Evergreen Forest 1", 30, false);
+		Spawner(l0, "SpawnerAcorn", -4f, acorn);
+		Spawner(l0, "SpawnerWalnut", 0f, walnut);
+		Spawner(l0, "SpawnerGrass", 4f, grass);
+		Hazards(l0);
+		SQ_Level l1 = Level(1, "Evergreen Forest 2", 60, true);
+		Spawner(l1, "SpawnerAcorn", -3f, acorn);
+		Spawner(l1, "SpawnerWalnut", 3f, walnut);
+		SQ_Level l2 = Level(2, "Evergreen Forest 3", 45, false);
+		Spawner(l2, "SpawnerMix", 0f, acorn, walnut, grass, poop);
+		mission.levelPrefabs = new List<GameObject> { l0.gameObject, l1.gameObject, l2.gameObject };
+	}
+
+	static GameObject CharPrefab(string name) {
+		GameObject root = Engine.Prefab("sq_plyr_" + name + "_pre");
+		SQ_Player_Sprite p = root.AddComponent<SQ_Player_Sprite>();
+		p.rb = root.AddComponent<Rigidbody>();
+		p.bc = root.AddComponent<BoxCollider>();
+		p.bc.center = new Vector3(0f, 0.5f, 0f);
+		p.audSrc = root.AddComponent<AudioSource>();
+		p.animGO = Quad("anim", root.transform, 0f, 0.5f).gameObject;
+		p.anim = p.animGO.AddComponent<RMXVFX_Atlas>();
+		p.anim.useMatInstance = true;
+		p.animGO.GetComponent<MeshRenderer>().sharedMaterial.mainTexture = Tex(name + "_atlas", 512);
+		AddSequences(p.anim, PlayerSequences, 2);
+		if (name.Contains("squirrel")) p.edibleTypes.Add(SQ_ObjectiveType.WALNUT);
+		return root;
+	}
+
+	// a food item: it falls from its spawner, lands and becomes a trigger the players eat from
+	static GameObject ObjectivePrefab(string name, SQ_ObjectiveType type, SQ_DietType diet) {
+		GameObject root = Engine.Prefab("sq_obj_" + name + "_pre");
+		root.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = name };
+		root.AddComponent<MeshRenderer>().sharedMaterial = Mat();
+		SQ_Objective o = root.AddComponent<SQ_Objective>();
+		o.objectiveType = type;
+		o.dietType = diet;
+		o.bc = root.AddComponent<BoxCollider>();
+		o.bc.size = new Vector3(0.6f, 0.6f, 1f);
+		o.rb = root.AddComponent<Rigidbody>();
+		o.audFXClip = Clip("sq_obj_" + name + "_snd");
+		return root;
+	}
+
+	static SQ_Level Level(int id, string levelName, int seconds, bool scoreGoal) {
+		GameObject root = Engine.Prefab("sq_level_" + id + "_pre");
+		SQ_Level level = root.AddComponent<SQ_Level>();
+		level.id = id;
+		level.levelName = levelName;
+		level.playTimeInSeconds = seconds;
+		level.useScoreObjective = scoreGoal;
+		level.scoreObjective = 300;
+		level.enemyRevealTime = seconds - 5;
+
+		GameObject ground = Quad("ground", root.transform, 0f, -0.5f).gameObject;
+		ground.transform.localScale = new Vector3(30f, 1f, 4f);
+		ground.AddComponent<BoxCollider>();
+		Obj("level_bg", root.transform, 0f, 3f, 5f);
+		for (int i = 0; i < 4; i++) {
+			GameObject loc = Obj("PlayerSpawnLoc" + (i + 1), root.transform, -6f + i * 4f, 1f);
+			level.spawnLocs.Add(loc);
+			level.deleteForPreview.Add(loc);
+		}
+		level.objectivesParent = Obj("objectiveItems", root.transform);
+		level.deleteForPreview.Add(level.objectivesParent);
+		// an inert item the level finds its objectives by until the spawners add theirs
+		SQ_Objective seed = Obj("objectiveSeed", level.objectivesParent.transform).AddComponent<SQ_Objective>();
+		seed.isActive = false;
+		level.enemiesParent = Obj("enemyParent", root.transform);
+		level.deleteForPreview.Add(level.enemiesParent);
+		level.pickupItemsParent = Obj("pickupItems", root.transform);
+		level.deleteForPreview.Add(level.pickupItemsParent);
+		return level;
+	}
+
+	static void Spawner(SQ_Level level, string name, float x, params GameObject[] prefabs) {
+		GameObject go = Obj(name, level.transform, x, 5f);
+		SQ_ObjectiveSpawner s = go.AddComponent<SQ_ObjectiveSpawner>();
+		s.m_singlePrefabMode = prefabs.Length == 1;
+		s.unitPrefab = prefabs[0];
+		s.objectivePrefabs = new List<GameObject>(prefabs);
+		s.spawnLocOffset = new Vector3(1.5f, 0f, 0f);
+		s.spawnFrequency = 119;
+		s.poolSize = 10;
+		s.objStaticData = hud.missionControl.objStaticData;
+		s.fxHold = hud.fxHolder;
+		level.spawners.Add(s);
+		level.deleteForPreview.Add(go);
+	}
+
+	// the enemy that comes at the reveal time and walks to a kill zone, the teleporters and the pickups
+	static void Hazards(SQ_Level level) {
+		GameObject enemy = Engine.Prefab("sq_enemy_hawk_pre");
+		SQ_Enemy e = enemy.AddComponent<SQ_Enemy>();
+		e.enemyModel = Quad("enemyModel", enemy.transform, 0f, 0.5f).gameObject;
+		e.enemyAIType = SQ_EnemyAIType.HORIZONTAL_LOOP;
+		e.enemyType = SQ_EnemyType.HAWK;
+		e.maxTravelDist = 30f;
+		e.willCarryAwayPlayer = true;
+		e.playerHolder = Obj("playerHolder", enemy.transform, 0f, -0.5f);
+		e.fx_damage = Particles("fx_damage", enemy.transform);
+		e.fx_death = Particles("fx_death", enemy.transform);
+		e.anim = enemy.AddComponent<Animator>();
+		Rigidbody rb = enemy.AddComponent<Rigidbody>();
+		rb.isKinematic = true;
+		rb.useGravity = false;
+		BoxCollider bc = enemy.AddComponent<BoxCollider>();
+		bc.center = new Vector3(0f, 0.5f, 0f);
+		bc.isTrigger = true;
+
+		GameObject spawnerGO = Obj("enemySpawner", level.enemiesParent.transform);
+		SQ_EnemySpawner spawner = spawnerGO.AddComponent<SQ_EnemySpawner>();
+		spawner.enemyPrefab = enemy;
+		spawner.enemySpawnLoc = Obj("enemySpawnLoc", spawnerGO.transform, -12f, 0.5f);
+		level.enemySpawner = spawner;
+
+		GameObject stop = Obj("enemyStop", level.enemiesParent.transform, 12f, 1f);
+		stop.AddComponent<BoxCollider>().isTrigger = true;
+		stop.AddComponent<SQ_EnemyStop>();
+		GameObject slow = Obj("enemyTimeSlow", level.enemiesParent.transform, -14f, 1f);
+		slow.AddComponent<BoxCollider>().isTrigger = true;
+		slow.AddComponent<SQ_EnemyTimeSlow>();
+
+		Teleporter(level, "teleporterWalkIn", -9f, 9f, false);
+		Teleporter(level, "teleporterPushUp", 9f, -9f, true);
+
+		PickupItem(level, "pickupSpeedUp", -3f, SQ_PickupItemType.SPEED_UP);
+		PickupItem(level, "pickupMassDown", 3f, SQ_PickupItemType.MASS_DOWN);
+	}
+
+	static void Teleporter(SQ_Level level, string name, float x, float toX, bool pushToUse) {
+		GameObject go = Obj(name, level.transform, x, 0.5f);
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		SQ_Teleporter t = go.AddComponent<SQ_Teleporter>();
+		t.destination = Obj(name + "Destination", level.transform, toX, 1f);
+		t.pushToUse = pushToUse;
+		t.acceptEnemies = !pushToUse;
+	}
+
+	static void PickupItem(SQ_Level level, string name, float x, SQ_PickupItemType type) {
+		GameObject go = Obj(name, level.pickupItemsParent.transform, x, 0.5f);
+		go.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = name };
+		go.AddComponent<MeshRenderer>().sharedMaterial = Mat();
+		SQ_PickupItem p = go.AddComponent<SQ_PickupItem>();
+		p.pickupItemType = type;
+		p.value = 0.02f;
+		p.valueTxtMesh = RenderedText(name + "TXT", go.transform, 0f, 0.5f);
+		p.fx_explode = Particles("fx_explode", go.transform);
+		p.fx_damage = Particles("fx_damage", go.transform);
+		p.audFXClip = Clip(name + "_snd");
+		level.pickupItems.Add(p);
+	}
+}
