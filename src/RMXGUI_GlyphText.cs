@@ -26,7 +26,7 @@ public class RMXGUI_GlyphText : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		CheckReady();
-		if(m_ready && buildMesh) { SetText(text); }
+		if(m_ready && buildMesh) { UpdateText(); }
 	}
 
 	// MAIN UPDATE LOOP

@@ -69,6 +69,7 @@ public static partial class Scenes
 		t.uiLoadingScreen = Quad("uiLoadingScreen", go.transform).gameObject;
 		t.uiTitleScreen = Quad("uiTitleScreen", go.transform).gameObject;
 		t.uiStartGameBtn = Button("uiStartGameBtn", t.uiTitleScreen.transform, 0f, -2f, -0.5f);
+		GlyphText("uiPressStartTxt", t.uiTitleScreen.transform, -1.4f, -1f, "PRESS START");
 		t.loadingTimeSec = 3;
 		return t;
 	}
@@ -94,6 +95,7 @@ public static partial class Scenes
 		SQ_HUD_Options o = go.AddComponent<SQ_HUD_Options>();
 		o.hud = hud;
 		o.difficultyVal = 2;
+		o.musicVolumeVal = 2f;
 		o.uiScreenBg = Quad("uiScreenBg", go.transform, 0f, 0f, 1f).gameObject;
 		o.uiPausedLabel = Quad("uiPausedLabel", go.transform, 0f, 3.2f).gameObject;
 		// four slider rows: a label button, its Dec and Inc buttons and a marker on the five slots

@@ -182,10 +182,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Sends a message by name to every running script on the object, as GameObject.SendMessage does.</summary>
+		/// <summary>Sends a physics or mouse message by name to the scripts on an active object; as in Unity, disabled
+		/// scripts get it too.</summary>
 		internal static void SendMessage(GameObject go, Func<Messages, MethodInfo> pick, object arg) {
 			foreach (Component c in go.m_Components.ToArray()) {
-				if (!(c is MonoBehaviour mb) || !IsRunning(mb)) continue;
+				if (!(c is MonoBehaviour mb) || mb.m_Destroyed || !mb.m_Awoken || !go.isLive) continue;
 				MethodInfo m = pick(mb.m_Messages);
 				if (m != null) Send(mb, m, arg);
 			}

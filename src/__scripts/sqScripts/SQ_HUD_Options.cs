@@ -96,6 +96,7 @@ public class SQ_HUD_Options : MonoBehaviour {
 			Debug.Log(">> Loading success");
 
 			difficultyVal = sc.difficultyVal;
+			hud.missionControl.SetDifficultyFromInt(difficultyVal);
 			musicVolumeVal = sc.musicVolumeVal;
 			soundVolumeVal = sc.soundVolumeVal;
 			antiAliasVal = sc.antiAliasVal;
@@ -322,7 +323,7 @@ public class SQ_HUD_Options : MonoBehaviour {
 		}
 
 		//ui change - change controllers
-		if(uiControlControllerBtn.buttonState == RMXGUIButtonStates.Down){
+		if(uiControlControllerBtn.buttonState == RMXGUIButtonStates.Down && hud.curControlMode != RMXGUI_ControlMode.CONTROLLER){
 
 			uiConsoleSelectedBtn = uiControlControllerBtn;
 			uiControlControllerBtn.SetBtnUp(true, RMXGUIButtonStates.Up);
@@ -338,7 +339,7 @@ public class SQ_HUD_Options : MonoBehaviour {
 
 		
 		//ui change - change controls keyboard
-		if(uiControlKeyboardBtn.buttonState == RMXGUIButtonStates.Down){
+		if(uiControlKeyboardBtn.buttonState == RMXGUIButtonStates.Down && hud.curControlMode != RMXGUI_ControlMode.KEYBOARD){
 
 			uiConsoleSelectedBtn = uiControlKeyboardBtn;
 			uiControlKeyboardBtn.SetBtnUp(true, RMXGUIButtonStates.Up);
@@ -353,7 +354,7 @@ public class SQ_HUD_Options : MonoBehaviour {
 		}
 		
 		//ui change - change to tap controls
-		if(uiControlTapBtn.buttonState == RMXGUIButtonStates.Down){
+		if(uiControlTapBtn.buttonState == RMXGUIButtonStates.Down && hud.curControlMode != RMXGUI_ControlMode.TOUCH){
 
 			uiConsoleSelectedBtn = uiControlTapBtn;
 			uiControlTapBtn.SetBtnUp(true, RMXGUIButtonStates.Up);

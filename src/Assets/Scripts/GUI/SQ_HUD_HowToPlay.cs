@@ -196,8 +196,6 @@ public class SQ_HUD_HowToPlay : MonoBehaviour
 
         SwitchControlMode(hud.curControlMode);
 
-            SwitchToTouch();
-
         uiConsoleSelectedBtn = uiBackBtn;
         uiConsoleSelectedBtn.SetBtnOver(true, RMXGUIButtonStates.Up);
     }

@@ -510,16 +510,19 @@ public class SQ_HUD_Leaderboards : MonoBehaviour {
 	public void SetupLocalBoard()
 	{
 		this.uiIconBoardMF.mesh = this.iconLocalMesh;
+		this.curBoard = LeaderBoardState.LOCAL;
 	}
 
 	public void SetupFriendsBoard()
 	{
 		this.uiIconBoardMF.mesh = this.iconFriendsMesh;
+		this.curBoard = LeaderBoardState.FRIENDS;
 	}
 
 	public void SetupWorldBoard()
 	{
 		this.uiIconBoardMF.mesh = this.iconWorldMesh;
+		this.curBoard = LeaderBoardState.WORLD;
 	}
 
 	/// <summary>
@@ -548,6 +551,7 @@ public class SQ_HUD_Leaderboards : MonoBehaviour {
 			}
 			break;
 		}
+		this.uiIconBoardMF.mesh = (curBoard == LeaderBoardState.LOCAL) ? iconLocalMesh : (curBoard == LeaderBoardState.FRIENDS) ? iconFriendsMesh : iconWorldMesh;
 	}
 
 	/// <summary>
@@ -576,5 +580,6 @@ public class SQ_HUD_Leaderboards : MonoBehaviour {
 			}
 			break;
 		}
+		this.uiIconBoardMF.mesh = (curBoard == LeaderBoardState.LOCAL) ? iconLocalMesh : (curBoard == LeaderBoardState.FRIENDS) ? iconFriendsMesh : iconWorldMesh;
 	}
 }

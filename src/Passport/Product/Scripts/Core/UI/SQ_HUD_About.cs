@@ -118,6 +118,7 @@ public class SQ_HUD_About : MonoBehaviour {
 		if(uiAlpacaBtn.buttonState == RMXGUIButtonStates.Down)
 		{
 			uiAlpacaBtn.SetBtnUp(true, RMXGUIButtonStates.Up);
+			TapAlpaca();
 		}
 	}
 	

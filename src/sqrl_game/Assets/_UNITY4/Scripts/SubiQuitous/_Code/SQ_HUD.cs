@@ -335,6 +335,7 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> LOADING");
+			musManager.PlaySound(musManager.studioLoading);
 			
 			achievementManager.gameObject.SetActive(true);
 			uiTitleSequence.SwitchToLoadingScreen();
@@ -359,9 +360,10 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> TITLE SCREEN");
+			musManager.PlaySound(musManager.titleTrack);
 			
 			uiTitleSequence.SwitchToTitleScreen();
-			missionControl.SetDifficulty(BELREBEX_GameDifficulty.NORMAL);
+			missionControl.SetDifficultyFromInt(uiOptionsScreen.difficultyVal);
 			
 			missionControl.player1Info.FindPlayerPrefix();
 			missionControl.player2Info.FindPlayerPrefix();
@@ -381,6 +383,7 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> MAIN MENU");
+			musManager.PlaySound(musManager.mainMenuTrack);
 			
 			uiMainMenuScreen.ShowAll();
 			missionControl.HideAllLevels();
@@ -417,6 +420,7 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> OPTIONS MENU");
+			musManager.PlaySound(musManager.optionsMenuTrack);
 			
 			uiOptionsScreen.ShowAll();
 			uiOnScreenVFX.UpdateControlMode();
@@ -448,6 +452,7 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> ABOUT");
+			musManager.PlaySound(musManager.aboutMenuTrack);
 			
 			achievementManager.PlayAchievementType(SQ_AchievementType.ENTER_THE_SPACE_LAB);
 			
@@ -571,6 +576,7 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> PLAYER SELECT");
+			musManager.PlaySound(musManager.characterSelectTrack);
             uiCharSelectScreen.gameObject.SetActive(true);
             uiCharSelectScreen.ShowAll();
 			
@@ -591,6 +597,7 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> LEVEL SELECT");
+			musManager.PlaySound(musManager.levelSelectTrack);
 			uiStageSelectScreen.gameObject.SetActive(true);
 			uiStageSelectScreen.ShowAll();
 			
@@ -758,6 +765,9 @@ public class SQ_HUD : RMXGUI_HUD {
 	}
 	
 	public void ShowDebugScreen() {
+		m_debugScreen = true;
+		uiDebugScreen.gameObject.SetActive(true);
+		uiDebugScreen.ShowAll();
 	}
 	
 	public void HideDebugScreen() {
