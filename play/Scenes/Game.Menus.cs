@@ -57,7 +57,7 @@ public static partial class Scenes
 		SQ_HUD_DebugMenu d = go.AddComponent<SQ_HUD_DebugMenu>();
 		d.hud = hud;
 		// the menu reads what a button does from its name: "Re", "Co", "Unl", or characters 11-12 a level
-		string[] names = { "RestartGameBtn", "CloseDebugBtn", "UnlockLevelsBtn", "DebugLevel_00", "DebugLevel_01", "DebugLevel_02", "DebugLevel_99" };
+		string[] names = { "RestartGameBtn", "ContinueGameBtn", "UnlockLevelsBtn", "DebugLevel_00", "DebugLevel_01", "DebugLevel_02", "DebugLevel_99" };
 		for (int i = 0; i < names.Length; i++) Button(names[i], go.transform, 5f, 3f - i * 1.1f);
 		return d;
 	}
