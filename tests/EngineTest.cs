@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,7 @@ public abstract class EngineTest : IDisposable
 	}
 
 	protected void AssertNoException() {
-		Assert.DoesNotContain("Exception", log);
+		string[] errors = log.Split('\n').Where(l => l.Contains("Exception") || l.StartsWith("   at ")).Take(12).ToArray();
+		Assert.True(errors.Length == 0, string.Join("\n", errors));
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using static Build;
 
@@ -22,16 +23,17 @@ public static partial class Scenes
 	};
 
 	static void Levels(SQ_MissionControl mission) {
-		foreach (var s in Species) {
-			hud.charData.availableCharTypes.Add(s.type);
-			hud.charData.charPrefabs.Add(CharPrefab(s.name));
-		}
+		// the prefab list is in the project's (alphabetical) order, the offered species in the menu's
+		foreach (var s in Species) hud.charData.availableCharTypes.Add(s.type);
+		foreach (var s in Species.OrderBy(s => s.name)) hud.charData.charPrefabs.Add(CharPrefab(s.name));
 		mission.plyrDefaultPrefab = CharPrefab("default");
 
 		GameObject acorn = ObjectivePrefab("acorn", SQ_ObjectiveType.ACORN, SQ_DietType.OMNIVORE);
 		GameObject walnut = ObjectivePrefab("walnut", SQ_ObjectiveType.WALNUT, SQ_DietType.HERBIVORE);
 		GameObject grass = ObjectivePrefab("grass", SQ_ObjectiveType.GRASS, SQ_DietType.HERBIVORE);
 		GameObject poop = ObjectivePrefab("poop", SQ_ObjectiveType.POOP, SQ_DietType.DEADLY);
+		dietData.availableObjectiveTypes = new List<SQ_ObjectiveType> { SQ_ObjectiveType.ACORN, SQ_ObjectiveType.WALNUT, SQ_ObjectiveType.GRASS, SQ_ObjectiveType.POOP };
+		dietData.objectivePrefabs = new List<GameObject> { acorn, walnut, grass, poop };
 
 		// level 0 ends by the clock and holds the enemy, kill zones, teleporters and pickups;
 		// level 1 ends at a score goal; level 2 spawns a random mix
@@ -44,7 +46,7 @@ public static partial class Scenes
 		Spawner(l1, "SpawnerAcorn", -3f, acorn);
 		Spawner(l1, "SpawnerWalnut", 3f, walnut);
 		SQ_Level l2 = Level(2, "Evergreen Forest 3", 45, false);
-		Spawner(l2, "SpawnerMix", 0f, acorn, walnut, grass, poop);
+		Spawner(l2, "SpawnerMix", 0f);
 		mission.levelPrefabs = new List<GameObject> { l0.gameObject, l1.gameObject, l2.gameObject };
 	}
 
@@ -66,7 +68,7 @@ public static partial class Scenes
 
 	// a food item: it falls from its spawner, lands and becomes a trigger the players eat from
 	static GameObject ObjectivePrefab(string name, SQ_ObjectiveType type, SQ_DietType diet) {
-		GameObject root = Engine.Prefab("sq_obj_" + name + "_pre");
+		GameObject root = Engine.Prefab("sq_pck_" + name + "_pre");
 		root.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = name };
 		root.AddComponent<MeshRenderer>().sharedMaterial = Mat();
 		SQ_Objective o = root.AddComponent<SQ_Objective>();
@@ -110,17 +112,16 @@ public static partial class Scenes
 		return level;
 	}
 
-	static void Spawner(SQ_Level level, string name, float x, params GameObject[] prefabs) {
+	// a spawner of one item, or (with none named) of a random mix of the static data's items
+	static void Spawner(SQ_Level level, string name, float x, GameObject prefab = null) {
 		GameObject go = Obj(name, level.transform, x, 5f);
 		SQ_ObjectiveSpawner s = go.AddComponent<SQ_ObjectiveSpawner>();
-		s.m_singlePrefabMode = prefabs.Length == 1;
-		s.unitPrefab = prefabs[0];
-		s.objectivePrefabs = new List<GameObject>(prefabs);
+		s.m_singlePrefabMode = prefab != null;
+		s.unitPrefab = prefab;
+		s.useStatic = true;
 		s.spawnLocOffset = new Vector3(1.5f, 0f, 0f);
 		s.spawnFrequency = 119;
 		s.poolSize = 10;
-		s.objStaticData = hud.missionControl.objStaticData;
-		s.fxHold = hud.fxHolder;
 		level.spawners.Add(s);
 		level.deleteForPreview.Add(go);
 	}

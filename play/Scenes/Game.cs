@@ -12,6 +12,7 @@ public static partial class Scenes
 
 	static SQ_HUD hud;
 	static RMXGUI_GlyphMesh glyphs;
+	static SQ_DietItemStaticData dietData;
 
 	static void Game() {
 		// the project's script execution order: the HUD starts after the screens it drives
@@ -89,7 +90,7 @@ public static partial class Scenes
 
 		hud.charData = Obj("CharStaticData", parent).AddComponent<SQ_CharStaticData>();
 		hud.stageData = Obj("StageStaticData", parent).AddComponent<SQ_StageStaticData>();
-		mission.objStaticData = Obj("DietItemStaticData", parent).AddComponent<SQ_DietItemStaticData>();
+		dietData = Obj("DietItemStaticData", parent).AddComponent<SQ_DietItemStaticData>();
 		hud.fxHolder = FXHolder(parent);
 
 		mission.player1Info = PlayerData(parent, 1);

@@ -291,7 +291,7 @@ public class SQ_HUD_StageSelect : MonoBehaviour{
 			for (int i = 0; i < uiStageButtons.Length; i++) {
 				if(uiStageButtons[i].buttonState == RMXGUIButtonStates.Down && uiStageButtons[i].lockState != RMXGUIButtonStates.Disabled){
 					uiStageButtons[i].SetBtnUp(false,RMXGUIButtonStates.Up);
-					int curCheckIIndex = uiStageButtons[i].infoInt/(curPageIndex+1);
+					int curCheckIIndex = i;
 					ShowStageSelPreview(uiStageButtons[i].infoInt);
 					SetStageSelLevelName(uiStageButtons[i].infoInt);
 					UncheckAllIcons();
@@ -307,7 +307,7 @@ public class SQ_HUD_StageSelect : MonoBehaviour{
 	public void UncheckAllIcons(){
 
 		for (int i = 0; i < uiStageButtons.Length; i++) {
-			int curCheckIIndex = uiStageButtons[i].infoInt/(curPageIndex+1);
+			int curCheckIIndex = i;
 			uiStageCheckIcons[curCheckIIndex].mesh = uncheckedMesh;
 		}
 		
@@ -445,12 +445,12 @@ public class SQ_HUD_StageSelect : MonoBehaviour{
 		//pressed my local buttons.
 		uiBackBtn.SetBtnUp(true,RMXGUIButtonStates.Up);
 		uiContinueBtn.SetBtnUp(true,RMXGUIButtonStates.Up);
+		ShowPageGroup(0);
 		SetupStageSelectButtons();
 		ShowStageSelPreview(0);
 		SetStageSelLevelName(0);
 		UncheckAllIcons();
-		uiStageCheckIcons[uiStageButtons[0].infoInt].mesh = checkedMesh;
-		ShowPageGroup(0);
+		uiStageCheckIcons[0].mesh = checkedMesh;
 		uiConsoleSelectedBtn = uiContinueBtn;
 		
 		m_canMove_h = true;

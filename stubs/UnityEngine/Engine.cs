@@ -56,6 +56,7 @@ namespace UnityEngine
 			} finally {
 				s_Loading = false;
 			}
+			Console.Out.WriteLine("Scene '" + name + "' loaded");
 			foreach (GameObject go in s_Objects.ToArray())
 				if (go.transform.m_Parent == null && !go.m_Destroyed) Refresh(go);
 			return true;

@@ -41,6 +41,9 @@ public class SQ_MissionControl : MonoBehaviour {
 	/// </summary>
 	void Start ()
 	{		
+		if( objStaticData == null )
+			objStaticData = GetComponentInChildren<SQ_DietItemStaticData>();
+		
 		// if no levels, show warning
 		if( levels.Count < 1 && levelPrefabs.Count < 1 )
 		{
@@ -309,16 +312,16 @@ public class SQ_MissionControl : MonoBehaviour {
 		{
 			Debug.Log("> showLevelPrefab " + levelIndex);
 			
-			levels[levelIndex].gameObject.SetActive(true);
-			levels[levelIndex].missionControl = this;
-			levels[levelIndex].SetupLevelCams();
-			levels[levelIndex].HideDebugObjs();
+			levels[showLevelIndex].gameObject.SetActive(true);
+			levels[showLevelIndex].missionControl = this;
+			levels[showLevelIndex].SetupLevelCams();
+			levels[showLevelIndex].HideDebugObjs();
 			
-			levels[levelIndex].CleanUp();
-			levels[levelIndex].GatherChildren();
+			levels[showLevelIndex].CleanUp();
+			levels[showLevelIndex].GatherChildren();
 			
 			// save reference to it
-			curLevel = levels[levelIndex];
+			curLevel = levels[showLevelIndex];
 			
 			// save reference to index
 			curLevelIndex = levelIndex;

@@ -577,7 +577,7 @@ public class SQ_CharStaticData : MonoBehaviour
 			break;
 			
 		case SQ_CharType.PLUM:
-			rVal = ALPACA;
+			rVal = PLUM;
 			break;
 			
 		
@@ -791,21 +791,9 @@ public class SQ_CharStaticData : MonoBehaviour
 	//---------------------------------------------
 	public int CharTypeToInt(SQ_CharType dType)
 	{
-		int rVal = 0;
+		int rVal = availableCharTypes.IndexOf(dType);
 		
-		string tempName = "sq_plyr_" + CharTypeToNameString(dType).ToLower() + "_pre";
-		tempName = tempName.Replace(" rex", string.Empty);
-		
-		for(int i = 0; i < charPrefabs.Count; i++)
-		{
-			if(charPrefabs[i].name == tempName)
-			{
-				rVal = i;
-				break;
-			}
-		}
-		
-		return rVal;
+		return rVal < 0 ? 0 : rVal;
 	}
 	
 	//---------------------------------------------
@@ -824,7 +812,7 @@ public class SQ_CharStaticData : MonoBehaviour
 			}
 			else
 			{
-				randomInt = Random.Range(0, availableCharTypes.Count-1);
+				randomInt = Random.Range(0, availableCharTypes.Count);
 			}
 		}
 		

@@ -243,7 +243,6 @@ public class SQ_HUD_TouchControl : MonoBehaviour
 
 	public void cbP2LeftUp(int a)
 	{
-		uiP2Left.SetBtnUp();								// cant be stuck in Down state somehow
 		hud.missionControl.player2Info.playerInput.InputLeftBtnUp();
 	}
 
@@ -254,7 +253,6 @@ public class SQ_HUD_TouchControl : MonoBehaviour
 
 	public void cbP2RightUp(int a)
 	{
-		uiP2Right.SetBtnUp();								// cant be stuck in Down state somehow
 		hud.missionControl.player2Info.playerInput.InputRightBtnUp();
 	}
 
@@ -277,7 +275,6 @@ public class SQ_HUD_TouchControl : MonoBehaviour
 
 	public void cbP3LeftUp(int a)
 	{
-		uiP3Left.SetBtnUp();								// cant be stuck in Down state somehow
 		hud.missionControl.player3Info.playerInput.InputLeftBtnUp();
 	}
 
@@ -288,7 +285,6 @@ public class SQ_HUD_TouchControl : MonoBehaviour
 
 	public void cbP3RightUp(int a)
 	{
-		uiP3Right.SetBtnUp();								// cant be stuck in Down state somehow
 		hud.missionControl.player3Info.playerInput.InputRightBtnUp();
 	}
 
@@ -311,7 +307,6 @@ public class SQ_HUD_TouchControl : MonoBehaviour
 
 	public void cbP4LeftUp(int a)
 	{
-		uiP4Left.SetBtnUp();								// cant be stuck in Down state somehow
 		hud.missionControl.player4Info.playerInput.InputLeftBtnUp();
 	}
 
@@ -322,7 +317,6 @@ public class SQ_HUD_TouchControl : MonoBehaviour
 
 	public void cbP4RightUp(int a)
 	{
-		uiP4Right.SetBtnUp();								// cant be stuck in Down state somehow
 		hud.missionControl.player4Info.playerInput.InputRightBtnUp();
 	}
 
@@ -358,16 +352,19 @@ public class SQ_HUD_TouchControl : MonoBehaviour
 			PassCallBackP1();
 			break;
 		case 2:
-			Load1PlayerLayout();
+			Load2PlayerLayout();
 			PassCallBackP1();
+			PassCallBackP2();
 			break;
 		case 3:
-			Load1PlayerLayout();
+			Load3PlayerLayout();
 			PassCallBackP1();
+			PassCallBackP2();
+			PassCallBackP3();
 			break;
 		case 4:
-			Load1PlayerLayout();
-			PassCallBackP1();
+			Load4PlayerLayout();
+			PassCallbacks();
 			break;
 		default:
 			break;

@@ -261,6 +261,7 @@ public class SQ_HUD_InGame : MonoBehaviour
 
 	public void ResetCameraFOVs()
     {
+        Camera.main.fieldOfView = startingFOV;
     }
 
 
