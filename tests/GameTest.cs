@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,35 @@ public abstract class GameTest : EngineTest
 		Boot();
 		Play("Return", "wait 0.2");
 		Assert.Equal(RMXGUI_UI_State.main_menu, hud.curUIState);
+	}
+
+	/// <summary>From the main menu through both selects (the default species, level 0) into the game, with
+	/// players 1 to `humans` human and the others CPU.</summary>
+	protected void StartMission(int humans = 1) {
+		BootToMainMenu();
+		Play("Return", "wait 0.2");
+		SQ_HUD_CharSelect chars = hud.uiCharSelectScreen;
+		RMXGUIButton[] cpu = { chars.uiPlayer2CPUChk, chars.uiPlayer3CPUChk, chars.uiPlayer4CPUChk };
+		for (int i = 0; i < humans - 1; i++) Click(cpu[i]);
+		Click(chars.uiContinueBtn);
+		Play("Return", "wait 0.2");
+		Assert.Equal(RMXGUI_UI_State.inGame_mission_intro, hud.curUIState);
+		for (int i = 0; i < 100 && hud.curUIState != RMXGUI_UI_State.inGame; i++) Play("wait 0.1");
+		Assert.Equal(RMXGUI_UI_State.inGame, hud.curUIState);
+	}
+
+	protected SQ_Player_Sprite P(int id) {
+		return new[] { mission.player1Info, mission.player2Info, mission.player3Info, mission.player4Info }[id - 1].playerInput;
+	}
+
+	/// <summary>A spawned item of this type that has landed on the ground and waits to be eaten.</summary>
+	protected SQ_Objective LandedItem(SQ_ObjectiveType type) {
+		for (int i = 0; i < 60; i++) {
+			SQ_Objective o = mission.curLevel.objectives.FirstOrDefault(x => x != null && x.objectiveType == type && x.isActive && !x.objectiveComplete && x.bc != null && x.bc.isTrigger && x.transform.position.y < 0.6f);
+			if (o != null) return o;
+			Play("wait 0.5");
+		}
+		throw new System.Exception("no landed " + type);
 	}
 
 	/// <summary>Clicks the object where the HUD camera shows it.</summary>

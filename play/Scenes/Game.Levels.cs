@@ -7,11 +7,17 @@ using static Build;
 // kill zones, teleporters and pickup items of the first level.
 public static partial class Scenes
 {
-	// the species the character select offers, with the names of their prefabs and HUD icons
-	static readonly (SQ_CharType type, string name)[] Species = {
-		(SQ_CharType.SQUIRREL, "squirrel"), (SQ_CharType.RED_SQRL, "red_squirrel"), (SQ_CharType.FOX_SQRL, "fox_squirrel"),
-		(SQ_CharType.EASTERN_GREY_SQRL, "eastern_grey_squirrel"), (SQ_CharType.SOUTHERN_FLYING_SQRL, "southern_flying_squirrel"),
-		(SQ_CharType.CHIPMUNK, "chipmunk"), (SQ_CharType.PLUM, "plum"), (SQ_CharType.ALPACA, "alpaca"), (SQ_CharType.RANDOM, "random"),
+	// the species the character select offers, with the names of their prefabs and HUD icons and how they play as CPU
+	static readonly (SQ_CharType type, string name, SQ_NPCAIType ai)[] Species = {
+		(SQ_CharType.SQUIRREL, "squirrel", SQ_NPCAIType.RANDOM),
+		(SQ_CharType.RED_SQRL, "red_squirrel", SQ_NPCAIType.RANDOM),
+		(SQ_CharType.FOX_SQRL, "fox_squirrel", SQ_NPCAIType.OBJECTIVE_GATHER),
+		(SQ_CharType.EASTERN_GREY_SQRL, "eastern_grey_squirrel", SQ_NPCAIType.AVOID_PLAYER),
+		(SQ_CharType.SOUTHERN_FLYING_SQRL, "southern_flying_squirrel", SQ_NPCAIType.FOLLOW_PLAYER),
+		(SQ_CharType.CHIPMUNK, "chipmunk", SQ_NPCAIType.OBJECTIVE_GATHER),
+		(SQ_CharType.PLUM, "plum", SQ_NPCAIType.RANDOM),
+		(SQ_CharType.ALPACA, "alpaca", SQ_NPCAIType.FOLLOW_PLAYER),
+		(SQ_CharType.RANDOM, "random", SQ_NPCAIType.RANDOM),
 	};
 
 	// every sequence a player's atlas is asked to play
@@ -25,8 +31,8 @@ public static partial class Scenes
 	static void Levels(SQ_MissionControl mission) {
 		// the prefab list is in the project's (alphabetical) order, the offered species in the menu's
 		foreach (var s in Species) hud.charData.availableCharTypes.Add(s.type);
-		foreach (var s in Species.OrderBy(s => s.name)) hud.charData.charPrefabs.Add(CharPrefab(s.name));
-		mission.plyrDefaultPrefab = CharPrefab("default");
+		foreach (var s in Species.OrderBy(s => s.name)) hud.charData.charPrefabs.Add(CharPrefab(s.name, s.ai));
+		mission.plyrDefaultPrefab = CharPrefab("default", SQ_NPCAIType.RANDOM);
 
 		GameObject acorn = ObjectivePrefab("acorn", SQ_ObjectiveType.ACORN, SQ_DietType.OMNIVORE);
 		GameObject walnut = ObjectivePrefab("walnut", SQ_ObjectiveType.WALNUT, SQ_DietType.HERBIVORE);
@@ -41,6 +47,7 @@ public static partial class Scenes
 		Spawner(l0, "SpawnerAcorn", -4f, acorn);
 		Spawner(l0, "SpawnerWalnut", 0f, walnut);
 		Spawner(l0, "SpawnerGrass", 4f, grass);
+		Spawner(l0, "SpawnerPoop", 8f, poop);
 		Hazards(l0);
 		SQ_Level l1 = Level(1, "Evergreen Forest 2", 60, true);
 		Spawner(l1, "SpawnerAcorn", -3f, acorn);
@@ -50,9 +57,12 @@ public static partial class Scenes
 		mission.levelPrefabs = new List<GameObject> { l0.gameObject, l1.gameObject, l2.gameObject };
 	}
 
-	static GameObject CharPrefab(string name) {
+	// a character: a box body on the ground, its sprite atlas on a child; the fox squirrel runs
+	static GameObject CharPrefab(string name, SQ_NPCAIType ai) {
 		GameObject root = Engine.Prefab("sq_plyr_" + name + "_pre");
 		SQ_Player_Sprite p = root.AddComponent<SQ_Player_Sprite>();
+		p.npc_aiType = ai;
+		p.runLock = name == "fox_squirrel";
 		p.rb = root.AddComponent<Rigidbody>();
 		p.bc = root.AddComponent<BoxCollider>();
 		p.bc.center = new Vector3(0f, 0.5f, 0f);

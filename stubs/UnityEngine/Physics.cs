@@ -148,6 +148,7 @@ namespace UnityEngine
 			Bounds[] bounds = colliders.Select(c => c.worldBounds).ToArray();
 			foreach (Rigidbody rb in Engine.All<Rigidbody>()) {
 				if (rb.isKinematic || !rb.gameObject.isLive) continue;
+				Vector3 before = rb.position;
 				if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
 				rb.position = rb.position + rb.velocity * dt;
 				for (int i = 0; i < colliders.Length; i++) {
@@ -157,6 +158,8 @@ namespace UnityEngine
 							if (!colliders[j].isTrigger && bodies[j] != rb) PushOut(rb, colliders[i], bounds[j]);
 					}
 				}
+				// a body the ground holds up rests where it was
+				if (Vector3.Distance(rb.position, before) < 1e-4f && rb.velocity.magnitude < 1e-3f) rb.position = before;
 				for (int i = 0; i < colliders.Length; i++)
 					if (bodies[i] == rb) bounds[i] = colliders[i].worldBounds;
 			}
@@ -195,12 +198,12 @@ namespace UnityEngine
 					if (Overlap(bounds[i], bounds[j], Contact)) now[(colliders[i], colliders[j])] = trigger;
 				}
 			}
+			foreach (var pair in s_Contacts)
+				if (!now.ContainsKey(pair.Key) && pair.Key.Item1 && pair.Key.Item2) Send(pair.Key.Item1, pair.Key.Item2, pair.Value, 2);
 			foreach (var pair in now) {
 				bool stay = s_Contacts.TryGetValue(pair.Key, out bool was) && was == pair.Value;
 				Send(pair.Key.Item1, pair.Key.Item2, pair.Value, stay ? 1 : 0);
 			}
-			foreach (var pair in s_Contacts)
-				if (!now.ContainsKey(pair.Key) && pair.Key.Item1 && pair.Key.Item2) Send(pair.Key.Item1, pair.Key.Item2, pair.Value, 2);
 			s_Contacts.Clear();
 			foreach (var pair in now) s_Contacts[pair.Key] = pair.Value;
 		}

@@ -287,7 +287,7 @@ public class SQ_Level : MonoBehaviour
 		Debug.LogWarning(this.gameObject.name + " cleaning up..." + objectives.Count + " objectives");
 		for (int i = 0; i < objectives.Count; i++)
 		{
-			Destroy(objectives[i]);
+			Destroy(objectives[i].gameObject);
 		}
 
 		objectives.Clear();

@@ -545,12 +545,12 @@ public class SQ_Objective : MonoBehaviour {
         
         // Prefab cleanup:
         Destroy(rb);
-        Destroy(valueTxtMesh.gameObject);
-        Destroy(fx_explode.gameObject);
-        Destroy(fx_edible_good_explode.gameObject);
-        Destroy(fx_edible_bad_explode.gameObject);
-        Destroy(fx_edible_deadly_explode.gameObject);
-        Destroy(fx_damage.gameObject);
+        if(valueTxtMesh != null) Destroy(valueTxtMesh.gameObject);
+        if(fx_explode != null) Destroy(fx_explode.gameObject);
+        if(fx_edible_good_explode != null) Destroy(fx_edible_good_explode.gameObject);
+        if(fx_edible_bad_explode != null) Destroy(fx_edible_bad_explode.gameObject);
+        if(fx_edible_deadly_explode != null) Destroy(fx_edible_deadly_explode.gameObject);
+        if(fx_damage != null) Destroy(fx_damage.gameObject);
         
         // Trim down gameobject heirarchy:
         Transform[] transforms          = GetComponentsInChildren<Transform>();

@@ -110,12 +110,12 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 		//pick a random item if we are using multiple prefab modes
 		if (!m_singlePrefabMode) 
 		{
-			m_randSpawnIndex = UnityEngine.Random.Range( 0, objectivePrefabs.Count-1 );
+			m_randSpawnIndex = UnityEngine.Random.Range( 0, objectivePrefabs.Count );
 			
 			//make sure two consecutive spawns do not spawn the same objective
 			if( m_randSpawnIndex == m_lastRandSpawnIndex )
 			{
-				m_randSpawnIndex = UnityEngine.Random.Range( 0, objectivePrefabs.Count-1 );
+				m_randSpawnIndex = UnityEngine.Random.Range( 0, objectivePrefabs.Count );
 			}
 			m_lastRandSpawnIndex = m_randSpawnIndex;
 			
@@ -159,6 +159,7 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 
 
 		int curPoolIndex = 0;
+		bool reusePoolSlot = usePools && spawnedObjectives.Count >= poolSize;
 		if (usePools) 
 		{
 			//find a slot or make a new one
@@ -178,7 +179,7 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 			int randSpawnPosIndex = 0;
 			if( spawnLocs.Count > 0 )
 			{
-				randSpawnPosIndex = UnityEngine.Random.Range(0, spawnLocs.Count-1); //set index and clamp it
+				randSpawnPosIndex = UnityEngine.Random.Range(0, spawnLocs.Count); //set index and clamp it
 				randSpawnPosIndex = Mathf.Clamp( randSpawnPosIndex, 0, spawnLocs.Count );
 				spawnerPos = spawnLocs[ randSpawnPosIndex ].transform.position;
 			}
@@ -220,12 +221,12 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 		{
 			if( spreeCount >= maxSpree )
 			{
-				m_randSpawnIndex = UnityEngine.Random.Range( 0, objectivePrefabs.Count-1 );
+				m_randSpawnIndex = UnityEngine.Random.Range( 0, objectivePrefabs.Count );
 				
 				//make sure two consecutive spawns do not spawn the same objective
 				if( m_randSpawnIndex == m_lastRandSpawnIndex )
 				{
-					m_randSpawnIndex = UnityEngine.Random.Range( 0, objectivePrefabs.Count-1 );
+					m_randSpawnIndex = UnityEngine.Random.Range( 0, objectivePrefabs.Count );
 				}
 				m_lastRandSpawnIndex = m_randSpawnIndex;
 				
@@ -260,7 +261,15 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 			{
 				//add to main list
 				SQ_Objective curObjComp = theUnit.GetComponent<SQ_Objective>();
-				if( !useIndex )
+				SQ_Objective oldUnit = null;
+				if( reusePoolSlot )
+				{
+					//replace the completed unit in its slot
+					oldUnit = spawnedObjectives[ curPoolIndex ];
+					spawnedObjectives[ curPoolIndex ] = curObjComp;
+					Destroy( oldUnit.gameObject );
+				}
+				else if( !useIndex )
 				{
 					spawnedObjectives.Add( curObjComp );
 				}
@@ -290,9 +299,9 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 				//add to level list
 				if (usePools) 
 				{
-					if( spawnedObjectives.Count >= poolSize ) 
+					if( reusePoolSlot ) 
 					{
-						parentLevel.objectives[ curPoolIndex ] = curObjComp;
+						parentLevel.objectives[ parentLevel.objectives.IndexOf( oldUnit ) ] = curObjComp;
 					}
 					else
 					{

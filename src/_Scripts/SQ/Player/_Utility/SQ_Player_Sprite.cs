@@ -167,7 +167,7 @@ public class SQ_Player_Sprite  : SQ_Player
             }
         }
        
-        if(curState != SQ_AnimState.DEATH || curState != SQ_AnimState.DEAD) // DEAD OBEYS FLOW FOR DEAD RETURN TO PICK UP CONTROL
+        if(curState != SQ_AnimState.DEATH && curState != SQ_AnimState.DEAD) // DEAD OBEYS FLOW FOR DEAD RETURN TO PICK UP CONTROL
         {
             if(isPlayer && playerID>0)
             {
@@ -858,22 +858,25 @@ public class SQ_Player_Sprite  : SQ_Player
                 {
                     SwitchState(SQ_AnimState.CROUCH_ATTACK_RANGED);
                     QueueState(SQ_AnimState.CROUCH_IDLE);
+                    EatObjectiveItem();
                 }
                 if(iEdib == 2)
                 {
                     SwitchState(SQ_AnimState.CROUCH_ATTACK_RANGED);
                     QueueState(SQ_AnimState.CROUCH_IDLE);
-                    
+                    EatObjectiveItem(true);
                 }
                 if(iEdib == 0)
                 {
                     SwitchState(SQ_AnimState.EAT_BAD);
                     QueueState(SQ_AnimState.CROUCH_IDLE);
+                    EatBadObjectiveItem();
                 }
                 if(iEdib == -1)
                 {
                     SwitchState(SQ_AnimState.DEATH);
                     QueueState(SQ_AnimState.DEAD);
+                    EatDeadlyObjectiveItem();
                 }
             }
             else
@@ -1251,6 +1254,7 @@ public class SQ_Player_Sprite  : SQ_Player
             curObjectiveItem.DeadlyCompleteObjective();
             isOverObjectiveItem = false;
             curObjectiveItem = null;
+            Kill();
             if(hud)
             {
                 hud.sndManager.PlaySound(
@@ -1317,8 +1321,7 @@ public class SQ_Player_Sprite  : SQ_Player
                 Kill();
             }
         }
-        
-        if(playerData.health < 1)
+        else if(playerData.health < 1)
         {
             Kill();
         }
@@ -1423,6 +1426,7 @@ public class SQ_Player_Sprite  : SQ_Player
                 fx_damage.Stop();
                 fx_damage.gameObject.SetActive(false);
             }
+            PlayRespawnFX();
         }
     }
 

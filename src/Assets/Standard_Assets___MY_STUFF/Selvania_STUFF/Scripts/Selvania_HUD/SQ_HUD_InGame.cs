@@ -87,8 +87,7 @@ public class SQ_HUD_InGame : MonoBehaviour
             {
                 if (comboTimeCount > comboTimeLimit)
                 {
-                    comboTimeCount = 0;
-                    comboAmount = 0;
+                    SetComboText(0);
                 }
                 comboTimeCount += 1;
             }
@@ -271,8 +270,6 @@ public class SQ_HUD_InGame : MonoBehaviour
     {
         if (active)
         {
-            StartCountdown();
-
             ShowTime();
             ShowScore();
         }
@@ -374,22 +371,22 @@ public class SQ_HUD_InGame : MonoBehaviour
             switch (playerID)
             {
                 case 1:
-                    newHealth = hud.missionControl.player1Info.maxHealth * 0.01f * hud.missionControl.player1Info.health;
+                    newHealth = hud.missionControl.player1Info.health / hud.missionControl.player1Info.maxHealth;
                     hBarScale.x = Mathf.Clamp01(newHealth);
                     uiP1HealthBar.transform.localScale = hBarScale;
                     break;
                 case 2:
-                    newHealth = hud.missionControl.player2Info.maxHealth * 0.01f * hud.missionControl.player2Info.health;
+                    newHealth = hud.missionControl.player2Info.health / hud.missionControl.player2Info.maxHealth;
                     hBarScale.x = Mathf.Clamp01(newHealth);
                     uiP2HealthBar.transform.localScale = hBarScale;
                     break;
                 case 3:
-                    newHealth = hud.missionControl.player3Info.maxHealth * 0.01f * hud.missionControl.player3Info.health;
+                    newHealth = hud.missionControl.player3Info.health / hud.missionControl.player3Info.maxHealth;
                     hBarScale.x = Mathf.Clamp01(newHealth);
                     uiP3HealthBar.transform.localScale = hBarScale;
                     break;
                 case 4:
-                    newHealth = hud.missionControl.player4Info.maxHealth * 0.01f * hud.missionControl.player4Info.health;
+                    newHealth = hud.missionControl.player4Info.health / hud.missionControl.player4Info.maxHealth;
                     hBarScale.x = Mathf.Clamp01(newHealth);
                     uiP4HealthBar.transform.localScale = hBarScale;
                     break;
