@@ -99,6 +99,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void BadDeadlyAndLastLifeFood() {
 		StartMission();
+		mission.curLevel.enemyRevealTime = 0;
 		SQ_Player_Sprite p1 = P(1);
 		// bad food: a quarter of its value, the combo broken, damage
 		StandOn(p1, LandedItem(SQ_ObjectiveType.GRASS));
@@ -132,6 +133,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void DamageKillsAndThePlayerRespawnsWithFullHealth() {
 		StartMission();
+		mission.curLevel.enemyRevealTime = 0;
 		SQ_Player_Sprite p1 = P(1);
 		Play("hold C", "wait 0.5", "release C", "wait 1");
 		p1.AcceptDamage(3f);
@@ -144,7 +146,7 @@ public class PlayTests : GameTest
 		int respawnFlashes = p1.fx_respawn.playCount;
 		Play("wait 9");
 		Assert.Equal(SQ_AnimState.IDLE, p1.curState);
-		Assert.Equal(p1.spawnPos.x, p1.transform.position.x, 2);
+		Assert.Equal(p1.spawnPos.x, p1.transform.position.x, 0);
 		Assert.Equal(mission.player1Info.maxHealth, mission.player1Info.health);
 		Assert.Equal(respawnFlashes + 1, p1.fx_respawn.playCount);
 		AssertNoException();

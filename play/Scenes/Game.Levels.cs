@@ -136,19 +136,23 @@ public static partial class Scenes
 		level.deleteForPreview.Add(go);
 	}
 
-	// the enemy that comes at the reveal time and walks to a kill zone, the teleporters and the pickups
+	// the enemy that comes at the reveal time from the right and walks left past the players; the walk-in
+	// teleporter sends players and enemies to the right end, where the time-slow zone kills enemies; the stop
+	// zone at the left end kills any that get there; the push teleporter needs Up; two pickup items
 	static void Hazards(SQ_Level level) {
 		GameObject enemy = Engine.Prefab("sq_enemy_hawk_pre");
 		SQ_Enemy e = enemy.AddComponent<SQ_Enemy>();
 		e.enemyModel = Quad("enemyModel", enemy.transform, 0f, 0.5f).gameObject;
 		e.enemyAIType = SQ_EnemyAIType.HORIZONTAL_LOOP;
 		e.enemyType = SQ_EnemyType.HAWK;
+		e.moveSpeed = 0.5f;
 		e.maxTravelDist = 30f;
 		e.willCarryAwayPlayer = true;
-		e.playerHolder = Obj("playerHolder", enemy.transform, 0f, -0.5f);
+		e.playerHolder = Obj("playerHolder", enemy.transform, 0f, 1f);
 		e.fx_damage = Particles("fx_damage", enemy.transform);
 		e.fx_death = Particles("fx_death", enemy.transform);
 		e.anim = enemy.AddComponent<Animator>();
+		e.audFXClip = Clip("sq_enemy_hawk_snd");
 		Rigidbody rb = enemy.AddComponent<Rigidbody>();
 		rb.isKinematic = true;
 		rb.useGravity = false;
@@ -159,28 +163,28 @@ public static partial class Scenes
 		GameObject spawnerGO = Obj("enemySpawner", level.enemiesParent.transform);
 		SQ_EnemySpawner spawner = spawnerGO.AddComponent<SQ_EnemySpawner>();
 		spawner.enemyPrefab = enemy;
-		spawner.enemySpawnLoc = Obj("enemySpawnLoc", spawnerGO.transform, -12f, 0.5f);
+		spawner.enemySpawnLoc = Obj("enemySpawnLoc", spawnerGO.transform, 13f, 0.01f);
 		level.enemySpawner = spawner;
 
-		GameObject stop = Obj("enemyStop", level.enemiesParent.transform, 12f, 1f);
+		GameObject stop = Obj("enemyStop", level.enemiesParent.transform, -14.5f, 0.5f);
 		stop.AddComponent<BoxCollider>().isTrigger = true;
 		stop.AddComponent<SQ_EnemyStop>();
-		GameObject slow = Obj("enemyTimeSlow", level.enemiesParent.transform, -14f, 1f);
+		GameObject slow = Obj("enemyTimeSlow", level.enemiesParent.transform, 14.5f, 0.5f);
 		slow.AddComponent<BoxCollider>().isTrigger = true;
 		slow.AddComponent<SQ_EnemyTimeSlow>();
 
-		Teleporter(level, "teleporterWalkIn", -9f, 9f, false);
-		Teleporter(level, "teleporterPushUp", 9f, -9f, true);
+		Teleporter(level, "teleporterWalkIn", -10f, 14f, false);
+		Teleporter(level, "teleporterPushUp", 9f, -8f, true);
 
-		PickupItem(level, "pickupSpeedUp", -3f, SQ_PickupItemType.SPEED_UP);
-		PickupItem(level, "pickupMassDown", 3f, SQ_PickupItemType.MASS_DOWN);
+		PickupItem(level, "pickupSpeedUp", -4f, SQ_PickupItemType.SPEED_UP);
+		PickupItem(level, "pickupMassDown", 4f, SQ_PickupItemType.MASS_DOWN);
 	}
 
 	static void Teleporter(SQ_Level level, string name, float x, float toX, bool pushToUse) {
 		GameObject go = Obj(name, level.transform, x, 0.5f);
 		go.AddComponent<BoxCollider>().isTrigger = true;
 		SQ_Teleporter t = go.AddComponent<SQ_Teleporter>();
-		t.destination = Obj(name + "Destination", level.transform, toX, 1f);
+		t.destination = Obj(name + "Destination", level.transform, toX, 0.01f);
 		t.pushToUse = pushToUse;
 		t.acceptEnemies = !pushToUse;
 	}

@@ -284,6 +284,7 @@ public class SQ_Level : MonoBehaviour
 	public void CleanUp()
 	{
 		CleanUpSpawners();
+		ResetEnemySpawner();
 		Debug.LogWarning(this.gameObject.name + " cleaning up..." + objectives.Count + " objectives");
 		for (int i = 0; i < objectives.Count; i++)
 		{

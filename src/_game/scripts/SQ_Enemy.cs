@@ -55,6 +55,7 @@ public class SQ_Enemy : MonoBehaviour
 	public bool 		useAttackAnim	= false;
 	
 	public AudioSource 	audSrc;
+	public AudioClip 	audFXClip;
 	
 	public bool m_ready = true;
 	public float updateRate = 4.0f;
@@ -200,7 +201,7 @@ public class SQ_Enemy : MonoBehaviour
 		
 		enemyModel.transform.localScale 			= sca;
 		
-		transform.localRotation.Set(startRot.x, startRot.y, startRot.z, startRot.w);
+		transform.localRotation = startRot;
 	}
 
 	
@@ -272,7 +273,7 @@ public class SQ_Enemy : MonoBehaviour
 				SwitchState(SQ_AnimState.ATTACK_RANGED);
 			}
 			
-			if(!isAttacking)
+			else
 			{
 				if( r < 0.45f )
 				{
@@ -612,6 +613,8 @@ public class SQ_Enemy : MonoBehaviour
 		{
 			heldPlayer.HardReset(true);
 		}
+		playersKilled.Clear();
+		isCarryingPlayer = false;
 	}
 	#endregion ------------------------------------------------ //
 
@@ -629,7 +632,7 @@ public class SQ_Enemy : MonoBehaviour
 				anim.Play(SQ_AnimName.ANIM_WALK);
 			}
 			
-			speed = moveSpeed;
+			speed = facingLeft ? -moveSpeed : moveSpeed;
 			
 			inAir = false;
 			isCrouching = false;
@@ -671,7 +674,7 @@ public class SQ_Enemy : MonoBehaviour
 	#region MISC FUNCTIONALITY ---------------------------------//
 	public void PlayFXSound(int impactCnt = 1)
 	{
-		AudioClip clip 				= null;
+		AudioClip clip 				= audFXClip;
 		
 		if( audSrc != null && clip != null)
 		{

@@ -122,6 +122,7 @@ public class SQ_PickupItem : MonoBehaviour
 				if( player != null )
 				{
 					RMXVFX_PopcornTextMesh valText = this.gameObject.AddComponent<RMXVFX_PopcornTextMesh>();
+					valText.Initialize(transform, Camera.main, value.ToString(), valueTxtMesh, valueTxtColor, 0.4f);
 					player.isOverPickupItem = true;
 					player.curPickupItem = this;
 				}

@@ -841,6 +841,17 @@ public class SQ_Player_Sprite  : SQ_Player
                     EatDeadlyObjectiveItem();
                 }
             }
+            else if(curPickupItem!=null && isOverPickupItem)
+            {
+                if(curPickupItem.pickupItemType == SQ_PickupItemType.SPEED_DOWN || curPickupItem.pickupItemType == SQ_PickupItemType.MASS_DOWN)
+                {
+                    EatBadPickupItem();
+                }
+                else
+                {
+                    EatPickupItem();
+                }
+            }
             else
             {
                 SwitchState(SQ_AnimState.MISS);
