@@ -517,7 +517,6 @@ public class SQ_AchievementManager : MonoBehaviour {
 	public void SaveAchievementData(){
 		hud.uiOnScreenVFX.ShowLoadingSpinner();
 		BinaryFormatter bf = new BinaryFormatter();
-		FileStream file = File.Create (Application.persistentDataPath + "/sqrl_achievements.dat");
 		Debug.Log(">> Saving achievements to " + Application.persistentDataPath);
 		SQ_AchievementData achievements = hud.missionControl.player1Info.achievements;
 		SQ_AchievementData data = new SQ_AchievementData();
@@ -576,7 +575,8 @@ public class SQ_AchievementManager : MonoBehaviour {
 		data.TYRANNOSAURUS_REX = achievements.TYRANNOSAURUS_REX;
 		data.GIGANOTOSAURUS = achievements.GIGANOTOSAURUS;
 		data.TREX_CAT = achievements.TREX_CAT;
+		MemoryStream file = new MemoryStream();
 		bf.Serialize(file, data);
-		file.Close ();
+		File.WriteAllBytes(Application.persistentDataPath + "/sqrl_achievements.dat", file.ToArray());
 	}
 }

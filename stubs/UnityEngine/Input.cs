@@ -86,7 +86,12 @@ namespace UnityEngine
 
 		public static string[] GetJoystickNames() { return (string[])s_Joysticks.Clone(); }
 
-		public static void ResetInputAxes() { s_ResetThisFrame = true; }
+		// Nothing reads as pressed for the rest of this frame, and keys and buttons held now count as
+		// released without an up event, so a press that led here does not act again when let go.
+		public static void ResetInputAxes() {
+			s_ResetThisFrame = true;
+			s_Held.Clear();
+		}
 
 		// ---- driven by the start ----
 

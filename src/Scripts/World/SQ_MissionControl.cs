@@ -837,9 +837,10 @@ public class SQ_MissionControl : MonoBehaviour {
 			Time.timeScale = 0.25f;
 			
 			// unlock next level
-			if(player1Info.lastLevelIndexUnlocked < curLevelIndex)
+			int nextLevelIndex = Mathf.Clamp(curLevelIndex + 1, 0, levelPrefabs.Count - 1);
+			if(player1Info.lastLevelIndexUnlocked < nextLevelIndex)
 			{
-				player1Info.lastLevelIndexUnlocked = curLevelIndex;
+				player1Info.lastLevelIndexUnlocked = nextLevelIndex;
 				
 				player1Info.SaveSaveData();
 			}
@@ -956,7 +957,7 @@ public class SQ_MissionControl : MonoBehaviour {
 	
 	public void CheckDinosaurMasterAchievement()
 	{
-		int totalCharTypes = 9;
+		int totalCharTypes = 12;
 		int numAwardedCharTypes = 0;
 		
 		// check to see if we have any rarities unlocked

@@ -153,7 +153,8 @@ public class SQ_HUD_MissionVictory : MonoBehaviour
 			
 			hud.sndManager.PlayUISound(hud.sndManager.uiBtnDownNext);
 			hud.MoveToNextLevel(0);
-			hud.SwitchUIState(RMXGUI_UI_State.inGame_mission_intro);
+			if(hud.curUIState != RMXGUI_UI_State.gameComplete)
+				hud.SwitchUIState(RMXGUI_UI_State.inGame_mission_intro);
 		}
 		
 		if (uiRematchBtn.buttonState == RMXGUIButtonStates.Down)

@@ -92,6 +92,7 @@ public class SQ_PlayerData : MonoBehaviour
 		if (lives < 1.0f) {
 			lives = maxLives;
 		}
+		isDead = false;
 
 		if (hud != null) 
 		{

@@ -1353,6 +1353,7 @@ public class SQ_Player_Sprite  : SQ_Player
             if(playerData)
             {
                 playerData.lives --;
+                playerData.isDead = playerData.lives < 0;
             }
             PlayDeathFX();
             PlayFXSound();

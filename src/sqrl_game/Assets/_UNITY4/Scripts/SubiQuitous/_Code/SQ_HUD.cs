@@ -519,7 +519,7 @@ public class SQ_HUD : RMXGUI_HUD {
 			Time.timeScale = 1.0f;
 			SetAllScreensOff();
 			
-			isPaused = false;
+			isPaused = true;
 			timeToMissionComplete = 0;
 			
 			uiInGameHUD.HideMissionOver();
@@ -542,6 +542,7 @@ public class SQ_HUD : RMXGUI_HUD {
 			SetAllScreensOff();
 			
 			uiGameOverScreen.gameObject.SetActive(true);
+			uiGameOverScreen.ShowAll();
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> GAME COMPLETE! - UNSUPPORTED STATE!");
@@ -556,7 +557,9 @@ public class SQ_HUD : RMXGUI_HUD {
 			Time.timeScale = 1.0f;
 			SetAllScreensOff();
 			
+			isPaused = true;
 			uiMisFailScreen.gameObject.SetActive(true);
+			uiMisFailScreen.ShowAll();
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> MISSION FAIL! - UNSUPPORTED STATE!");
