@@ -15,6 +15,10 @@ public static partial class Scenes
 		fx.uiButtonPushFX = Particles("uiButtonPushFX", go.transform);
 		fx.uiLoadingAnimGO = Quad("uiLoadingAnimGO", go.transform, 5.5f, -3f).gameObject;
 		fx.uiLoadingAnimGO.AddComponent<SQ_OnScreenCatchEvents>().uiOnScreenVFX = fx;
+		// the spinner's animation hides it again through an animation event at its end
+		Animator spin = fx.uiLoadingAnimGO.AddComponent<Animator>();
+		spin.defaultState = "sqrl_loading_spin";
+		spin.AddEvent("sqrl_loading_spin", 1f, "HideLoadingSpinner");
 		fx.uiControlTap = Quad("uiControlTap", go.transform, -5.5f, -3.2f).gameObject;
 		fx.uiControlController = Quad("uiControlController", go.transform, -5.5f, -3.2f).gameObject;
 		fx.uiControlKeyboard = Quad("uiControlKeyboard", go.transform, -5.5f, -3.2f).gameObject;

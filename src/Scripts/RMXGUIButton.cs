@@ -77,9 +77,10 @@ public class RMXGUIButton : MonoBehaviour {
 			m_material = base.gameObject.GetComponent<Renderer>().material;
 		}
 		this.tapped = false;
-		SetBtnUp(true, RMXGUIButtonStates.Up);
 		if (buttonState == RMXGUIButtonStates.Disabled) {
 			SetBtnDisabled(true, RMXGUIButtonStates.Up);
+		} else {
+			SetBtnUp(true, RMXGUIButtonStates.Up);
 		}
 	}
 

@@ -63,10 +63,10 @@ public class RMXGUITouchButton : MonoBehaviour {
 			m_material = base.gameObject.GetComponent<Renderer>().material;
 		}
 		this.tapped = false;
-		SetBtnUp();
-		
 		if (this.buttonState == RMXGUIButtonStates.Disabled) {
 			this.SetBtnDisabled();
+		} else {
+			SetBtnUp();
 		}
 	}
 	

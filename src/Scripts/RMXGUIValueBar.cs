@@ -91,9 +91,9 @@ public class RMXGUIValueBar : MonoBehaviour {
 			if( this.triggerWithBar ) 
 			{
 				this.distToStart = Vector3.Distance(base.transform.position, this.uiStartPole.transform.position);
-				this.SetToPercent(this.distToStart);
 				this.distToStart /= this.uiTrackDist;
 				this.distToStart = Mathf.Clamp01(this.distToStart);
+				this.SetToPercent(this.distToStart);
 				this.pos = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);
 				Ray ray = m_hud.hudCam.ScreenPointToRay (Input.mousePosition);
 				float distance = 0f;

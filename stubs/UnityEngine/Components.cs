@@ -58,14 +58,34 @@ namespace UnityEngine
 		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 		[NonSerialized] readonly List<string> m_Triggers = new List<string>();
 		[NonSerialized] string m_State;
+		[NonSerialized] float m_StateTime;
+		[NonSerialized] bool m_WasLive;
+		string m_DefaultState;
+		List<(string state, float time, string function)> m_Events = new List<(string, float, string)>();
 
 		/// <summary>The state played last.</summary>
 		public string currentState { get { return m_State; } }
 		/// <summary>The triggers set, in order.</summary>
 		public IList<string> triggers { get { return m_Triggers.AsReadOnly(); } }
+		/// <summary>The state it plays each time its object becomes active (set up by the start, as its controller would).</summary>
+		public string defaultState { get { return m_DefaultState; } set { m_DefaultState = value; } }
 
-		public void Play(string stateName) { m_State = stateName; }
-		public void Play(string stateName, int layer, float normalizedTime) { m_State = stateName; }
+		/// <summary>An animation event: this many seconds into the state, the function of that name is called on the object's scripts.</summary>
+		public void AddEvent(string state, float time, string function) { m_Events.Add((state, time, function)); }
+
+		public void Play(string stateName) { m_State = stateName; m_StateTime = 0f; }
+		public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
+
+		internal void Advance(float dt) {
+			bool live = enabled && gameObject.isLive;
+			if (live && !m_WasLive && m_DefaultState != null) Play(m_DefaultState);
+			m_WasLive = live;
+			if (!live || m_State == null) return;
+			float before = m_StateTime;
+			m_StateTime += dt;
+			foreach (var e in m_Events.ToArray())
+				if (e.state == m_State && e.time > before && e.time <= m_StateTime) Engine.SendMessage(gameObject, e.function);
+		}
 		public void SetTrigger(string name) { m_Triggers.Add(name); }
 		public float GetFloat(string name) { return m_Floats.TryGetValue(name, out float v) ? v : 0f; }
 		public void SetFloat(string name, float value) { m_Floats[name] = value; }

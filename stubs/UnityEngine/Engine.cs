@@ -123,6 +123,7 @@ namespace UnityEngine
 
 			Input.SendMouseMessages();
 			Broadcast(m => m.Update, true);
+			foreach (Animator animator in All<Animator>()) animator.Advance(Time.deltaTime);
 			Broadcast(m => m.LateUpdate, true);
 			RenderCameras();
 			GUI.labels.Clear();
@@ -191,6 +192,12 @@ namespace UnityEngine
 				MethodInfo m = pick(mb.m_Messages);
 				if (m != null) Send(mb, m, arg);
 			}
+		}
+
+		/// <summary>Calls the method of this name (taking no parameters) on the object's scripts, as GameObject.SendMessage does.</summary>
+		internal static void SendMessage(GameObject go, string method) {
+			foreach (Component c in go.m_Components.ToArray())
+				if (c is MonoBehaviour mb && !mb.m_Destroyed && mb.m_Awoken && go.isLive) Send(mb, Messages.Find(mb.GetType(), method, 0));
 		}
 
 		internal static void Send(MonoBehaviour mb, MethodInfo m, params object[] args) {
@@ -310,7 +317,7 @@ namespace UnityEngine
 		}
 
 		// a method of that name taking no parameters or (at most) the message's parameters
-		static MethodInfo Find(Type t, string name, int maxParams) {
+		internal static MethodInfo Find(Type t, string name, int maxParams) {
 			for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
 				MethodInfo m = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 					.Where(x => x.Name == name && (x.GetParameters().Length == 0 || x.GetParameters().Length == maxParams))
