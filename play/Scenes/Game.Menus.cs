@@ -5,13 +5,11 @@ using static Build;
 // sqrl_game: the title, the menu screens, the debug menu, the achievements panel and the on-screen effects.
 public static partial class Scenes
 {
-	static SQ_HUD_OnScreenVFX OnScreenVFX(Transform parent, Camera cam3D, BELREBEX_SCRNFX_Half halfRes, BELREBEX_SCRNFX_Bend tvBend) {
+	static SQ_HUD_OnScreenVFX OnScreenVFX(Transform parent, Camera cam3D) {
 		GameObject go = Obj("uiOnScreenVFX", parent, 0f, 0f, -1f);
 		SQ_HUD_OnScreenVFX fx = go.AddComponent<SQ_HUD_OnScreenVFX>();
 		fx.hud = hud;
 		fx.camUI3D = cam3D;
-		fx.camHalfRes = halfRes;
-		fx.camTVBendFX = tvBend;
 		fx.uiButtonPushFX = Particles("uiButtonPushFX", go.transform);
 		fx.uiLoadingAnimGO = Quad("uiLoadingAnimGO", go.transform, 5.5f, -3f).gameObject;
 		fx.uiLoadingAnimGO.AddComponent<SQ_OnScreenCatchEvents>().uiOnScreenVFX = fx;

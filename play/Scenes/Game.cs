@@ -35,19 +35,16 @@ public static partial class Scenes
 
 		Camera cam3D = Obj("RMXGUI_3Dcamera3D", null, HudX, 0f, -10f).AddComponent<Camera>();
 		cam3D.depth = 5f;
-		BELREBEX_SCRNFX_Half halfRes = cam3D.gameObject.AddComponent<BELREBEX_SCRNFX_Half>();
-		halfRes.shader = Shader.Find("Hidden/BlitCopy");
-		halfRes.enabled = false;
-		BELREBEX_SCRNFX_Bend tvBend = cam3D.gameObject.AddComponent<BELREBEX_SCRNFX_Bend>();
-		tvBend.shader = Shader.Find("BELREBEX/SCRNFX_Bend");
-		tvBend.hud = hud;
-		tvBend.enabled = false;
+		SQ_StoreScreenshotCapture capture = Obj("StoreScreenshotCapture").AddComponent<SQ_StoreScreenshotCapture>();
+		capture.captureCam = mainCam;
+		capture.captureUICam = hudCam;
+		capture.captureUI3DCam = cam3D;
 
 		glyphs = GlyphMeshes(mainCamGO.transform);
 		Managers(mainCamGO.transform, mission);
 
 		Transform hudRoot = Obj("HUD", null, HudX, 0f, 0f).transform;
-		hud.uiOnScreenVFX = OnScreenVFX(hudRoot, cam3D, halfRes, tvBend);
+		hud.uiOnScreenVFX = OnScreenVFX(hudRoot, cam3D);
 		hud.achievementManager = Achievements(hudRoot);
 		hud.uiDebugScreen = DebugMenu(hudRoot);
 		hud.uiTitleSequence = TitleSequence(hudRoot);
@@ -75,15 +72,15 @@ public static partial class Scenes
 	static void Managers(Transform parent, SQ_MissionControl mission) {
 		GameObject snd = Obj("SoundManager", parent);
 		SQ_SoundManager sound = snd.AddComponent<SQ_SoundManager>();
-		sound.audSrc = snd.AddComponent<AudioSource>();
-		sound.audSrcUI = Obj("SoundManagerUI", snd.transform).AddComponent<AudioSource>();
+		snd.AddComponent<AudioSource>();
+		Obj("SoundManagerUI", snd.transform).AddComponent<AudioSource>();
 		foreach (System.Reflection.FieldInfo f in typeof(SQ_SoundManager).GetFields())
 			if (f.FieldType == typeof(AudioClip)) f.SetValue(sound, Clip(f.Name));
 		hud.sndManager = sound;
 
 		GameObject mus = Obj("MusicManager", parent);
 		SQ_MusicManager music = mus.AddComponent<SQ_MusicManager>();
-		music.audSrc = mus.AddComponent<AudioSource>();
+		mus.AddComponent<AudioSource>();
 		foreach (System.Reflection.FieldInfo f in typeof(SQ_MusicManager).GetFields())
 			if (f.FieldType == typeof(AudioClip) && f.Name != "audFXClip") f.SetValue(music, Clip(f.Name));
 		hud.musManager = music;

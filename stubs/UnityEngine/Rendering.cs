@@ -72,14 +72,61 @@ namespace UnityEngine
 		public FilterMode filterMode { get { return m_FilterMode; } set { m_FilterMode = value; } }
 	}
 
+	// The renderer is not rebuilt: a texture read from the screen is blank, and encodes as a blank PNG of its size.
 	public sealed class Texture2D : Texture
 	{
+		readonly TextureFormat m_Format = TextureFormat.ARGB32;
+
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { m_Format = format; }
+
+		public void ReadPixels(Rect source, int destX, int destY) { }
+
+		public byte[] EncodeToPNG() {
+			int channels = m_Format == TextureFormat.RGB24 ? 3 : 4;
+			MemoryStream png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+			byte[] header = new byte[13];
+			WriteInt(header, 0, width);
+			WriteInt(header, 4, height);
+			header[8] = 8;
+			header[9] = (byte)(channels == 3 ? 2 : 6);
+			Chunk(png, "IHDR", header);
+			MemoryStream pixels = new MemoryStream();
+			using (ZLibStream z = new ZLibStream(pixels, CompressionLevel.Fastest, true)) {
+				byte[] row = new byte[1 + width * channels];
+				for (int y = 0; y < height; y++) z.Write(row);
+			}
+			Chunk(png, "IDAT", pixels.ToArray());
+			Chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		static void WriteInt(byte[] b, int at, int v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
+
+		static void Chunk(Stream s, string type, byte[] data) {
+			byte[] head = new byte[8];
+			WriteInt(head, 0, data.Length);
+			for (int i = 0; i < 4; i++) head[4 + i] = (byte)type[i];
+			s.Write(head);
+			s.Write(data);
+			uint crc = 0xFFFFFFFF;
+			foreach (byte b in head.Skip(4).Concat(data)) {
+				crc ^= b;
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+			}
+			byte[] tail = new byte[4];
+			WriteInt(tail, 0, (int)~crc);
+			s.Write(tail);
+		}
 	}
 
 	public class RenderTexture : Texture
 	{
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+
+		/// <summary>The render texture pixels are read from.</summary>
+		public static RenderTexture active { get; set; }
 
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
 		public static void ReleaseTemporary(RenderTexture temp) { }
@@ -213,6 +260,12 @@ namespace UnityEngine
 		float m_OrthographicSize = 5f;
 		bool m_Orthographic;
 		float m_Depth;
+		RenderTexture m_TargetTexture;
+
+		/// <summary>Where the camera renders to (null: the screen).</summary>
+		public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
+		/// <summary>Renders the camera now (the stand-in draws nothing).</summary>
+		public void Render() { }
 
 		public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
 		public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }

@@ -54,6 +54,7 @@ public class BELREBEX_SCRNFX_Bend : MonoBehaviour  {
 		{			
 			Debug.Log("No shader assigned! Disabling Effect.");
 			enabled = false;
+			return;
 		}
 		
 		if (!material.shader.isSupported)

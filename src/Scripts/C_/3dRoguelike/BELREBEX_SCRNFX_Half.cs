@@ -47,6 +47,7 @@ public class BELREBEX_SCRNFX_Half : MonoBehaviour  {
 		{			
 			Debug.Log("No shader assigned! Disabling Effect.");
 			enabled = false;
+			return;
 		}
 		
 		if (!material.shader.isSupported)

@@ -45,6 +45,7 @@ public class BELREBEX_SCRNFX_Overlay : MonoBehaviour  {
 		{			
 			Debug.Log("No shader assigned! Disabling Effect.");
 			enabled = false;
+			return;
 		}
 		
 		if (!material.shader.isSupported)

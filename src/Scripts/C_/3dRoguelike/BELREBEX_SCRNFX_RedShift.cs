@@ -47,6 +47,7 @@ public class BELREBEX_SCRNFX_RedShift : MonoBehaviour  {
 		{			
 			Debug.Log("No shader assigned! Disabling Effect.");
 			enabled = false;
+			return;
 		}
 		
 		if (!material.shader.isSupported)

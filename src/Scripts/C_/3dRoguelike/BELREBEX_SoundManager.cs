@@ -83,7 +83,9 @@ public class BELREBEX_SoundManager : MonoBehaviour {
 		
 		if(audSrcUI == null) {
 		
-			audSrcUI = GetComponentInChildren<AudioSource>();
+			foreach(AudioSource src in GetComponentsInChildren<AudioSource>()) {
+				if(audSrcUI == null && src != audSrc) { audSrcUI = src; }
+			}
 			if(audSrcUI == null) {
 				audSrcUI = gameObject.AddComponent<AudioSource>();
 				if(audSrcUI == null) {

@@ -16,6 +16,17 @@ public class SQ_ScreenshotUtil : MonoBehaviour {
 	                           TextureFormat txrFormat, 
 	                           bool insideAssets = true, 
 	                           string filePath = "") {
+		RenderTexture rt = new RenderTexture(resWidth, resHeight, 24);
+		camera.targetTexture = rt;
+		Texture2D screenShot = new Texture2D(resWidth, resHeight, txrFormat, false);
+		camera.Render();
+		RenderTexture.active = rt;
+		screenShot.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0);
+		camera.targetTexture = null;
+		RenderTexture.active = null;
+		Destroy(rt);
+		System.IO.Directory.CreateDirectory(filePath);
+		System.IO.File.WriteAllBytes(filePath + fileName + ".png", screenShot.EncodeToPNG());
 	}
 	
 	public static void TakeIcon(Camera camera, 
@@ -23,5 +34,6 @@ public class SQ_ScreenshotUtil : MonoBehaviour {
 	                               int resWidth, 
 	                               int resHeight, 
 	                               TextureFormat txrFormat) {
+		TakeScreenshot(camera, fileName, resWidth, resHeight, txrFormat, false, Application.persistentDataPath + "/");
 	}
 }

@@ -69,6 +69,10 @@ public class SQ_StoreScreenshotCapture : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if(Input.GetKeyDown(screenshotKey)) { CaptureScreenshot("sqrl", 0, 0, "PC"); }
+		if(Input.GetKeyDown(screenshotIOSKey)) { CaptureScreenshot("sqrl", 0, 0, "iOS"); }
+		if(Input.GetKeyDown(screenshotMacKey)) { CaptureScreenshot("sqrl", 0, 0, "Mac"); }
+		if(Input.GetKeyDown(screenshotAndroidKey)) { CaptureScreenshot("sqrl", 0, 0, "Android"); }
 	}
 	
 	void CaptureScreenshot(string dinoNameStr, int width_res=0, 
@@ -111,8 +115,8 @@ public class SQ_StoreScreenshotCapture : MonoBehaviour {
 		
 		string timeStampStr = Time.realtimeSinceStartup.ToString();
 		
-		int aspW = width_res / height_res;
-		int aspectW = aspW * 100;
+		float aspW = (float)width_res / height_res;
+		int aspectW = (int)(aspW * 100);
 		
 		string aspectWStr = "aspectRatio_" + aspectW.ToString();
 
@@ -151,5 +155,12 @@ public class SQ_StoreScreenshotCapture : MonoBehaviour {
 		nameUI3D = timeStampStr+"_"+dinoNameStr+"_ui3D_"+width_res.ToString()+"x"+height_res.ToString();
 		
 		Debug.Log("< Taking icon for "+name1+" in "+path);
+		string root = Application.persistentDataPath + "/";
+		SQ_ScreenshotUtil.TakeScreenshot(captureCam, name1, width_res, height_res, txrFormat, false, root + path);
+		if(capture2Cam != null) { SQ_ScreenshotUtil.TakeScreenshot(capture2Cam, name2, width_res, height_res, txrFormat, false, root + path2); }
+		if(capture3Cam != null) { SQ_ScreenshotUtil.TakeScreenshot(capture3Cam, name3, width_res, height_res, txrFormat, false, root + path3); }
+		if(capture4Cam != null) { SQ_ScreenshotUtil.TakeScreenshot(capture4Cam, name4, width_res, height_res, txrFormat, false, root + path4); }
+		if(captureUICam != null) { SQ_ScreenshotUtil.TakeScreenshot(captureUICam, nameUI, width_res, height_res, txrUIFormat, false, root + pathUI); }
+		if(captureUI3DCam != null) { SQ_ScreenshotUtil.TakeScreenshot(captureUI3DCam, nameUI3D, width_res, height_res, txrUI3DFormat, false, root + pathUI3D); }
 	}
 }

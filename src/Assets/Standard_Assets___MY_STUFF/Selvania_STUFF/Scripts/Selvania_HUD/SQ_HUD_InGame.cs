@@ -291,9 +291,11 @@ public class SQ_HUD_InGame : MonoBehaviour
                 hud.uiOnScreenVFX.DisableHalfRes();
                 QualitySettings.antiAliasing = 0;
                 Application.targetFrameRate = -1;
+                hud.uiOnScreenVFX.SetupTVBender();
                 hud.uiOnScreenVFX.EnableTVBender();
                 break;
             case BELREBEX_AntiAliasMode.QUAD_PIXEL:
+                hud.uiOnScreenVFX.SetupHalfRes();
                 hud.uiOnScreenVFX.EnableHalfRes();
                 hud.uiOnScreenVFX.camHalfRes.resDropX = 4;
                 hud.uiOnScreenVFX.camHalfRes.resDropY = 4;
@@ -314,6 +316,7 @@ public class SQ_HUD_InGame : MonoBehaviour
                 hud.uiOnScreenVFX.DisableTVBender();
                 break;
             case BELREBEX_AntiAliasMode.FOUR_AA:
+                hud.uiOnScreenVFX.DisableHalfRes();
                 QualitySettings.antiAliasing = 4;
                 Application.targetFrameRate = -1;
                 hud.uiOnScreenVFX.DisableTVBender();
