@@ -11,10 +11,7 @@ public class RMXUTIL_OneWayReporter : MonoBehaviour {
         {
             bc = gameObject.AddComponent<BoxCollider>();
         }
-        else
-        {
-            bc.isTrigger = true;
-        }
+        GetComponent<Collider>().isTrigger = true;
 
         if (oneWayCol == null)
         {

@@ -24,7 +24,7 @@ public class RMXVFX_2DChildrenLookAtCam : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		transformChildren = this.gameObject.GetComponentsInChildren<Transform>();
-		for(var i = 0; i < transformChildren.Length-1; i++){
+		for(var i = 0; i < transformChildren.Length; i++){
 			if(transformChildren[i].name.Contains("grp_") ){
 				transformChildren.SetValue(voidTrans.transform, i);
 			}
@@ -34,7 +34,7 @@ public class RMXVFX_2DChildrenLookAtCam : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
         if(Camera.main){
-			for(var i = 0; i < transformChildren.Length-1; i++){
+			for(var i = 0; i < transformChildren.Length; i++){
 				transformChildren[i].LookAt( m_mainCam.transform, Vector3.up );
 				transformChildren[i].Rotate( offset.x, offset.y, offset.z );
 				

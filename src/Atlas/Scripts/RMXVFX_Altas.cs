@@ -277,14 +277,14 @@ public class RMXVFX_Atlas : MonoBehaviour
 
                 seqDoneCallback(-1);
             }
-
-            m_currentFrame = curSequence[0];
-			
-			if(!m_loop){
+			else if(!m_loop){
 				Stop();
 			}
+
+            m_currentFrame = curSequence[0];
+		} else {
+			m_currentFrame++;
 		}
-		m_currentFrame++;
 		m_currentFrameLabel = labels[m_currentFrame];
 	} 
 	

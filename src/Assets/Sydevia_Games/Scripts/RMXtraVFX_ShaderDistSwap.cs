@@ -28,7 +28,14 @@ public class RMXVFX_ShaderDistSwap : MonoBehaviour {
 	{
 		if( m_ready )
 		{
-			
+			float dist = Vector3.Distance(Camera.main.transform.position, transform.position);
+			for(int i = 0; i < Ranges.Length && i < ShaderNames.Length; i++)
+			{
+				if( dist >= Ranges[i].x && dist < Ranges[i].y )
+				{
+					foreach(Material mat in m_Materials) { mat.shader = Shader.Find(ShaderNames[i]); }
+				}
+			}
 		}
 	}
 }

@@ -305,16 +305,17 @@ public class RMXVFX_MeshSwapAnim : MonoBehaviour
 					seqDoneCallback(-1);
 				}
 			}
-					
-			m_currentFrame = curSequence[0];
-				
-			if (m_loop == false)
+			else if (m_loop == false)
 			{
 				Stop();
 			}
+					
+			m_currentFrame = curSequence[0];
 		}
-		
-		m_currentFrame ++;
+		else
+		{
+			m_currentFrame ++;
+		}
 		
 		m_currentFrameLabel = labels[m_currentFrame];
 	}

@@ -120,15 +120,18 @@ public class RMXVFX_PartAnimator : MonoBehaviour
 				}
 			}
 		}
-		LoadSequence(curSeq);
+		LoadSequenceFromIndex(seqIndex);
 	}
 	
 	public void LoadSequenceFromIndex(int seqIndex)
 	{
+		curSequence = animSequences[seqIndex];
+		LoadSequence(new Vector2(curSequence.frames[0].frameIndex, curSequence.frames[curSequence.frames.Count - 1].frameIndex));
 	}
 	
 	public void LoadSequence(Vector2 seq)
 	{
+		GotoAndPlay((int)seq.x);
 	}
 	
 	public void GotoAndPlay(int frameNumber)
@@ -194,6 +197,14 @@ public class RMXVFX_PartAnimator : MonoBehaviour
 	
 	public void Play()
 	{
+		if (curSequence != null && curSequence.frames.Count > 0)
+		{
+			m_playing = true;
+		}
+		else
+		{
+			Debug.LogError("Play FAILED. sequence empty " + gameObject.name);
+		}
 	}
 	
 	public void Stop()
@@ -203,14 +214,57 @@ public class RMXVFX_PartAnimator : MonoBehaviour
 	
 	public void NextFrame()
 	{
+		if (curSequence == null || curSequence.frames.Count < 1)
+		{
+			Stop();
+			Debug.LogError("STOPPING ANIMATION ON " + gameObject.name);
+			return;
+		}
+		
+		if (m_currentFrame >= curSequence.frames[curSequence.frames.Count - 1].frameIndex)
+		{
+			m_currentFrame = curSequence.frames[0].frameIndex;
+			if (m_loop == false)
+			{
+				Stop();
+			}
+		}
+		else
+		{
+			m_currentFrame ++;
+		}
+		m_currentFrameLabel = labels[m_currentFrame];
 	}
 	
 	public void PrevFrame()
 	{
+		m_currentFrame --;
+		if (m_currentFrame < curSequence.frames[0].frameIndex)
+		{
+			m_currentFrame = curSequence.frames[curSequence.frames.Count - 1].frameIndex;
+			if (m_loop == false)
+			{
+				Stop();
+			}
+		}
+		m_currentFrameLabel = labels[m_currentFrame];
 	}
 	
 	public void VerifyCurrentFrameNumber()
 	{
+		if (curSequence == null || curSequence.frames.Count < 1)
+		{
+			return;
+		}
+		if (m_currentFrame > curSequence.frames[curSequence.frames.Count - 1].frameIndex)
+		{
+			m_currentFrame = curSequence.frames[0].frameIndex;
+		}
+		if (m_currentFrame < curSequence.frames[0].frameIndex)
+		{
+			m_currentFrame = curSequence.frames[curSequence.frames.Count - 1].frameIndex;
+		}
+		m_currentFrameLabel = labels[m_currentFrame];
 	}
 	
 	

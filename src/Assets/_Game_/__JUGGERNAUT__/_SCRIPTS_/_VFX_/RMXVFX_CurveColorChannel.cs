@@ -56,7 +56,7 @@ public class RMXVFX_CurveColorChannel : MonoBehaviour
 			nextUpdate = Time.time + 1.0f/updateRate;
 			frameCount = 0;
 			
-			m_tempColor = m_materialRef.GetColor(shaderColorName);
+			m_tempColor = offsetFromStartColor ? Vector4.zero : (Vector4)m_materialRef.GetColor(shaderColorName);
 	
 			if(useKeyFrames == true)
 			{

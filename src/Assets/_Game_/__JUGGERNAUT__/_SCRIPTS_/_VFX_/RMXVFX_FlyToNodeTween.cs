@@ -18,6 +18,7 @@ public class RMXVFX_FlyToNodeTween : MonoBehaviour
 		    ht.Add("delay", 0);
 		    ht.Add("path", waypointNodes);	
 		    ht.Add("orienttopath", true);
+		    iTween.MoveTo(gameObject, ht);
     	}
 
 	}

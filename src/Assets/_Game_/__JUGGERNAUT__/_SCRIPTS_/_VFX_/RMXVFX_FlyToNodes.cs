@@ -38,13 +38,6 @@ public class RMXVFX_FlyToNodes : MonoBehaviour
 		pos = new Vector3();
 		curVelocity = Vector3.zero;
 
-		// set direction of first waypoint
-		if(waypointNodes.Count >= 1)
-		{
-            nextNode = waypointNodes[0];
-            transform.LookAt(nextNode.transform);       
-		}	
-
 		if(movementType == RMXVFX_MoveType.LookAt)
 		{
 			useLookAt = true;
@@ -65,6 +58,13 @@ public class RMXVFX_FlyToNodes : MonoBehaviour
 				waypointNodes = waypointChildArray.BuildArray(false);
 			}
 		}
+
+		// set direction of first waypoint
+		if(waypointNodes.Count >= 1)
+		{
+            nextNode = waypointNodes[0];
+            transform.LookAt(nextNode.transform);       
+		}	
 
 		if(movementType == RMXVFX_MoveType.LookAtRacer)
 		{

@@ -47,10 +47,9 @@ public class RMXVFX_FootstepFX : MonoBehaviour
 	
 	public void SetupFX(GameObject fxGO, RMXDATA_CollisionFXType colType, AudioClip audClp = null)
 	{
-		isSetup = true;
-		
-		if(collisionType != colType)
+		if(collisionType != colType || fx_footStep == null)
 		{	
+			isSetup = true;
 			collisionType = colType;
 			if(audClp!=null)
 			{
