@@ -125,4 +125,39 @@ public class TouchAndScreenTests : GameTest
 		Assert.True(overlay.GetComponent<Renderer>().enabled);
 		Assert.Equal(hud.layerUI3D, overlay.layer);
 	}
+
+	[Fact]
+	public void TheValueBarPlacesItsReticleAndTheMouseDragsItAlongItsTrack() {
+		Load("RMXVFX_Example");
+		Engine.Frame();
+		RMXGUIValueBar bar = GameObject.Find("reticle").GetComponent<RMXGUIValueBar>();
+		Assert.True(bar.triggerWithBar);
+		bar.SetToPercent(0.25f);
+		Assert.Equal("025", bar.valueTextMsh.text);
+		Assert.Equal(-6f + 4f * 0.25f, bar.transform.position.x, 4);
+
+		Vector3 at = Camera.main.WorldToScreenPoint(new Vector3(-3f, -3f, 0f));
+		Input.SetMousePosition(at.x, at.y);
+		Input.SetKey(KeyCode.Mouse0, true);
+		Engine.Frame();
+		Assert.Equal(-3f, bar.transform.position.x, 3);
+		Engine.Frame();
+		Assert.Equal("075", bar.valueTextMsh.text);
+		Input.SetKey(KeyCode.Mouse0, false);
+		Engine.Frame();
+		Assert.False(bar.wasHolding);
+	}
+
+	[Fact]
+	public void IconPagesFillTheEightSlotsAndFallBackPastTheLastIcon() {
+		Load("RMXVFX_Example");
+		SQ_IconManager icons = GameObject.Find("iconManager").GetComponent<SQ_IconManager>();
+		icons.GoToPage(1);
+		Assert.Equal("icon_level_2", icons.levelSlotMats[0].mainTexture.name);
+		Assert.Equal("icon_level_9", icons.levelSlotMats[7].mainTexture.name);
+		icons.GoToPage(3);
+		Assert.Equal("icon_level_10", icons.levelSlotMats[6].mainTexture.name);
+		Assert.Equal(icons.failTexture, icons.levelSlotMats[7].mainTexture);
+		Assert.Contains("ERR >> IconManager: no texture for this level", log);
+	}
 }

@@ -153,4 +153,13 @@ public class VfxMotionTests : VfxTest
 		Assert.Equal(1f, curve.transform.position.y, 4);
 		Assert.Equal(90f * 3 * dt, star.transform.eulerAngles.z, 3);
 	}
+
+	[Fact]
+	public void TheExampleSceneLogsItsComponentsMovingEachSecond() {
+		Load("RMXVFX_Example");
+		Play("wait 2.5");
+		AssertNoException();
+		Assert.Contains("[1s] spinner z=120 ", log);
+		Assert.Contains("impact=played bar=050 icons=icon_level_3", log);
+	}
 }

@@ -6,5 +6,6 @@ public static partial class Scenes
 	public static void Register() {
 		Engine.RegisterScene("sqrl_game", Game);
 		Engine.RegisterScene("BELREBEX_GamepadTest", GamepadTest);
+		Engine.RegisterScene("RMXVFX_Example", VfxExample);
 	}
 }
