@@ -60,7 +60,7 @@ public static partial class Scenes
 		d.hud = hud;
 		// the menu reads what a button does from its name: "Re", "Co", "Unl", or characters 11-12 a level
 		string[] names = { "RestartGameBtn", "ContinueGameBtn", "UnlockLevelsBtn", "DebugLevel_00", "DebugLevel_01", "DebugLevel_02", "DebugLevel_99" };
-		for (int i = 0; i < names.Length; i++) Button(names[i], go.transform, 5f, 3f - i * 1.1f);
+		for (int i = 0; i < names.Length; i++) Button(names[i], go.transform, 5f, 3f - i * 0.95f);
 		return d;
 	}
 
