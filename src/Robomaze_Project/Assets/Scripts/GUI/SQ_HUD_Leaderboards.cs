@@ -535,23 +535,22 @@ public class SQ_HUD_Leaderboards : MonoBehaviour {
 		{
 			case LeaderBoardState.LOCAL:
 			{
-				curBoard = LeaderBoardState.WORLD;
+				SetupWorldBoard();
 			}
 			break;
 			
 			case LeaderBoardState.WORLD:
 			{
-				curBoard = LeaderBoardState.FRIENDS;
+				SetupFriendsBoard();
 			}
 			break;
 			
 			case LeaderBoardState.FRIENDS:
 			{
-				curBoard = LeaderBoardState.LOCAL;
+				SetupLocalBoard();
 			}
 			break;
 		}
-		this.uiIconBoardMF.mesh = (curBoard == LeaderBoardState.LOCAL) ? iconLocalMesh : (curBoard == LeaderBoardState.FRIENDS) ? iconFriendsMesh : iconWorldMesh;
 	}
 
 	/// <summary>
@@ -564,22 +563,21 @@ public class SQ_HUD_Leaderboards : MonoBehaviour {
 		{
 			case LeaderBoardState.LOCAL:
 			{
-				curBoard = LeaderBoardState.FRIENDS;
+				SetupFriendsBoard();
 			}
 			break;
 			
 			case LeaderBoardState.FRIENDS:
 			{
-				curBoard = LeaderBoardState.WORLD;
+				SetupWorldBoard();
 			}
 			break;
 			
 			case LeaderBoardState.WORLD:
 			{
-				curBoard = LeaderBoardState.LOCAL;
+				SetupLocalBoard();
 			}
 			break;
 		}
-		this.uiIconBoardMF.mesh = (curBoard == LeaderBoardState.LOCAL) ? iconLocalMesh : (curBoard == LeaderBoardState.FRIENDS) ? iconFriendsMesh : iconWorldMesh;
 	}
 }
