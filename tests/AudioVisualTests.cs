@@ -47,7 +47,7 @@ public class AudioVisualTests : GameTest
 	}
 
 	Material Blitted(Component effect) {
-		return Graphics.blits.Select(b => b.mat).First(m => m != null && m.shader == effect.GetType().GetField("shader").GetValue(effect));
+		return Graphics.blits.Select(b => b.mat).First(m => m != null && m.shader == (Shader)effect.GetType().GetField("shader").GetValue(effect));
 	}
 
 	[Fact]

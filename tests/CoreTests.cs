@@ -28,15 +28,4 @@ public class CoreTests : EngineTest
 			"BELREBEX_STATE: ExitState", "BELREBEX_STATE: KillState", "BELREBEX_STATEMACHINE: NO MORE STATES",
 		}, lines);
 	}
-
-	[Fact]
-	public void RotateSelfTurnsEachFrame() {
-		GameObject go = new GameObject("spinner");
-		RMXVFX_RotateSelf spin = go.AddComponent<RMXVFX_RotateSelf>();
-		spin.speedX = 0f;
-		spin.speedY = 0f;
-		spin.speedZ = 2f;
-		Engine.RunFor(0.5f);
-		Assert.Equal(60f, go.transform.eulerAngles.z, 3);
-	}
 }

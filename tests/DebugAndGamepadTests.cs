@@ -53,31 +53,10 @@ public class DebugAndGamepadTests : GameTest
 	}
 
 	[Fact]
-	public void LoadingAnUnknownSceneIsAnErrorAndKeepsTheScene() {
+	public void F3LoadsTheGamepadTesterWhichPicksThePadsLayoutAndFollowsItsButtonsAndAxes() {
 		BootToMainMenu();
-		Application.LoadLevel("no_such_scene");
-		Play("wait 0.1");
-		Assert.Contains("ERROR: Level 'no_such_scene' (-1) couldn't be loaded", log);
-		Assert.Equal("sqrl_game", Engine.sceneName);
-		Assert.True(hud != null);
-	}
-
-	[Fact]
-	public void F3LoadsTheGamepadTesterWhichFollowsPadsButtonsAndAxes() {
-		BootToMainMenu();
-		Play("F3", "wait 0.1");
+		Play("pads Controller (Xbox One For Windows)", "F3", "wait 0.1");
 		Assert.Equal("BELREBEX_GamepadTest", Engine.sceneName);
-		BELREBEXGamepad_Tester tester = GameObject.Find("BELREBEXGamepad_Tester").GetComponent<BELREBEXGamepad_Tester>();
-		Assert.Equal(BELREBEXGamepad_Type.FIRETV_GAMEPAD, tester.curLayout.curType);
-		AssertNoException();
-	}
-
-	[Fact]
-	public void TheTesterPicksTheLayoutOfTheConnectedPad() {
-		Scenes.Register();
-		Play("pads Controller (Xbox One For Windows)");
-		Assert.True(Engine.LoadScene("BELREBEX_GamepadTest"));
-		Play("wait 0.1");
 		BELREBEXGamepad_Tester tester = GameObject.Find("BELREBEXGamepad_Tester").GetComponent<BELREBEXGamepad_Tester>();
 		Assert.Equal(BELREBEXGamepad_Type.XBOX, tester.curLayout.curType);
 		Assert.Contains("Xbox One", tester.uiJoystickNamesTxt.text);

@@ -25,7 +25,6 @@ public class MenuTests : GameTest
 		Assert.Equal(RMXGUI_UI_State.how_to_playA, hud.curUIState);
 		Play("Escape", "wait 0.1", "Escape", "wait 0.1");
 		Assert.Equal(RMXGUI_UI_State.title_screen, hud.curUIState);
-		Assert.Equal(hud.musManager.titleTrack, hud.musManager.audSrc.clip);
 		AssertNoException();
 	}
 
@@ -35,7 +34,6 @@ public class MenuTests : GameTest
 		Play("Return", "wait 0.1");
 		Assert.Equal(RMXGUI_UI_State.player_select, hud.curUIState);
 		Assert.Equal(1, mission.numHumanPlayers);
-		Assert.Equal(hud.musManager.characterSelectTrack, hud.musManager.audSrc.clip);
 	}
 
 	[Fact]

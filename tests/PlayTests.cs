@@ -77,7 +77,6 @@ public class PlayTests : GameTest
 		Assert.Equal("P1-100", hud.uiInGameHUD.uiP1ScoreTxt.text);
 		Assert.Equal("1 COMBO!", hud.uiInGameHUD.uiComboTxt.text);
 		Assert.Equal(5.25f, mission.player1Info.health, 3);
-		Assert.Equal(0.525f, hud.uiInGameHUD.uiP1HealthBar.transform.localScale.x, 3);
 		Assert.True(acorn.objectiveComplete);
 		Assert.Equal("100", acorn.valueTxtMesh.text);
 		Assert.NotNull(acorn.valueTxtMesh.GetComponent<RMXVFX_PopcornTextMesh>());

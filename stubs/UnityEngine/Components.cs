@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public sealed class AudioClip : Object
 	{
-		public AudioClip() { }
 		/// <summary>A silent clip of this name (the start's placeholder).</summary>
 		public AudioClip(string name) { this.name = name; }
 	}
@@ -63,8 +62,6 @@ namespace UnityEngine
 		string m_DefaultState;
 		List<(string state, float time, string function)> m_Events = new List<(string, float, string)>();
 
-		/// <summary>The state played last.</summary>
-		public string currentState { get { return m_State; } }
 		/// <summary>The triggers set, in order.</summary>
 		public IList<string> triggers { get { return m_Triggers.AsReadOnly(); } }
 		/// <summary>The state it plays each time its object becomes active (set up by the start, as its controller would).</summary>

@@ -33,8 +33,6 @@ namespace UnityEngine
 		public static string sceneName { get; private set; }
 		/// <summary>Set by Application.Quit: the start ends its loop.</summary>
 		public static bool quitRequested { get; internal set; }
-		/// <summary>Frames run since the engine started.</summary>
-		public static int frameCount { get; private set; }
 
 		/// <summary>Registers the builder that makes the scene of this name.</summary>
 		public static void RegisterScene(string name, Action build) { s_Scenes[name] = build; }
@@ -78,7 +76,6 @@ namespace UnityEngine
 			s_ExecutionOrder.Clear();
 			sceneName = null;
 			quitRequested = false;
-			frameCount = 0;
 			s_FixedAccumulator = 0f;
 			Time.Reset();
 			Random.Reset();
@@ -108,7 +105,6 @@ namespace UnityEngine
 
 		/// <summary>Runs one frame: fixed steps and physics, mouse messages, Update, LateUpdate, OnRenderImage, OnGUI, then the end of the frame.</summary>
 		public static void Frame() {
-			frameCount++;
 			Time.BeginFrame(FrameTime);
 			RunPendingStarts();
 

@@ -50,8 +50,6 @@ namespace UnityEngine
 		int m_Layer;
 		string m_Tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) {
 			this.name = name;
 			m_Transform = new Transform();

@@ -42,8 +42,6 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-		internal IEnumerable<Transform> children { get { return m_Children; } }
-
 		public Vector3 position {
 			get { return m_Parent == null ? m_LocalPosition : m_Parent.localToWorldMatrix.MultiplyPoint(m_LocalPosition); }
 			set {
@@ -78,8 +76,6 @@ namespace UnityEngine
 				return m_Parent == null ? local : m_Parent.localToWorldMatrix * local;
 			}
 		}
-
-		internal Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint(p); }
 
 		public void Translate(Vector3 translation) { Translate(translation.x, translation.y, translation.z, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(x, y, z, Space.Self); }
