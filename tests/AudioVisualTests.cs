@@ -46,6 +46,23 @@ public class AudioVisualTests : GameTest
 		Assert.Equal(0.4f, mus.audSrc.volume, 4);
 	}
 
+	[Fact]
+	public void AMissionPlaysItsStagesTrackThroughThePause() {
+		StartMission();
+		SQ_MusicManager mus = hud.musManager;
+		Assert.Equal(mus.inGmEvergreenForest, mus.audSrc.clip);
+		Play("Escape", "wait 0.1", "Escape", "wait 0.1");
+		Assert.Equal(RMXGUI_UI_State.inGame, hud.curUIState);
+		Assert.Equal(mus.inGmEvergreenForest, mus.audSrc.clip);
+		// the track is chosen by the stage's name when a mission starts
+		mission.curLevel.levelName = "Snow Caps 1";
+		Play("Escape", "wait 0.1");
+		Click(hud.uiOptionsScreen.uiExitToMainMenuBtn);
+		Click(hud.uiExitLevelScreen.uiRestartLevelBtn);
+		Assert.Equal(RMXGUI_UI_State.inGame_mission_intro, hud.curUIState);
+		Assert.Equal(mus.inGmSnowCaps, mus.audSrc.clip);
+	}
+
 	Material Blitted(Component effect) {
 		return Graphics.blits.Select(b => b.mat).First(m => m != null && m.shader == (Shader)effect.GetType().GetField("shader").GetValue(effect));
 	}

@@ -142,8 +142,9 @@ public class HazardTests : GameTest
 	}
 
 	[Fact]
-	public void PickupItemsAreEatenIntoAModCooldown() {
+	public void PickupItemsSetTheirModUntilTheCooldownEnds() {
 		StartMission(4);
+		mission.curLevel.enemyRevealTime = 0;
 		SQ_Player_Sprite p1 = P(1);
 		SQ_PickupItem speedUp = GameObject.Find("pickupSpeedUp").GetComponent<SQ_PickupItem>();
 		p1.transform.position = new Vector3(speedUp.transform.position.x, 0f, 0f);
@@ -154,6 +155,9 @@ public class HazardTests : GameTest
 		Play("M");
 		Assert.True(hud.uiInGameHUD.p1InModCooldown);
 		Assert.Equal(hud.sndManager.inGmEatGoodPickup, hud.sndManager.audSrc.clip);
+		float x0 = p1.transform.position.x;
+		Play("hold C", "wait 1", "release C");
+		Assert.True(p1.transform.position.x - x0 > 60 * p1.moveSpeed * 1.5f);
 
 		SQ_Player_Sprite p2 = P(2);
 		SQ_PickupItem massDown = GameObject.Find("pickupMassDown").GetComponent<SQ_PickupItem>();
@@ -163,6 +167,15 @@ public class HazardTests : GameTest
 		p2.InputFireBtnDown();
 		Assert.True(hud.uiInGameHUD.p2InModCooldown);
 		Assert.Equal(hud.sndManager.inGmEatBadPickup, hud.sndManager.audSrc.clip);
+		Assert.Equal(p2.startMass + massDown.value, p2.rb.mass, 4);
+
+		// the cooldown ends: the old speed and mass
+		Play("wait 11");
+		Assert.False(hud.uiInGameHUD.p1InModCooldown);
+		Assert.Equal(p2.startMass, p2.rb.mass);
+		x0 = p1.transform.position.x;
+		Play("hold C", "wait 1", "release C");
+		Assert.Equal(x0 + 60 * p1.moveSpeed, p1.transform.position.x, 1);
 		AssertNoException();
 	}
 

@@ -32,15 +32,17 @@ public class VfxMotionTests : VfxTest
 	public void SineSineScaleAndTranslateFollowTheirFormulas() {
 		RMXVFX_Sine sine = Add<RMXVFX_Sine>(Obj("sine", 1f, 5f, 0f), c => { c.usePosAsOffset = true; c.sinFrequency = 3f; c.sinAmplitude = 2f; });
 		RMXVFX_SineScale scale = Add<RMXVFX_SineScale>(Obj("scale"), c => c.lockOnAxis = RMXVFX_SineScale.UseAxis.X);
-		RMXVFX_Translate move = Add<RMXVFX_Translate>(Obj("move"), c => { c.speed = new Vector3(6f, 0f, 0f); c.travelDist = 2.45f; });
+		// turned, it moves along its own x and returns to its start in world space
+		RMXVFX_Translate move = Add<RMXVFX_Translate>(Obj("move"), c => { c.speed = new Vector3(6f, 0f, 0f); c.travelDist = 2.45f; c.transform.Rotate(0f, 90f, 0f); });
 		Frames(20);
 		Assert.Equal(Sine(20, 3f) * 2f + 5f, sine.transform.position.y, 4);
 		Assert.Equal(1f, sine.transform.position.x);
 		Assert.Equal(Sine(20, 5f) * 0.25f + 1f, scale.transform.localScale.x, 4);
 		Assert.Equal(1f, scale.transform.localScale.y);
-		Assert.Equal(20 * 6f * dt, move.transform.position.x, 4);
+		Assert.Equal(-20 * 6f * dt, move.transform.position.z, 4);
 		Frames(5);
 		Assert.Equal(0f, move.transform.position.x, 4);
+		Assert.Equal(0f, move.transform.position.z, 4);
 	}
 
 	[Fact]

@@ -23,7 +23,7 @@ public class RMXVFX_Translate : MonoBehaviour {
 		distFromStart = Vector3.Distance(startPos,transform.position);
 		if( distFromStart > travelDist )
 		{
-			transform.Translate(startPos.x - transform.position.x,startPos.y - transform.position.y,startPos.z - transform.position.z);
+			transform.Translate(startPos.x - transform.position.x,startPos.y - transform.position.y,startPos.z - transform.position.z,Space.World);
 		}
 	}
 }

@@ -1155,6 +1155,7 @@ public class SQ_Player_Sprite  : SQ_Player
     {
         curPickupItem.ShowAll();
         hud.uiInGameHUD.StartModCooldown(playerID);
+        SetPickupMods();
         if(hud)
         {
             hud.sndManager.PlaySound(
@@ -1167,12 +1168,37 @@ public class SQ_Player_Sprite  : SQ_Player
     {
          curPickupItem.ShowAll();
         hud.uiInGameHUD.StartModCooldown(playerID);
+        SetPickupMods();
         if(hud)
         {
             hud.sndManager.PlaySound(
             hud.sndManager.inGmEatBadPickup,
              null);
         }
+    }
+
+    // the pickup item's modifier, as an objective of a pickup type gives it, until the mod cooldown ends in ResetMods
+    void SetPickupMods()
+    {
+        SQ_PickupItemType modType = curPickupItem.pickupItemType;
+        if(modType == SQ_PickupItemType.SPEED_UP || modType == SQ_PickupItemType.SPEED_DOWN)
+        {
+            modSpeed = curPickupItem.value;
+        }
+        else if(modType == SQ_PickupItemType.MASS_UP || modType == SQ_PickupItemType.MASS_DOWN)
+        {
+            modMass = curPickupItem.value;
+            if(rb!=null)
+            {
+                rb.mass = startMass + modMass;
+            }
+        }
+        else
+        {
+            return;
+        }
+        playerData.magic = playerData.maxMagic;
+        isFlashingMod = true;
     }
 
     public void EatObjectiveItem(bool favoriteFood = false)

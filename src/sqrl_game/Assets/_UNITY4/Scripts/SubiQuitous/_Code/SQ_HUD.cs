@@ -638,6 +638,14 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> IN GAME MISSION INTRO - COUNTDOWN!");
+			if(missionControl.curLevel.levelName.StartsWith("Evergreen Forest"))
+				musManager.PlaySound(musManager.inGmEvergreenForest);
+			else if(missionControl.curLevel.levelName.StartsWith("Autumn Forest"))
+				musManager.PlaySound(musManager.inGmAutumnForest);
+			else if(missionControl.curLevel.levelName.StartsWith("Sand Dunes"))
+				musManager.PlaySound(musManager.inGmSandDunes);
+			else if(missionControl.curLevel.levelName.StartsWith("Snow Caps"))
+				musManager.PlaySound(musManager.inGmSnowCaps);
 			
 			uiInGameHUD.StartCountdown();
 			uiInGameHUD.HideMissionOver();
