@@ -6,7 +6,8 @@
 //   axis NAME VALUE                                     set an axis until changed ("axis P1 X axis -1")
 //   pads NAME,NAME                                      set the joystick names
 //   click X Y                                           click mouse button 0 at screen pixel X,Y
-//   touch X Y                                           touch there for one frame
+//   touch X Y                                           touch there for one frame (mouse button 0 too)
+//   touch X Y SECONDS                                   touch there and hold it that long
 //   wait SECONDS                                        run that much game time
 //   quit (or the end of input)                          end the run
 // Options: --screen WIDTHxHEIGHT sets the screen size (default 1280x720).
@@ -95,7 +96,8 @@ public static class Program
 			case "touch": {
 				string[] xy = rest.Split(' ');
 				Input.AddTouch(Number(xy[0]), Number(xy[1]));
-				Engine.Frame();
+				if (xy.Length > 2) Engine.RunFor(Number(xy[2])); else Engine.Frame();
+				Input.LiftTouches();
 				Engine.Frame();
 				return true;
 			}

@@ -59,9 +59,9 @@ public abstract class GameTest : EngineTest
 		Play(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", p.x, p.y), "wait 0.1");
 	}
 
-	/// <summary>Touches the object where the HUD camera shows it.</summary>
-	protected void Touch(Component c) {
+	/// <summary>Touches the object where the HUD camera shows it, for one frame or held that many seconds.</summary>
+	protected void Touch(Component c, float seconds = 0f) {
 		Vector3 p = hud.hudCam.WorldToScreenPoint(c.transform.position);
-		Play(string.Format(CultureInfo.InvariantCulture, "touch {0} {1}", p.x, p.y));
+		Play(string.Format(CultureInfo.InvariantCulture, seconds > 0f ? "touch {0} {1} {2}" : "touch {0} {1}", p.x, p.y, seconds));
 	}
 }

@@ -61,6 +61,23 @@ public class TouchAndScreenTests : GameTest
 	}
 
 	[Fact]
+	public void InTouchModeATouchPressesAMenuButton() {
+		Boot();
+		Play("touch 640 360", "wait 0.2");
+		Assert.Equal(RMXGUI_ControlMode.TOUCH, hud.curControlMode);
+		Touch(hud.uiMainMenuScreen.uiNewGameBtn);
+		Assert.Equal(RMXGUI_UI_State.player_select, hud.curUIState);
+	}
+
+	[Fact]
+	public void AHeldTouchOnP1sRightPadWalksPlayer1Right() {
+		ToGameInTouchMode(1);
+		float x = P(1).transform.position.x;
+		Touch(hud.uiTouchControl.uiP1Right, 1.5f);
+		Assert.True(P(1).transform.position.x > x + 1f, "walked from " + x + " to " + P(1).transform.position.x);
+	}
+
+	[Fact]
 	public void ThePadsShowOnlyInTouchMode() {
 		StartMission();
 		Assert.Equal(RMXGUI_ControlMode.CONTROLLER, hud.curControlMode);

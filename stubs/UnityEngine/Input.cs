@@ -80,7 +80,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static Vector3 mousePosition { get { return s_Mouse; } }
 
-		public static Touch[] touches { get { return s_ResetThisFrame ? new Touch[0] : (Touch[])s_Touches.Clone(); } }
+		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return s_Touches[index]; }
 
@@ -88,6 +88,7 @@ namespace UnityEngine
 
 		// Nothing reads as pressed for the rest of this frame, and keys and buttons held now count as
 		// released without an up event, so a press that led here does not act again when let go.
+		// Touches are not input axes: they still read.
 		public static void ResetInputAxes() {
 			s_ResetThisFrame = true;
 			s_Held.Clear();
@@ -115,9 +116,19 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value) { s_Axes[name] = value; }
 		public static void SetJoystickNames(params string[] names) { s_Joysticks = names; }
 		public static void SetMousePosition(float x, float y) { s_Mouse = new Vector3(x, y, 0f); }
-		/// <summary>A touch at this screen point for this frame.</summary>
+		/// <summary>A finger down at this screen point: Began this frame, Stationary on later frames until lifted.
+		/// As in Unity (simulateMouseWithTouches), the first touch is also mouse button 0 at its point.</summary>
 		public static void AddTouch(float x, float y) {
+			if (s_Touches.Length == 0) {
+				SetMousePosition(x, y);
+				SetKey(KeyCode.Mouse0, true);
+			}
 			s_Touches = s_Touches.Concat(new[] { new Touch { position = new Vector2(x, y), phase = TouchPhase.Began } }).ToArray();
+		}
+		/// <summary>The fingers are lifted: their touches read Ended this frame and are gone the next; mouse button 0 is up.</summary>
+		public static void LiftTouches() {
+			if (s_Touches.Length > 0) SetKey(KeyCode.Mouse0, false);
+			s_Touches = s_Touches.Select(t => new Touch { position = t.position, phase = TouchPhase.Ended }).ToArray();
 		}
 
 		static void Set(string id, bool pressed) {
@@ -149,7 +160,7 @@ namespace UnityEngine
 			s_Down.Clear();
 			s_Up.Clear();
 			s_ResetThisFrame = false;
-			s_Touches = new Touch[0];
+			s_Touches = s_Touches.Where(t => t.phase != TouchPhase.Ended).Select(t => new Touch { position = t.position, phase = TouchPhase.Stationary }).ToArray();
 			foreach (string id in s_Tapped) Set(id, false);
 			s_Tapped.Clear();
 		}
