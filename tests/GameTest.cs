@@ -24,17 +24,22 @@ public abstract class GameTest : EngineTest
 		Assert.Equal(RMXGUI_UI_State.main_menu, hud.curUIState);
 	}
 
-	/// <summary>From the main menu through both selects (the default species, level 0) into the game, with
-	/// players 1 to `humans` human and the others CPU.</summary>
-	protected void StartMission(int humans = 1) {
+	/// <summary>From the main menu through both selects (the default species, the stage of this index unlocked and
+	/// its page turned) into the game, with players 1 to `humans` human and the others CPU.</summary>
+	protected void StartMission(int humans = 1, int stage = 0) {
 		BootToMainMenu();
 		Play("Return", "wait 0.2");
 		SQ_HUD_CharSelect chars = hud.uiCharSelectScreen;
 		RMXGUIButton[] cpu = { chars.uiPlayer2CPUChk, chars.uiPlayer3CPUChk, chars.uiPlayer4CPUChk };
 		for (int i = 0; i < humans - 1; i++) Click(cpu[i]);
+		if (stage > 0) mission.player1Info.lastLevelIndexUnlocked = stage;
 		Click(chars.uiContinueBtn);
+		SQ_HUD_StageSelect s = hud.uiStageSelectScreen;
+		for (int i = 0; i < stage / 2; i++) Click(s.uiPageForwardBtn);
+		if (stage > 0) Click(s.uiStageButtons[stage % 2]);
 		Play("Return", "wait 0.2");
 		Assert.Equal(RMXGUI_UI_State.inGame_mission_intro, hud.curUIState);
+		Assert.Equal(stage, mission.curLevel.id);
 		for (int i = 0; i < 100 && hud.curUIState != RMXGUI_UI_State.inGame; i++) Play("wait 0.1");
 		Assert.Equal(RMXGUI_UI_State.inGame, hud.curUIState);
 	}

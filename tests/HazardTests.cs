@@ -45,19 +45,14 @@ public class HazardTests : GameTest
 		SQ_Enemy vertical = SpawnEnemy(SQ_EnemyAIType.VERTICAL, -8f);
 		SQ_Enemy aerial = SpawnEnemy(SQ_EnemyAIType.HORIZONTAL_LOOP_AERIAL, 11f);
 		SQ_Enemy boss = SpawnEnemy(SQ_EnemyAIType.BOSS, 12f);
-		SQ_Enemy bouncer = SpawnEnemy(SQ_EnemyAIType.BOUNCING, -12.5f);
-		bouncer.GetComponent<Rigidbody>().isKinematic = false;
-		bouncer.GetComponent<Rigidbody>().useGravity = true;
-		bouncer.GetComponent<BoxCollider>().isTrigger = false;
 		Play("wait 0.1");
 		Vector3 m0 = mover.transform.position, v0 = vertical.transform.position, a0 = aerial.transform.position;
 		boss.transform.rotation = Quaternion.AngleAxis(40f, Vector3.up);
 		System.Collections.Generic.HashSet<SQ_AnimState> bossStates = new System.Collections.Generic.HashSet<SQ_AnimState>();
-		float bounce = 0f, moved = 0f;
+		float moved = 0f;
 		for (int i = 0; i < 40; i++) {
 			Play("wait 0.25");
 			bossStates.Add(boss.curState);
-			bounce = System.Math.Max(bounce, bouncer.transform.position.y);
 			if (i == 19) moved = mover.transform.position.x - m0.x;
 		}
 		Assert.Equal(mover.moveSpeed * 20, moved, 0);
@@ -72,7 +67,6 @@ public class HazardTests : GameTest
 		Assert.Contains(SQ_AnimState.WALK, bossStates);
 		Assert.Contains(SQ_AnimState.IDLE, bossStates);
 		Assert.Equal(0f, boss.transform.eulerAngles.y, 2);
-		Assert.True(bounce > 1f);
 		AssertNoException();
 	}
 
@@ -94,7 +88,7 @@ public class HazardTests : GameTest
 		Play("wait 2");
 		Assert.Equal(mission.player3Info.maxHealth - e.damageValue, mission.player3Info.health);
 
-		e.transform.position = GameObject.Find("enemyStop").transform.position;
+		e.transform.position = GameObject.Find("enemyTimeSlow").transform.position;
 		Play("wait 0.1");
 		Assert.True(e == null);
 		Assert.False(mission.player4Info.playerInput.isBeingCarried);
@@ -104,18 +98,29 @@ public class HazardTests : GameTest
 	}
 
 	[Fact]
-	public void BothKillZonesKillEnemiesAndClearTheSpawn() {
-		StartMission(4);
-		foreach (string zone in new[] { "enemyStop", "enemyTimeSlow" }) {
-			SQ_Enemy e = SpawnEnemy(SQ_EnemyAIType.STATIONARY, 0f);
-			spawner.enemyUnit = e;
-			Play("wait 0.1");
-			e.transform.position = GameObject.Find(zone).transform.position;
-			Play("wait 0.1");
-			Assert.True(e.isDead);
-			Assert.True(e == null);
-			Assert.True(e.fx_death.isPlaying);
+	public void TheLevel1BossHurtsAPlayerThatWalksIntoIt() {
+		StartMission(1, 1);
+		SQ_Enemy boss = WaitForEnemy();
+		Assert.Equal(SQ_EnemyAIType.BOSS, boss.enemyAIType);
+		for (int i = 0; i < 20 && !log.Contains("AcceptDamage( 2 )"); i++) Play("wait 0.25");
+		Assert.Contains(" AcceptDamage( " + boss.damageValue + " )", log);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheLevel2BouncerHurtsPlayersWithItsSolidBodyAndDiesInTheStopZone() {
+		StartMission(4, 2);
+		SQ_Enemy e = WaitForEnemy();
+		float top = 0f;
+		for (int i = 0; i < 60 && e != null; i++) {
+			top = System.Math.Max(top, e.transform.position.y);
+			Play("wait 0.25");
 		}
+		Assert.True(e == null);
+		Assert.True(e.isDead && e.fx_death.isPlaying);
+		Assert.True(top > 0.5f);
+		for (int p = 1; p <= 4; p++) Assert.Equal(P(p).playerData.maxHealth - e.damageValue, P(p).playerData.health);
+		AssertNoException();
 	}
 
 	[Fact]

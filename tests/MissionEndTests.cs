@@ -11,29 +11,9 @@ public class MissionEndTests : GameTest
 		Assert.Equal(state, hud.curUIState);
 	}
 
-	void SaveUnlocked(int level) {
-		File.WriteAllBytes(Path.Combine(dataPath, "sqrl_save.dat"), System.BitConverter.GetBytes(level));
-	}
-
-	// From the stage select, the stage of this index (its page turned) into the game.
-	void PlayStage(int stage) {
-		BootToMainMenu();
-		Play("Return", "wait 0.2");
-		Click(hud.uiCharSelectScreen.uiPlayer2CPUChk);
-		Click(hud.uiCharSelectScreen.uiPlayer3CPUChk);
-		Click(hud.uiCharSelectScreen.uiPlayer4CPUChk);
-		Click(hud.uiCharSelectScreen.uiContinueBtn);
-		SQ_HUD_StageSelect s = hud.uiStageSelectScreen;
-		for (int i = 0; i < stage / 2; i++) Click(s.uiPageForwardBtn);
-		Click(s.uiStageButtons[stage % 2]);
-		Click(s.uiContinueBtn);
-		WaitFor(RMXGUI_UI_State.inGame, 6);
-		Assert.Equal(stage, mission.curLevel.id);
-	}
-
 	[Fact]
 	public void TheClockEndsTheMissionInVictoryWhichUnlocksAndSavesTheNextStage() {
-		PlayStage(0);
+		StartMission(4);
 		mission.player2Info.playerScore = 50f;
 		WaitFor(RMXGUI_UI_State.missionComplete_intro, 32);
 		Assert.True(Time.timeScale < 1f);
@@ -67,8 +47,7 @@ public class MissionEndTests : GameTest
 
 	[Fact]
 	public void TheScoreGoalEndsTheMissionAndRematchReplaysIt() {
-		SaveUnlocked(1);
-		PlayStage(1);
+		StartMission(4, 1);
 		Assert.Equal("GOAL 300", hud.uiInGameHUD.uiScoreGoalTxt.text);
 		hud.uiInGameHUD.AddScore(300, 3);
 		Play("wait 0.1");
@@ -88,8 +67,7 @@ public class MissionEndTests : GameTest
 
 	[Fact]
 	public void ContinueAfterTheLastLevelCompletesTheGame() {
-		SaveUnlocked(2);
-		PlayStage(2);
+		StartMission(4, 2);
 		hud.uiInGameHUD.UpdateTime(1f);
 		WaitFor(RMXGUI_UI_State.missionComplete, 10);
 		Assert.Equal(2, mission.player1Info.lastLevelIndexUnlocked);
@@ -104,7 +82,7 @@ public class MissionEndTests : GameTest
 
 	[Fact]
 	public void AllPlayersOutOfLivesFailTheMissionAndRematchRestoresThem() {
-		PlayStage(0);
+		StartMission(4);
 		for (int i = 1; i <= 4; i++) {
 			P(i).playerData.lives = 0f;
 			P(i).Kill();
@@ -133,7 +111,7 @@ public class MissionEndTests : GameTest
 
 	[Fact]
 	public void PauseResumesHowToPlaysAndExitsThroughTheConfirm() {
-		PlayStage(0);
+		StartMission(4);
 		Play("Escape", "wait 0.1");
 		Assert.Equal(RMXGUI_UI_State.inGame_pause, hud.curUIState);
 		Assert.False(hud.uiInGameHUD.uiCountDownTxt.gameObject.activeSelf);

@@ -66,23 +66,23 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void GoodAndFavouriteFoodScoreComboAndHealAndTheItemPopsItsValue() {
+	public void TheHerbivoreSquirrelsGrassAndFavouriteWalnutScoreComboAndHealAndTheItemPopsItsValue() {
 		StartMission(4);
 		SQ_Player_Sprite p1 = P(1);
 		mission.player1Info.health = 5f;
-		SQ_Objective acorn = LandedItem(SQ_ObjectiveType.ACORN);
-		StandOn(p1, acorn);
+		SQ_Objective grass = LandedItem(SQ_ObjectiveType.GRASS);
+		StandOn(p1, grass);
 		Play("M");
 		Assert.Equal(100f, mission.player1Info.playerScore);
 		Assert.Equal("P1-100", hud.uiInGameHUD.uiP1ScoreTxt.text);
 		Assert.Equal("1 COMBO!", hud.uiInGameHUD.uiComboTxt.text);
 		Assert.Equal(5.25f, mission.player1Info.health, 3);
-		Assert.True(acorn.objectiveComplete);
-		Assert.Equal("100", acorn.valueTxtMesh.text);
-		Assert.NotNull(acorn.valueTxtMesh.GetComponent<RMXVFX_PopcornTextMesh>());
-		Assert.True(acorn.fx_edible_good_explode.isPlaying);
+		Assert.True(grass.objectiveComplete);
+		Assert.Equal("100", grass.valueTxtMesh.text);
+		Assert.NotNull(grass.valueTxtMesh.GetComponent<RMXVFX_PopcornTextMesh>());
+		Assert.True(grass.fx_edible_good_explode.isPlaying);
 		Play("wait 1");
-		Assert.False(acorn.gameObject.activeSelf);
+		Assert.False(grass.gameObject.activeSelf);
 
 		// a crouching player eats too
 		SQ_Objective walnut = LandedItem(SQ_ObjectiveType.WALNUT);
@@ -100,8 +100,8 @@ public class PlayTests : GameTest
 		StartMission();
 		mission.curLevel.enemyRevealTime = 0;
 		SQ_Player_Sprite p1 = P(1);
-		// bad food: a quarter of its value, the combo broken, damage
-		StandOn(p1, LandedItem(SQ_ObjectiveType.GRASS));
+		// bad food (the squirrel's acorn): a quarter of its value, the combo broken, damage
+		StandOn(p1, LandedItem(SQ_ObjectiveType.ACORN));
 		Play("M");
 		Assert.Equal(25f, mission.player1Info.playerScore);
 		Assert.Equal(0, hud.uiInGameHUD.comboAmount);
@@ -127,6 +127,18 @@ public class PlayTests : GameTest
 		Assert.Equal(-1f, mission.player1Info.lives);
 		Assert.Equal(SQ_AnimState.DEAD, p1.curState);
 		AssertNoException();
+	}
+
+	[Fact]
+	public void PlayersStayOnTheGroundThroughAWholeLevel() {
+		StartMission();
+		float lowest = 0f;
+		for (int i = 0; i < 160 && hud.curUIState == RMXGUI_UI_State.inGame; i++) {
+			Play("wait 0.25");
+			lowest = Enumerable.Range(1, 4).Min(p => System.Math.Min(lowest, P(p).transform.position.y));
+		}
+		Assert.Equal(RMXGUI_UI_State.missionComplete_intro, hud.curUIState);
+		Assert.True(lowest > -0.1f, "lowest " + lowest);
 	}
 
 	[Fact]
