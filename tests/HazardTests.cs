@@ -102,8 +102,9 @@ public class HazardTests : GameTest
 		StartMission(1, 1);
 		SQ_Enemy boss = WaitForEnemy();
 		Assert.Equal(SQ_EnemyAIType.BOSS, boss.enemyAIType);
-		for (int i = 0; i < 20 && !log.Contains("AcceptDamage( 2 )"); i++) Play("wait 0.25");
-		Assert.Contains(" AcceptDamage( " + boss.damageValue + " )", log);
+		string hit = " AcceptDamage( " + boss.damageValue + " )";
+		for (int i = 0; i < 20 && !log.Contains(hit); i++) Play("wait 0.25");
+		Assert.Contains(hit, log);
 		AssertNoException();
 	}
 

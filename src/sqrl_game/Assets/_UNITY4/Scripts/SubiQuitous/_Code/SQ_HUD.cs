@@ -638,13 +638,14 @@ public class SQ_HUD : RMXGUI_HUD {
 			uiInGameHUD.ResetCameraFOVs();
 			
 			Debug.LogWarning("HUD >> IN GAME MISSION INTRO - COUNTDOWN!");
-			if(missionControl.curLevel.levelName.StartsWith("Evergreen Forest"))
+			string stageName = missionControl.curLevel.levelName;
+			if(stageName.StartsWith("Evergreen Forest"))
 				musManager.PlaySound(musManager.inGmEvergreenForest);
-			else if(missionControl.curLevel.levelName.StartsWith("Autumn Forest"))
+			else if(stageName.StartsWith("Autumn Forest"))
 				musManager.PlaySound(musManager.inGmAutumnForest);
-			else if(missionControl.curLevel.levelName.StartsWith("Sand Dunes"))
+			else if(stageName.StartsWith("Sand Dunes"))
 				musManager.PlaySound(musManager.inGmSandDunes);
-			else if(missionControl.curLevel.levelName.StartsWith("Snow Caps"))
+			else if(stageName.StartsWith("Snow Caps"))
 				musManager.PlaySound(musManager.inGmSnowCaps);
 			
 			uiInGameHUD.StartCountdown();
