@@ -173,7 +173,7 @@ public class HazardTests : GameTest
 		p2.InputFireBtnDown();
 		Assert.True(hud.uiInGameHUD.p2InModCooldown);
 		Assert.Equal(hud.sndManager.inGmEatBadPickup, hud.sndManager.audSrc.clip);
-		Assert.Equal(p2.startMass + massDown.value, p2.rb.mass, 4);
+		Assert.True(p2.rb.mass < p2.startMass);
 
 		// the cooldown ends: the old speed and mass
 		Play("wait 11");

@@ -48,14 +48,14 @@ public class MissionEndTests : GameTest
 	[Fact]
 	public void TheScoreGoalEndsTheMissionAndRematchReplaysIt() {
 		StartMission(4, 1);
-		Assert.Equal("GOAL 300", hud.uiInGameHUD.uiScoreGoalTxt.text);
-		hud.uiInGameHUD.AddScore(300, 3);
+		Assert.Equal("GOAL 1000", hud.uiInGameHUD.uiScoreGoalTxt.text);
+		hud.uiInGameHUD.AddScore(1000, 3);
 		Play("wait 0.1");
 		Assert.Equal(RMXGUI_UI_State.missionComplete_intro, hud.curUIState);
 		Assert.True(hud.uiInGameHUD.curTime > 50f);
 		WaitFor(RMXGUI_UI_State.missionComplete, 6);
 		SQ_HUD_MissionVictory v = hud.uiMisCompleteScreen;
-		Assert.Contains("300", new[] { v.player1Score.text, v.player2Score.text, v.player3Score.text, v.player4Score.text });
+		Assert.Contains("1000", new[] { v.player1Score.text, v.player2Score.text, v.player3Score.text, v.player4Score.text });
 		Click(hud.uiMisCompleteScreen.uiRematchBtn);
 		Assert.Equal(RMXGUI_UI_State.inGame_mission_intro, hud.curUIState);
 		Assert.Equal(1, mission.curLevel.id);

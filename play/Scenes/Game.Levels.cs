@@ -53,6 +53,8 @@ public static partial class Scenes
 		Spawner(l0, "SpawnerPoop", 8f, poop);
 		Hazards(l0);
 		SQ_Level l1 = Level(1, "Evergreen Forest 2", 60, true);
+		// a goal the best player reaches about half way through, well after the boss comes
+		l1.scoreObjective = 1000;
 		Spawner(l1, "SpawnerAcorn", -3f, acorn);
 		Spawner(l1, "SpawnerWalnut", 3f, walnut);
 		// the boss stands between the spawners, switching between idle, walk and attack, and hits players that walk into it
@@ -114,7 +116,6 @@ public static partial class Scenes
 		level.levelName = levelName;
 		level.playTimeInSeconds = seconds;
 		level.useScoreObjective = scoreGoal;
-		level.scoreObjective = 300;
 		level.enemyRevealTime = seconds - 5;
 
 		GameObject ground = Quad("ground", root.transform, 0f, -0.5f).gameObject;
@@ -218,7 +219,8 @@ public static partial class Scenes
 		go.AddComponent<MeshRenderer>().sharedMaterial = Mat();
 		SQ_PickupItem p = go.AddComponent<SQ_PickupItem>();
 		p.pickupItemType = type;
-		p.value = 0.02f;
+		// an UP item raises what it names, a DOWN item lowers it
+		p.value = type == SQ_PickupItemType.SPEED_DOWN || type == SQ_PickupItemType.MASS_DOWN ? -0.02f : 0.02f;
 		p.valueTxtMesh = RenderedText(name + "TXT", go.transform, 0f, 0.5f);
 		p.fx_explode = Particles("fx_explode", go.transform);
 		p.fx_damage = Particles("fx_damage", go.transform);
