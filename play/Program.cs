@@ -48,7 +48,7 @@ public static class Program
 		} catch (FormatException e) {
 			Console.WriteLine("ERROR: bad command '" + line + "': " + e.Message);
 			return true;
-		} catch (IndexOutOfRangeException) {
+		} catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentOutOfRangeException) {
 			Console.WriteLine("ERROR: bad command '" + line + "'");
 			return true;
 		}

@@ -22,6 +22,8 @@ public class AudioVisualTests : GameTest
 		snd.audFXClip = snd.inGmEatGood;
 		snd.PlayFXSound(3);
 		Assert.Equal(1.3f, snd.audSrc.pitch, 4);
+		snd.PlaySound(a);
+		Assert.Equal(1f, snd.audSrc.pitch);
 		snd.SetVolumeLevel(1.5f);
 		Assert.Equal(1f, snd.audSrc.volume);
 		Assert.Equal(1f, snd.audSrcUI.volume);
@@ -42,6 +44,8 @@ public class AudioVisualTests : GameTest
 		mus.audFXClip = mus.titleTrack;
 		mus.PlayFXSound(2);
 		Assert.Equal(1.2f, mus.audSrc.pitch, 4);
+		mus.PlaySound(mus.mainMenuTrack);
+		Assert.Equal(1f, mus.audSrc.pitch);
 		mus.SetVolumeLevel(0.4f);
 		Assert.Equal(0.4f, mus.audSrc.volume, 4);
 	}

@@ -180,8 +180,8 @@ public static partial class Scenes
 			if (f.FieldType != typeof(GameObject)) continue;
 			GameObject prefab = Engine.Prefab(f.Name.Replace("_prefab", "_pre"));
 			if (f.Name.Contains("valueText")) {
-				prefab.AddComponent<TextMesh>();
 				prefab.AddComponent<MeshRenderer>().sharedMaterial = Mat();
+				prefab.AddComponent<TextMesh>();
 			} else {
 				prefab.AddComponent<ParticleSystem>();
 			}

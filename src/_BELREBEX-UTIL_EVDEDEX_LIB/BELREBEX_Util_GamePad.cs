@@ -83,7 +83,7 @@ public class RMXUTIL_GamePad {
 	public static string PS3_LS_X = AXIS_X;// "X axis"; 
 	public static string PS3_LS_Y = AXIS_Y;//"Y axis"; 
 	public static KeyCode PS3_LS_L3_CLICK = KeyCode.JoystickButton10; 
-	public static string PS3_RS_X = "3th axis";
+	public static string PS3_RS_X = AXIS_3;// "3rd axis";
 	public static string PS3_RS_Y = AXIS_5;// "5th axis";
 	public static KeyCode PS3_RS_R3_CLICK = KeyCode.JoystickButton11; 
 	public static string PS3_DPAD_X = AXIS_6;//"6th axis";

@@ -17,7 +17,7 @@ public class RMXUTIL_OneWayReporter : MonoBehaviour {
         {
             oneWayCol = gameObject.GetComponentInParent<RMXUTIL_OneWayCollider>();
         }
-        if (oneWayCol == null)
+        if (oneWayCol == null && transform.parent != null)
         {
             oneWayCol = gameObject.transform.parent.gameObject.AddComponent<RMXUTIL_OneWayCollider>();
         }

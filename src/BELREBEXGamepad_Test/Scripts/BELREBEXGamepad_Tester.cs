@@ -182,7 +182,11 @@ public class BELREBEXGamepad_Tester : MonoBehaviour {
 	{
 		if (Input.GetKeyDown(curLayout.KEY_BACK)) 
 			plyrUI.ButtonPushDown( plyrUI.button_BACK );
+		if (Input.GetKeyUp(curLayout.KEY_BACK)) 
+			plyrUI.ButtonRelease( plyrUI.button_BACK );
 
+		if (Input.GetKeyDown(curLayout.KEY_MENU)) 
+			plyrUI.ButtonPushDown( plyrUI.button_START );
 		if (Input.GetKeyUp(curLayout.KEY_MENU)) 
 			plyrUI.ButtonRelease( plyrUI.button_START );
 	}

@@ -22,6 +22,7 @@ public class BELREBEX_MusicManager : MonoBehaviour {
 		if(m_ready&&(audClip != null)) {
 
 			audSrc.clip = audClip;
+			audSrc.pitch = 1f;
 			audSrc.Play();
 			
 		}

@@ -43,6 +43,7 @@ public class BELREBEX_SoundManager : MonoBehaviour {
 
 			}
 			
+			audSrc.pitch = 1f;
 			audSrc.Play();
 			
 		}
