@@ -80,6 +80,8 @@ public class VfxMaterialTests : VfxTest
 			a.animSequences.Add(new Vector2(0, 3));
 			a.animSequencesLoop.Add(true);
 		});
+		anim.GotoAndStop(2);
+		Assert.Equal("mesh2", mf.sharedMesh.name);
 		anim.Play("all");
 		List<string> meshes = new List<string>();
 		for (int i = 0; i < 6; i++) { Engine.Frame(); meshes.Add(mf.sharedMesh.name); }
@@ -151,6 +153,12 @@ public class VfxMaterialTests : VfxTest
 			c.channel = RMXVFX_CurveColorChannel.VFX_ColorChannel.A; c.curve = AnimationCurve.Linear(0f, 0f, 1f, 0.4f);
 			c.updateRate = 1000f; c.timeLength = 4f; c.offsetFromStartColor = true;
 		});
+		GameObject bounce = Obj("curveBounce");
+		Rendered<MeshRenderer>(bounce, "_Color");
+		Add<RMXVFX_CurveColorChannel>(bounce, c => {
+			c.channel = RMXVFX_CurveColorChannel.VFX_ColorChannel.R; c.curve = AnimationCurve.Linear(0f, 0f, 1f, 1f); c.isAdditiveShader = false;
+			c.updateRate = 1000f; c.timeLength = 2f; c.loopMode = RMXVFX_CurveColorChannel.VFX_LoopMode.LOOP_RUBBER_BAND;
+		});
 		Frames(3);
 		Color a = Mat(all.transform).GetColor("_Color");
 		Assert.Equal(0.5f, a.r, 4);
@@ -159,6 +167,10 @@ public class VfxMaterialTests : VfxTest
 		Assert.Equal(0.1f, b.r, 4);
 		Assert.Equal(0.3f, b.b, 4);
 		Assert.Equal(0.4f + 0.2f, b.a, 4);
+		// the rubber band runs to the curve's end, then back
+		Assert.Equal(1f, Mat(bounce.transform).GetColor("_Color").r, 4);
+		Engine.Frame();
+		Assert.Equal(0.5f, Mat(bounce.transform).GetColor("_Color").r, 4);
 	}
 
 	[Fact]
@@ -175,12 +187,18 @@ public class VfxMaterialTests : VfxTest
 		projector.material = new Material(Shader.Find("Projector/Light"));
 		shade.AddComponent<Light>();
 		Add<RMXVFX_LightFlicker>(shade, c => c.isLight = false);
+		GameObject bulb = Obj("bulb");
+		Light bulbLight = bulb.AddComponent<Light>();
+		Add<RMXVFX_LightFlicker>(bulb);
 		Frames(5);
 		float pv = Sine(5, 2f) * 0.4f + 0.5f * 0.125f;
 		Assert.Equal(pv, pulse.GetComponent<Renderer>().material.GetColor("_glow_color").g, 4);
 		Assert.Equal(Sine(5, 10f) * 0.5f + 2f, light.intensity, 4);
 		Assert.Equal(Sine(5, 10f) * 0.5f + 0.25f, projector.material.color.r, 4);
 		Assert.Equal(0f, projector.material.color.a);
+		// a light with no projector flickers the same
+		Assert.Equal(light.intensity, bulbLight.intensity);
+		AssertNoException();
 	}
 
 	[Fact]

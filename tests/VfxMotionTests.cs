@@ -127,6 +127,18 @@ public class VfxMotionTests : VfxTest
 	}
 
 	[Fact]
+	public void FlyToNodesMovesTowardsAtItsSpeedAndTheRacerSpeedsUpToItsMinimum() {
+		Transform far = Obj("far", 0f, 0f, 100f).transform;
+		RMXVFX_FlyToNodes toward = Add<RMXVFX_FlyToNodes>(Obj("toward"), c => { c.waypointNodes.Add(far); c.movementType = RMXVFX_MoveType.MoveTowards; c.speed = 6f; c.nearNodeThreshold = 0.5f; });
+		RMXVFX_FlyToNodes racer = Add<RMXVFX_FlyToNodes>(Obj("racer"), c => { c.waypointNodes.Add(far); c.movementType = RMXVFX_MoveType.LookAtRacer; });
+		Frames(60);
+		Assert.Equal(60 * 6f * dt, toward.transform.position.z, 3);
+		// 0.1 a frame up to the minimum speed of 3 in half a second, then about 3 units a second
+		Assert.InRange(racer.speed, 2.9f, 3.2f);
+		Assert.InRange(racer.transform.position.z, 2.2f, 2.5f);
+	}
+
+	[Fact]
 	public void FlyToNodeTweenMovesAlongItsPathAtItsSpeedTurnedToThePath() {
 		Transform a = Obj("a", 0f, 0f, 2f).transform, b = Obj("b", 2f, 0f, 2f).transform;
 		GameObject flyer = Obj("tween");
@@ -148,12 +160,18 @@ public class VfxMotionTests : VfxTest
 			c.curveX = AnimationCurve.Linear(0f, 0f, 1f, 8f); c.curveY = AnimationCurve.Linear(0f, 0f, 1f, 0f); c.curveZ = AnimationCurve.Linear(0f, 0f, 1f, 0f);
 			c.offsetFromStartPos = true; c.updateRate = 1000f; c.timeLength = 8f;
 		});
+		// rotate takes the curves as angles: a quarter of the way through 0..360 on y
+		RMXVFX_CurveTransRot turn = Add<RMXVFX_CurveTransRot>(Obj("turn"), c => {
+			c.curveX = AnimationCurve.Linear(0f, 0f, 1f, 0f); c.curveY = AnimationCurve.Linear(0f, 0f, 1f, 360f); c.curveZ = AnimationCurve.Linear(0f, 0f, 1f, 0f);
+			c.useMode = RMXVFX_CurveTransRot.VFX_TransformMode.ROTATE; c.updateRate = 1000f; c.timeLength = 8f;
+		});
 		GameObject star = Obj("star");
 		SQ_rotateVfxStarParticles spin = Add<SQ_rotateVfxStarParticles>(Obj("spinner"), c => { c.gameObject = star; c.speed = 90f; });
 		Frames(3);
 		Assert.Equal(1f + 8f * 2f / 8f, curve.transform.position.x, 4);
 		Assert.Equal(1f, curve.transform.position.y, 4);
 		Assert.Equal(90f * 3 * dt, star.transform.eulerAngles.z, 3);
+		Assert.Equal(90f, turn.transform.eulerAngles.y, 1);
 	}
 
 	[Fact]

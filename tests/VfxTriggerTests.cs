@@ -87,6 +87,18 @@ public class VfxTriggerTests : VfxTest
 		walker.transform.position = new Vector3(0f, 10.5f, 0f);
 		Engine.Frame();
 		Assert.True(feet.fx_footStep.isPlaying);
+
+		// a surface with no effect leaves the feet not set up, and leaving it plays nothing
+		GameObject bare = Zone("bare", 20f, 0f);
+		Add<RMXVFX_FootstepFXHolder>(bare, c => c.collisionType = RMXDATA_CollisionFXType.GRASS);
+		GameObject hopper = Body("hopper", 20f, 5f);
+		RMXVFX_FootstepFX hop = hopper.AddComponent<RMXVFX_FootstepFX>();
+		Engine.Frame();
+		hopper.transform.position = new Vector3(20f, 0f, 0f);
+		Engine.Frame();
+		hopper.transform.position = new Vector3(20f, 5f, 0f);
+		Engine.Frame();
+		Assert.False(hop.isSetup);
 		AssertNoException();
 	}
 

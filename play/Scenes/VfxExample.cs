@@ -30,6 +30,7 @@ public static partial class Scenes
 		log.flyer.waypointGroup = group;
 		log.flyer.movementType = RMXVFX_MoveType.MoveTowards;
 		log.flyer.nearNodeThreshold = 0.05f;
+		log.flyer.speed = 3f;
 		log.tween = Quad("tween", null, -2f, 0f).gameObject.AddComponent<RMXVFX_FlyToNodeTween>();
 		log.tween.waypointNodes = new[] { Obj("tweenNodeA", null, -2f, 0f, 4f).transform, Obj("tweenNodeB", null, 2f, 0f, 4f).transform };
 		log.tween.flySpeed = 1f;

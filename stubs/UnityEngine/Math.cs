@@ -170,7 +170,7 @@ namespace UnityEngine
 		internal static Quaternion Euler(float x, float y, float z) {
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
-		internal static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
+		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
 		internal Vector3 eulerAngles {
 			get {

@@ -177,7 +177,7 @@ public class RMXVFX_MeshSwapAnim : MonoBehaviour
 	{
 		m_currentFrame = frameNumber;
 		VerifyCurrentFrameNumber();
-		RenderFrame(frameNumber);
+		RenderFrame(m_currentFrame);
 		Play(string.Empty);
 	}
 	
@@ -185,7 +185,7 @@ public class RMXVFX_MeshSwapAnim : MonoBehaviour
 	{
 		m_currentFrame = frameNumber;
 		VerifyCurrentFrameNumber();
-		RenderFrame(frameNumber);
+		RenderFrame(m_currentFrame);
 		Stop();
 	}
 	
@@ -326,7 +326,7 @@ public class RMXVFX_MeshSwapAnim : MonoBehaviour
 		
 		if (m_currentFrame < curSequence[0])
 		{
-			m_currentFrame = curSequence[curSequence.Count-1]-1;
+			m_currentFrame = curSequence[curSequence.Count-1];
 			if (m_loop == false)
 			{
 				Stop();
@@ -338,14 +338,14 @@ public class RMXVFX_MeshSwapAnim : MonoBehaviour
 	
 	public void VerifyCurrentFrameNumber()
 	{
-		if (m_currentFrame >= curSequence[curSequence.Count-1])
+		if (curSequence.Count > 0 && m_currentFrame > curSequence[curSequence.Count-1])
 		{
 			m_currentFrame = curSequence[0];
 		}
 		
-		if (m_currentFrame < curSequence[0])
+		if (curSequence.Count > 0 && m_currentFrame < curSequence[0])
 		{
-			m_currentFrame = curSequence[curSequence.Count-1]-1;
+			m_currentFrame = curSequence[curSequence.Count-1];
 		}
 		
 		m_currentFrameLabel = labels[m_currentFrame];

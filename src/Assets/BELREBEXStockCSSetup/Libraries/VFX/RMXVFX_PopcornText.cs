@@ -38,8 +38,8 @@ public class RMXVFX_PopcornText : MonoBehaviour {
 
     void OnGUI() {
         if (this.target != null && this.targetCamera != null) {
-            Vector2 pos = this.targetCamera.WorldToScreenPoint(this.target.position);
-            if (pos.x > 0 && pos.x < Screen.width && pos.y > 0 && pos.y < Screen.height) {
+            Vector3 pos = this.targetCamera.WorldToScreenPoint(this.target.position);
+            if (pos.z > 0 && pos.x > 0 && pos.x < Screen.width && pos.y > 0 && pos.y < Screen.height) {
                 GUI.Label(new Rect(pos.x, Screen.height - pos.y - this.offset, 100, 20), this.text);
             }
         }

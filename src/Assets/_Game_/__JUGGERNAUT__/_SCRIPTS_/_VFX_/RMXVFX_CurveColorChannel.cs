@@ -15,6 +15,7 @@ public class RMXVFX_CurveColorChannel : MonoBehaviour
 	public float timeLength = 16;	
 	public enum VFX_LoopMode { NO_LOOP, LOOP_FORWARD, LOOP_BACKWARDS, LOOP_RUBBER_BAND };
 	public VFX_LoopMode loopMode = VFX_LoopMode.LOOP_FORWARD;
+	private int m_rubberBandDir = 1;
 	// for normal color shader use  _Color
 	public Vector4 startColor = new Vector4(0, 0, 0, 0); // offset
 	public bool offsetFromStartColor = false;
@@ -44,14 +45,17 @@ public class RMXVFX_CurveColorChannel : MonoBehaviour
 			shaderColorName = shaderNormColorName;
 		}
 
-		startColor = m_materialRef.GetColor(shaderColorName);
+		if(m_materialRef != null)
+		{
+			startColor = m_materialRef.GetColor(shaderColorName);
+		}
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{		
 		frameCount++;
-		if(Time.time > nextUpdate)
+		if(m_materialRef != null && Time.time > nextUpdate)
 		{
 			nextUpdate = Time.time + 1.0f/updateRate;
 			frameCount = 0;
@@ -130,7 +134,7 @@ public class RMXVFX_CurveColorChannel : MonoBehaviour
 					if(useKeyFrames == true)
 					{
 						curKeyIndex--;				
-						if(curKeyIndex <= 0)
+						if(curKeyIndex < 0)
 						{
 							curKeyIndex = curve.keys.Length - 1;
 						}
@@ -144,7 +148,35 @@ public class RMXVFX_CurveColorChannel : MonoBehaviour
 						}
 					}
 					break;
+				case VFX_LoopMode.LOOP_RUBBER_BAND:
+					if(useKeyFrames == true)
+					{
+						curKeyIndex += m_rubberBandDir;
+						if(curKeyIndex <= 0 || curKeyIndex >= curve.keys.Length - 1)
+						{
+							curKeyIndex = Mathf.Clamp(curKeyIndex, 0, curve.keys.Length - 1);
+							m_rubberBandDir = -m_rubberBandDir;
+						}
+					}
+					else
+					{
+						curTimeIndex += m_rubberBandDir;
+						if(curTimeIndex <= 0 || curTimeIndex >= timeLength)
+						{
+							curTimeIndex = Mathf.Clamp(curTimeIndex, 0, timeLength);
+							m_rubberBandDir = -m_rubberBandDir;
+						}
+					}
+					break;
 				case VFX_LoopMode.NO_LOOP:
+					if(useKeyFrames == true && curKeyIndex < curve.keys.Length - 1)
+					{
+						curKeyIndex++;
+					}
+					else if(useKeyFrames == false && curTimeIndex < timeLength)
+					{
+						curTimeIndex++;
+					}
 					break;					
 			}
 		}

@@ -15,6 +15,7 @@ public class RMXVFX_CurveTransRot : MonoBehaviour
 	public float timeLength = 16;	
 	public enum VFX_LoopMode { NO_LOOP, LOOP_FORWARD, LOOP_BACKWARDS, LOOP_RUBBER_BAND };
 	public VFX_LoopMode loopMode = VFX_LoopMode.LOOP_FORWARD;
+	private int m_rubberBandDir = 1;
 	public enum VFX_TransformMode { TRANSLATE, ROTATE, SCALE };
 	public VFX_TransformMode useMode;
 
@@ -51,9 +52,7 @@ public class RMXVFX_CurveTransRot : MonoBehaviour
 				curPos.y = curveY.keys[curKeyIndex].value;
 				curPos.z = curveZ.keys[curKeyIndex].value;
 				
-				curRot.x = curPos.x;
-				curRot.y = curPos.y;
-				curRot.z = curPos.z;
+				curRot = Quaternion.Euler(curPos);
 
 				curSca.x = curPos.x;
 				curSca.y = curPos.y;
@@ -68,9 +67,7 @@ public class RMXVFX_CurveTransRot : MonoBehaviour
 				curPos.y = curveY.Evaluate(percent);
 				curPos.z = curveZ.Evaluate(percent);
 				
-				curRot.x = curPos.x;
-				curRot.y = curPos.y;
-				curRot.z = curPos.z;
+				curRot = Quaternion.Euler(curPos);
 
 				curSca.x = curPos.x;
 				curSca.y = curPos.y;
@@ -127,7 +124,7 @@ public class RMXVFX_CurveTransRot : MonoBehaviour
 					if(useKeyFrames == true)
 					{
 						curKeyIndex--;				
-						if(curKeyIndex <= 0)
+						if(curKeyIndex < 0)
 						{
 							curKeyIndex = curveX.keys.Length - 1;
 						}
@@ -141,7 +138,35 @@ public class RMXVFX_CurveTransRot : MonoBehaviour
 						}
 					}
 					break;
+				case VFX_LoopMode.LOOP_RUBBER_BAND:
+					if(useKeyFrames == true)
+					{
+						curKeyIndex += m_rubberBandDir;
+						if(curKeyIndex <= 0 || curKeyIndex >= curveX.keys.Length - 1)
+						{
+							curKeyIndex = Mathf.Clamp(curKeyIndex, 0, curveX.keys.Length - 1);
+							m_rubberBandDir = -m_rubberBandDir;
+						}
+					}
+					else
+					{
+						curTimeIndex += m_rubberBandDir;
+						if(curTimeIndex <= 0 || curTimeIndex >= timeLength)
+						{
+							curTimeIndex = Mathf.Clamp(curTimeIndex, 0, timeLength);
+							m_rubberBandDir = -m_rubberBandDir;
+						}
+					}
+					break;
 				case VFX_LoopMode.NO_LOOP:
+					if(useKeyFrames == true && curKeyIndex < curveX.keys.Length - 1)
+					{
+						curKeyIndex++;
+					}
+					else if(useKeyFrames == false && curTimeIndex < timeLength)
+					{
+						curTimeIndex++;
+					}
 					break;					
 			}
 		}

@@ -103,7 +103,7 @@ public class RMXVFX_FlyToNodes : MonoBehaviour
                 transform.position = pos;
                 break;
             case RMXVFX_MoveType.MoveTowards:
-                pos = Vector3.MoveTowards(pos, nextNode.position, nearNodeThreshold);
+                pos = Vector3.MoveTowards(pos, nextNode.position, speed * Time.deltaTime);
                 transform.position = pos;
                 break;
             case RMXVFX_MoveType.SmoothDamp:
@@ -119,17 +119,17 @@ public class RMXVFX_FlyToNodes : MonoBehaviour
                     transform.rotation = rotQua;
                     if (speed > minSpeed)
                     {
-                        speed = (speed - friction) * Time.deltaTime; //DOWN
+                        speed = speed - friction; //DOWN
                     }
                     if (speed < minSpeed)
                     {
-                        speed = (speed + acceleration) * Time.deltaTime; //UP
+                        speed = speed + acceleration; //UP
                     }
                     if (speed > maxSpeed)
                     {
-                        speed = (speed - (deccerlation + friction)) * Time.deltaTime;
+                        speed = speed - (deccerlation + friction);
                     }
-                    transform.Translate(0, 0, speed, Space.Self);
+                    transform.Translate(0, 0, speed * Time.deltaTime, Space.Self);
                 }
                 break;
         }

@@ -49,7 +49,7 @@ public class RMXVFX_FootstepFX : MonoBehaviour
 	{
 		if(collisionType != colType || fx_footStep == null)
 		{	
-			isSetup = true;
+			isSetup = fxGO != null || fx_footStep != null;
 			collisionType = colType;
 			if(audClp!=null)
 			{

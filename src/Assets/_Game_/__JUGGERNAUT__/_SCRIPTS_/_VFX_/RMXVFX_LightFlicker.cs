@@ -26,7 +26,7 @@ public class RMXVFX_LightFlicker : MonoBehaviour
 			m_projector = gameObject.GetComponentInChildren<Projector>();
 		}
 
-		m_projector_mat = m_projector.material;
+		if(m_projector) { m_projector_mat = m_projector.material; }
 		m_projector_color = new Color(0, 0, 0, 0);
 	}
 	

@@ -31,9 +31,9 @@ public class RMXVFX_MaterialPulser : MonoBehaviour
 		if(pulseMaterial.HasProperty(pulseShaderChannel))
 		{
 			m_ready = true;
-            m_savedPulseColor.r = pulseColor.r;
-            m_savedPulseColor.g = pulseColor.g;
-            m_savedPulseColor.b = pulseColor.b;
+            m_savedPulseColor.r = pulseMaterial.GetColor(pulseShaderChannel).r;
+            m_savedPulseColor.g = pulseMaterial.GetColor(pulseShaderChannel).g;
+            m_savedPulseColor.b = pulseMaterial.GetColor(pulseShaderChannel).b;
 		}
 	}
 	
