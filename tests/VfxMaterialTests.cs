@@ -50,9 +50,14 @@ public class VfxMaterialTests : VfxTest
 	[Fact]
 	public void TheAtlasLoopsItsSequenceFromItsFirstFrameAndPlaysAQueuedOneToItsEnd() {
 		RMXVFX_Atlas atlas = Atlas(Obj("atlas"));
+		// a frame jumped to before any sequence is loaded
+		atlas.GotoAndStop(5);
+		Assert.Equal(0.5f, atlas.m_material.mainTextureOffset.x, 4);
+		RMXVFX_Atlas quiet = Atlas(Obj("quiet"));
 		List<int> done = new List<int>();
 		atlas.PassSequenceDoneCallback(i => done.Add(i));
 		atlas.Play("loop");
+		quiet.Play("loop");
 		List<int> frames = new List<int>();
 		for (int i = 0; i < 7; i++) { Engine.Frame(); frames.Add(atlas.m_currentFrame); }
 		Assert.Equal(new[] { 2, 3, 1, 2, 3, 1, 2 }, frames);
@@ -60,11 +65,15 @@ public class VfxMaterialTests : VfxTest
 		Assert.Equal(0.1f, atlas.m_material.mainTextureOffset.x, 4);
 
 		atlas.QueuePlay("once");
+		quiet.QueuePlay("once");
 		frames.Clear();
 		for (int i = 0; i < 5; i++) { Engine.Frame(); frames.Add(atlas.m_currentFrame); }
 		Assert.Equal(new[] { 3, 4, 5, 4, 4 }, frames);
 		Assert.False(atlas.m_playing);
 		Assert.Equal(new[] { -1, -2 }, done);
+		// with no callback passed, the queued sequence plays to its end the same way
+		Assert.False(quiet.m_playing);
+		AssertNoException();
 	}
 
 	[Fact]

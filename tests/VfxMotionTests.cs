@@ -29,6 +29,22 @@ public class VfxMotionTests : VfxTest
 	}
 
 	[Fact]
+	public void ChildrenLookAtTheMainCameraOfTheMoment() {
+		GameObject holder = Obj("holder");
+		GameObject child = Obj("child", 0f, 0f, 0f, holder.transform);
+		Add<RMXVFX_2DChildrenLookAtCam>(holder);
+		Engine.Frame();
+		Camera first = MainCamera(0f, 0f, -10f);
+		Engine.Frame();
+		Assert.Equal(180f, child.transform.eulerAngles.y, 1);
+		first.gameObject.tag = "Untagged";
+		MainCamera(10f, 0f, 0f);
+		Engine.Frame();
+		Assert.Equal(90f, child.transform.eulerAngles.y, 1);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void SineSineScaleAndTranslateFollowTheirFormulas() {
 		RMXVFX_Sine sine = Add<RMXVFX_Sine>(Obj("sine", 1f, 5f, 0f), c => { c.usePosAsOffset = true; c.sinFrequency = 3f; c.sinAmplitude = 2f; });
 		RMXVFX_SineScale scale = Add<RMXVFX_SineScale>(Obj("scale"), c => c.lockOnAxis = RMXVFX_SineScale.UseAxis.X);

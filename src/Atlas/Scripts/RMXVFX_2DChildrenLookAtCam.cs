@@ -34,6 +34,7 @@ public class RMXVFX_2DChildrenLookAtCam : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
         if(Camera.main){
+			m_mainCam = Camera.main;
 			for(var i = 0; i < transformChildren.Length; i++){
 				transformChildren[i].LookAt( m_mainCam.transform, Vector3.up );
 				transformChildren[i].Rotate( offset.x, offset.y, offset.z );

@@ -40,6 +40,7 @@ public class RMXVFX_CamFollow : MonoBehaviour {
 	public void SwitchCamera( Camera newDummyCamera, bool useOrthoGraphic = false ){
 		if(newDummyCamera != null){
 			dummyCamera = newDummyCamera;
+			m_ready = true;
 		} else {
 			Debug.LogWarning("VFXCamFollow: Can not switch to null camera");
 		}

@@ -23,6 +23,7 @@ public class RMXVFX_CurveColor : MonoBehaviour {
 	public float updateRate = 16.0f;
 	public float timeLength = 16.0f;
 	public VFX_LoopMode loopMode = VFX_LoopMode.LOOP_FORWARD;
+	private int m_rubberBandDir = 1;
 	public Vector4 startColor = Vector4.zero;
 	private Vector4 m_tempColor = Vector4.one;
 	public bool useKeyFrames = false;
@@ -48,13 +49,15 @@ public class RMXVFX_CurveColor : MonoBehaviour {
 			shaderColorName = shaderNormColorName;
 		}
 		
-		startColor = m_materialRef.GetColor(shaderColorName);
+		if(m_materialRef != null){
+			startColor = m_materialRef.GetColor(shaderColorName);
+		}
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		frameCount++;
-        if (Time.time > nextUpdate){
+        if (m_materialRef != null && Time.time > nextUpdate){
             nextUpdate = Time.time + 1/updateRate;
 			frameCount = 0;
 			
@@ -89,13 +92,33 @@ public class RMXVFX_CurveColor : MonoBehaviour {
 				case VFX_LoopMode.LOOP_BACKWARDS:
 					if(useKeyFrames){
 						curKeyIndex --;
-						if(curKeyIndex <= 0){ curKeyIndex = curveR.keys.Length - 1; }
+						if(curKeyIndex < 0){ curKeyIndex = curveR.keys.Length - 1; }
 					} else {
 						curTimeIndex --;
 						if(curTimeIndex <= 0){ curTimeIndex = timeLength; }
 					}
 					break;
+				case VFX_LoopMode.LOOP_RUBBER_BAND:
+					if(useKeyFrames){
+						curKeyIndex += m_rubberBandDir;
+						if(curKeyIndex <= 0 || curKeyIndex >= curveR.keys.Length - 1){
+							curKeyIndex = Mathf.Clamp(curKeyIndex, 0, curveR.keys.Length - 1);
+							m_rubberBandDir = -m_rubberBandDir;
+						}
+					} else {
+						curTimeIndex += m_rubberBandDir;
+						if(curTimeIndex <= 0 || curTimeIndex >= timeLength){
+							curTimeIndex = Mathf.Clamp(curTimeIndex, 0, timeLength);
+							m_rubberBandDir = -m_rubberBandDir;
+						}
+					}
+					break;
 				case VFX_LoopMode.NO_LOOP:
+					if(useKeyFrames){
+						if(curKeyIndex < curveR.keys.Length - 1){ curKeyIndex ++; }
+					} else {
+						if(curTimeIndex < timeLength){ curTimeIndex ++; }
+					}
 					break;
 			}
         }

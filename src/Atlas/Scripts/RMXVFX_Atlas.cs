@@ -168,7 +168,7 @@ public class RMXVFX_Atlas : MonoBehaviour
 	public void GotoAndPlay(int frameNumber){
 		m_currentFrame = frameNumber;
 		VerifyCurrentFrameNumber();
-		RenderFrame(frameNumber);
+		RenderFrame(m_currentFrame);
 
 		Play();
 	} 
@@ -176,7 +176,7 @@ public class RMXVFX_Atlas : MonoBehaviour
 	public void GotoAndStop(int frameNumber) {
 		m_currentFrame = frameNumber;
 		VerifyCurrentFrameNumber();
-		RenderFrame(frameNumber);
+		RenderFrame(m_currentFrame);
 		Stop();
 	}
 
@@ -268,14 +268,20 @@ public class RMXVFX_Atlas : MonoBehaviour
 
             if(queuedSequenceID == -2){
                 queuedSequenceID = -1;
-                seqDoneCallback(-2);
+                if (seqDoneCallback != null)
+                {
+                    seqDoneCallback(-2);
+                }
             }
 
             if (queuedSequenceID > -1){
                 PlayFromIndex(queuedSequenceID);
                 queuedSequenceID = -2;
 
-                seqDoneCallback(-1);
+                if (seqDoneCallback != null)
+                {
+                    seqDoneCallback(-1);
+                }
             }
 			else if(!m_loop){
 				Stop();
@@ -292,7 +298,7 @@ public class RMXVFX_Atlas : MonoBehaviour
 	{
 		m_currentFrame--;
 		if(m_currentFrame < curSequence[0]){
-			m_currentFrame = curSequence[curSequence.Count-1]-1;
+			m_currentFrame = curSequence[curSequence.Count-1];
 			if(!m_loop){
 				Stop();
 			}
@@ -302,12 +308,12 @@ public class RMXVFX_Atlas : MonoBehaviour
 
 	public void VerifyCurrentFrameNumber()
 	{
-		if(m_currentFrame >= curSequence[curSequence.Count-1]){
+		if(curSequence.Count > 0 && m_currentFrame > curSequence[curSequence.Count-1]){
 			m_currentFrame = curSequence[0];
 		}
 		
-		if(m_currentFrame < curSequence[0]){
-			m_currentFrame = curSequence[curSequence.Count-1]-1;
+		if(curSequence.Count > 0 && m_currentFrame < curSequence[0]){
+			m_currentFrame = curSequence[curSequence.Count-1];
 		}
 		m_currentFrameLabel = labels[m_currentFrame];
 	}

@@ -49,6 +49,9 @@ public class RMXVFX_CamZoomMove : MonoBehaviour {
 
     public void OnTriggerExit(Collider other)
     {
-        followGO.ResetToDefaultGoToFollow();
+        if (m_ready && followGO != null)
+        {
+            followGO.ResetToDefaultGoToFollow();
+        }
     }
 }
