@@ -146,6 +146,22 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void ExitConfirmSwitchingModeHidesTheOldModesButtons() {
+		BootToMainMenu();
+		SQ_HUD_ExitConfirm e = hud.uiExitGameAppScreen;
+		e.uiExitToMainMenuBtn = hud.uiExitLevelScreen.uiExitToMainMenuBtn;
+		e.uiRestartLevelBtn = hud.uiExitLevelScreen.uiRestartLevelBtn;
+		e.uiResumeGameBtn = hud.uiExitLevelScreen.uiResumeGameBtn;
+		Click(hud.uiMainMenuScreen.uiExitGameBtn);
+		hud.isInGame = true;
+		e.SwitchMode(true);
+		Assert.Equal(RMXGUIButtonStates.Hidden, e.uiBackBtn.buttonState);
+		Assert.Equal(RMXGUIButtonStates.Hidden, e.uiExitGameBtn.buttonState);
+		Assert.Equal(e.uiResumeGameBtn, e.uiConsoleSelectedBtn);
+		Assert.True(hud.isInGame);
+	}
+
+	[Fact]
 	public void AchievementsAreShownOnceSavedAndLoadedBack() {
 		BootToMainMenu();
 		Click(hud.uiMainMenuScreen.uiHowToPlayBtn);

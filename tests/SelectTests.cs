@@ -92,6 +92,13 @@ public class SelectTests : GameTest
 		Assert.False(mission.player2Info.isAI);
 		Assert.True(mission.player3Info.isAI);
 		Assert.Equal("P2 ", mission.player2Info.curPlayerPrefix);
+
+		// an empty first slot: player 1 gets the pad of the second
+		Play("Escape", "wait 0.1", "pads ,Wireless Controller", "Return", "wait 0.2");
+		Assert.False(mission.player1Info.isAI);
+		Assert.True(mission.player2Info.isAI);
+		Assert.Equal("P2 ", mission.player1Info.curPlayerPrefix);
+		Assert.Equal(1, mission.player1Info.curJoystickIndex);
 	}
 
 	void ToStageSelect() {

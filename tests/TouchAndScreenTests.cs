@@ -169,12 +169,13 @@ public class TouchAndScreenTests : GameTest
 	public void IconPagesFillTheEightSlotsAndFallBackPastTheLastIcon() {
 		Load("RMXVFX_Example");
 		SQ_IconManager icons = GameObject.Find("iconManager").GetComponent<SQ_IconManager>();
+		icons.GoToPage(0);
+		Assert.Equal("icon_level_1", icons.levelSlotMats[0].mainTexture.name);
+		Assert.Equal("icon_level_8", icons.levelSlotMats[7].mainTexture.name);
 		icons.GoToPage(1);
-		Assert.Equal("icon_level_2", icons.levelSlotMats[0].mainTexture.name);
-		Assert.Equal("icon_level_9", icons.levelSlotMats[7].mainTexture.name);
-		icons.GoToPage(3);
-		Assert.Equal("icon_level_10", icons.levelSlotMats[6].mainTexture.name);
-		Assert.Equal(icons.failTexture, icons.levelSlotMats[7].mainTexture);
+		Assert.Equal("icon_level_9", icons.levelSlotMats[0].mainTexture.name);
+		Assert.Equal("icon_level_10", icons.levelSlotMats[1].mainTexture.name);
+		Assert.Equal(icons.failTexture, icons.levelSlotMats[2].mainTexture);
 		Assert.Contains("ERR >> IconManager: no texture for this level", log);
 	}
 }

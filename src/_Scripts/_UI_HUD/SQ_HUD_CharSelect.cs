@@ -600,7 +600,7 @@ public class SQ_HUD_CharSelect : MonoBehaviour
                 GPStates[i] = true;
                 SetPlayerAI(i + 1, false);
                 GPActiveIndex[i] = iii;
-                ReassignGamepadPrefixToPlayer(i + 1, i + 1);
+                ReassignGamepadPrefixToPlayer(iii + 1, i + 1);
             }
             else
             {

@@ -19,7 +19,7 @@ public class SQ_IconManager : MonoBehaviour
 
 	public void GoToPage(int pageIndex)
 	{
-		int levelNum = pageIndex + 1;
+		int levelNum = pageIndex * 8 + 1;
 		
 		levelSlotMats[0].mainTexture = LevelNumToLevelPreviewIcon(levelNum);
 		levelSlotMats[1].mainTexture = LevelNumToLevelPreviewIcon(levelNum + 1);

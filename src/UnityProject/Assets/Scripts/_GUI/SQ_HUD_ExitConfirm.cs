@@ -160,7 +160,10 @@ public class SQ_HUD_ExitConfirm : MonoBehaviour {
 	}
 
 	public void SwitchMode(bool isInGame){
+		//hide the old mode's buttons, then show the new mode's
+		hud.isInGame = !isInGame;
 		HideAll();
+		hud.isInGame = isInGame;
 		ShowAll();
 	}
 
