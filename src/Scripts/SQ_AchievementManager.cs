@@ -453,8 +453,17 @@ public class SQ_AchievementManager : MonoBehaviour {
 		bf.Binder = new AchievementDataBinder();
 		if (File.Exists (Application.persistentDataPath+"/sqrl_achievements.dat")) {
 			FileStream file = File.Open (Application.persistentDataPath+"/sqrl_achievements.dat", FileMode.Open);
-			SQ_AchievementData data = (SQ_AchievementData)bf.Deserialize (file);
-			file.Close();
+			SQ_AchievementData data = null;
+			try {
+				data = bf.Deserialize (file) as SQ_AchievementData;
+			} catch (SerializationException) {
+				data = null;
+			} finally {
+				file.Close();
+			}
+			if (data == null) {
+				return;
+			}
 			Debug.Log(">> Loading success");
 			//loads the achievement data from the persistant file
 			achievements.PLAYING_THE_GAME = data.PLAYING_THE_GAME;

@@ -130,7 +130,7 @@ public class SQ_HUD_StageSelect : MonoBehaviour{
 							hud.sndManager.PlayUISound(hud.sndManager.uiBtnDownSelect);
 							uiConsoleSelectedBtn.SetBtnUp(true,RMXGUIButtonStates.Up);
 							if(uiConsoleSelectedBtn.lockState == RMXGUIButtonStates.Disabled && stageSetID == uiConsoleSelectedBtn.setID){
-								uiConsoleSelectedBtn.SetBtnDisabled(true,RMXGUIButtonStates.Up);
+								uiConsoleSelectedBtn.SetBtnDisabled(false,RMXGUIButtonStates.Disabled);
 							}else{
 								uiConsoleSelectedBtn.SetBtnUp(true,RMXGUIButtonStates.Up);
 							}

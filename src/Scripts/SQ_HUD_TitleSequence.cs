@@ -28,10 +28,10 @@ public class SQ_HUD_TitleSequence : MonoBehaviour{
 			hud.SwitchUIState(RMXGUI_UI_State.main_menu);
 		}
 
-		if(Input.GetMouseButtonDown(0)){
+		if(Input.GetMouseButtonDown(0) && Input.touchCount == 0){
 			hud.sndManager.PlayUISound(hud.sndManager.uiBtnDownStartGame);
 			hud.PlayBtnVFX(uiStartGameBtn.gameObject);
-			hud.curControlMode = RMXGUI_ControlMode.CONTROLLER;
+			hud.curControlMode = RMXGUI_ControlMode.KEYBOARD;
 			hud.uiOnScreenVFX.UpdateControlMode();
 			hud.SwitchUIState(RMXGUI_UI_State.main_menu);
 			

@@ -192,7 +192,10 @@ public class SQ_HUD_OnScreenVFX : MonoBehaviour
 			if (camUI3D == null)
 			{
 				GameObject belrebexGUI3Dcamera = GameObject.Find("RMXGUI_3Dcamera3D");
-				camUI3D = belrebexGUI3Dcamera.GetComponent<Camera>();
+				if (belrebexGUI3Dcamera != null)
+				{
+					camUI3D = belrebexGUI3Dcamera.GetComponent<Camera>();
+				}
 			}
 			
 			if (camUI3D != null)
@@ -225,7 +228,10 @@ public class SQ_HUD_OnScreenVFX : MonoBehaviour
 			if (camUI3D == null)
 			{
 				GameObject belrebexGUI3Dcamera = GameObject.Find("RMXGUI_3Dcamera3D");
-				camUI3D = belrebexGUI3Dcamera.GetComponent<Camera>();
+				if (belrebexGUI3Dcamera != null)
+				{
+					camUI3D = belrebexGUI3Dcamera.GetComponent<Camera>();
+				}
 			}
 			
 			if (camUI3D != null)

@@ -679,6 +679,7 @@ public class SQ_HUD_Options : MonoBehaviour {
 	}
 	
 	public void MusicVolUpdate(){
+		musicVolumeVal = Mathf.Clamp((int)musicVolumeVal, 0, 4);
 		float newLevel = musicVolumeVal / 5f;
 		hud.musManager.SetVolumeLevel(newLevel);
 	}
@@ -695,6 +696,7 @@ public class SQ_HUD_Options : MonoBehaviour {
 	}
 	
 	public void SoundVolUpdate(){
+		soundVolumeVal = Mathf.Clamp((int)soundVolumeVal, 0, 4);
 		float newLevel = soundVolumeVal / 5f;
 		hud.sndManager.SetVolumeLevel(newLevel);
 	}

@@ -55,7 +55,7 @@ public class SQ_HUD_MainMenu : MonoBehaviour {
 		
 		// horizontal move between left and right buttons
 		// left
-		if(Input.GetAxis ("Horizontal") > 0)
+		if(Input.GetAxis ("Horizontal") < 0)
 		{
 			if(this.uiConsoleSelectedBtn.controller_left != null)
 			{
@@ -64,7 +64,7 @@ public class SQ_HUD_MainMenu : MonoBehaviour {
 			}
 		}
 		// right
-		if(Input.GetAxis ("Horizontal") < 0)
+		if(Input.GetAxis ("Horizontal") > 0)
 		{
 			if(this.uiConsoleSelectedBtn.controller_right != null)
 			{

@@ -27,6 +27,7 @@ public class SQ_ScreenshotUtil : MonoBehaviour {
 		Destroy(rt);
 		System.IO.Directory.CreateDirectory(filePath);
 		System.IO.File.WriteAllBytes(filePath + fileName + ".png", screenShot.EncodeToPNG());
+		Destroy(screenShot);
 	}
 	
 	public static void TakeIcon(Camera camera, 

@@ -704,6 +704,10 @@ public class SQ_HUD_InGame : MonoBehaviour
         {
             hud.missionControl.player4Info.comboCount += amount;
         }
+        if (amount > 0)
+        {
+            comboTimeCount = 0;
+        }
         comboAmount += amount;
         SetComboText(comboAmount);
     }
@@ -711,12 +715,15 @@ public class SQ_HUD_InGame : MonoBehaviour
     {
         if(comboMsgs.Count < 1 || comboMsgs.Count < 5)
         {
+            //keep the messages set, the defaults follow from the next tier on
+            int setCount = comboMsgs.Count;
             comboMsgs.Add("COMBO!");
             comboMsgs.Add("GOOD COMBO!");
             comboMsgs.Add("GREAT COMBO!");
             comboMsgs.Add("AMAZING COMBO!");
             comboMsgs.Add("EXCELLENT COMBO!");
             comboMsgs.Add("INCREDIBLE COMBO!");
+            comboMsgs.RemoveRange(setCount, setCount);
         }
     }
 

@@ -766,7 +766,7 @@ public class SQ_HUD : RMXGUI_HUD {
 				fourByThreeMode = false;
 				uiOnScreenVFX.SwitchToSixteenByNine();
 			}	
-			if(testRatio >= 23) {
+			if(testRatio >= 18) {
 				fourByThreeMode = false;
 				uiOnScreenVFX.SwitchToTwoByOne();
 			}
