@@ -196,6 +196,6 @@ public class VfxMotionTests : VfxTest
 		Play("wait 2.5");
 		AssertNoException();
 		Assert.Contains("[1s] spinner z=120 ", log);
-		Assert.Contains("impact=played bar=050 icons=icon_level_3", log);
+		Assert.Contains("impact=played bar=050 icons=icon_fail", log);
 	}
 }
