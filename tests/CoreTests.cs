@@ -18,6 +18,7 @@ public class CoreTests : EngineTest
 		machine.UpdateState();
 		machine.PopState();
 		machine.PopState();
+		machine.UpdateState();
 
 		string[] lines = log.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
 		Assert.Equal(new[] {
@@ -26,6 +27,7 @@ public class CoreTests : EngineTest
 			"BELREBEX_STATE: UpdateState",
 			"BELREBEX_STATE: ExitState", "BELREBEX_STATE: KillState", "BELREBEX_STATE: InitState", "BELREBEX_STATE: EnterState", // pop b
 			"BELREBEX_STATE: ExitState", "BELREBEX_STATE: KillState", "BELREBEX_STATEMACHINE: NO MORE STATES",
+			"BELREBEX_STATEMACHINE: CURRENT STATE IS NULL",                                               // the popped a is not updated
 		}, lines);
 	}
 }

@@ -6,7 +6,7 @@ public class BELREBEXCallback
 	public delegate void CallbackInt( int aInt );
 
 	//! CALLBACK RETURN ONE FLOAT PARAMATER
-	public delegate void CallbackFloat( int aFloat );
+	public delegate void CallbackFloat( float aFloat );
 
 	//! CALLBACK RETURN ONE STRING PARAMATER
 	public delegate void CallbackString(string aStr);

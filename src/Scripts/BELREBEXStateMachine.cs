@@ -65,6 +65,7 @@ public class BELREBEXStateMachine : MonoBehaviour
 			nstate.EnterState();
 			_currentState = nstate;
 		}else {
+			_currentState = null;
 			Debug.Log( "BELREBEX_STATEMACHINE: NO MORE STATES" );
 		}
 	}
