@@ -24,6 +24,51 @@ public class TouchAndScreenTests : GameTest
 		Assert.Equal(RMXGUIButtonStates.Disabled, b.buttonState);
 	}
 
+	[Fact]
+	public void ATouchedButtonIsLetUpWhenTheFingerLiftsAndADisabledOneIsNotPressed() {
+		BootToMainMenu();
+		GameObject go = Build.Quad("touchProbe", null, Scenes.HudX + 5f, -2.5f, -9f).gameObject;
+		go.SetActive(false);
+		RMXGUIButton b = go.AddComponent<RMXGUIButton>();
+		b.usingMutlipleMesh = false;
+		b.useMouse = false;
+		b.m_hud = hud;
+		go.SetActive(true);
+		int ups = 0, downs = 0;
+		b.PassCallbacks(e => ups++, e => downs++, null);
+
+		Touch(b);
+		Play("wait 0.1");
+		Assert.Equal(1, downs);
+		Assert.Equal(1, ups);
+		Assert.Equal(RMXGUIButtonStates.Up, b.buttonState);
+
+		// a second finger on empty screen in the same frame does not let it up and press it again
+		Vector3 p = hud.hudCam.WorldToScreenPoint(b.transform.position);
+		Input.AddTouch(p.x, p.y);
+		Input.AddTouch(p.x, p.y + 100f);
+		Play("wait 0.1");
+		Assert.Equal(2, downs);
+		Input.LiftTouches();
+		Play("wait 0.1");
+
+		b.SetBtnDisabled();
+		Touch(b);
+		Play("wait 0.1");
+		Assert.Equal(2, downs);
+		Assert.Equal(RMXGUIButtonStates.Disabled, b.buttonState);
+	}
+
+	[Fact]
+	public void AHiddenButtonWithAPersistentUpMeshIsNotShown() {
+		BootToMainMenu();
+		RMXGUIButton howTo = hud.uiOptionsScreen.uiHowToPlayBtn;
+		howTo.persistentUpMesh = true;
+		Click(hud.uiMainMenuScreen.uiOptionsBtn);
+		Assert.Equal(RMXGUIButtonStates.Hidden, howTo.buttonState);
+		Assert.False(howTo.GetComponent<Renderer>().enabled);
+	}
+
 	void ToGameInTouchMode(int humans) {
 		Boot();
 		Play("touch 640 360", "wait 0.2");
@@ -75,6 +120,26 @@ public class TouchAndScreenTests : GameTest
 		float x = P(1).transform.position.x;
 		Touch(hud.uiTouchControl.uiP1Right, 1.5f);
 		Assert.True(P(1).transform.position.x > x + 1f, "walked from " + x + " to " + P(1).transform.position.x);
+	}
+
+	[Fact]
+	public void AHeldPadStaysDownWhileAnotherFingerTouchesEmptyScreenAndADisabledPadStaysDisabled() {
+		ToGameInTouchMode(1);
+		float x = P(1).transform.position.x;
+		Vector3 p = hud.hudCam.WorldToScreenPoint(hud.uiTouchControl.uiP1Right.transform.position);
+		Input.AddTouch(p.x, p.y);
+		Input.AddTouch(p.x, p.y + 200f);
+		Play("wait 1.5");
+		Input.LiftTouches();
+		Play("wait 0.1");
+		Assert.True(P(1).transform.position.x > x + 1f, "walked from " + x + " to " + P(1).transform.position.x);
+
+		RMXGUITouchButton jump = hud.uiTouchControl.uiP1Jump;
+		jump.SetBtnDisabled();
+		Play("wait 0.1");
+		Assert.Equal(RMXGUIButtonStates.Disabled, jump.buttonState);
+		Touch(jump);
+		Assert.Equal(0, P(1).jumpCount);
 	}
 
 	[Fact]
@@ -163,6 +228,7 @@ public class TouchAndScreenTests : GameTest
 		Input.SetKey(KeyCode.Mouse0, false);
 		Engine.Frame();
 		Assert.False(bar.wasHolding);
+
 	}
 
 	[Fact]

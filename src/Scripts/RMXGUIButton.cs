@@ -92,7 +92,7 @@ public class RMXGUIButton : MonoBehaviour {
 
 	private void Update() {
 		if (!useMouse) {
-			if (!tapped) {
+			if (!tapped && buttonState != RMXGUIButtonStates.Disabled) {
 				for (int i = 0; i < Input.touches.Length; i++) {
 					if (Input.touches [i].phase != TouchPhase.Ended && Input.touches [i].phase != TouchPhase.Canceled) {
 						RaycastHit raycastHit;
@@ -105,7 +105,7 @@ public class RMXGUIButton : MonoBehaviour {
 								SetBtnDown ();
 								tapped = true;
 							}
-						} else {							
+						} else if (!tapped) {
 							SetBtnUp ();
 							tapped = false;
 						}
@@ -113,6 +113,9 @@ public class RMXGUIButton : MonoBehaviour {
 				}
 			}
 			if (Input.touchCount == 0) {
+				if (tapped && buttonState != RMXGUIButtonStates.Disabled) {
+					SetBtnUp ();
+				}
 				tapped = false;
 			}
 		}
@@ -299,7 +302,7 @@ public class RMXGUIButton : MonoBehaviour {
 			downMesh.GetComponent<Renderer>().enabled = false;
 			overMesh.GetComponent<Renderer>().enabled = false;
 			if (persistentUpMesh) {
-				base.GetComponent<Renderer>().enabled = true;
+				base.GetComponent<Renderer>().enabled = false;
 			}
 		}
 		if (lowerCaseToggle && upTextMesh != null) {

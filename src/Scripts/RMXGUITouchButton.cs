@@ -77,7 +77,11 @@ public class RMXGUITouchButton : MonoBehaviour {
 	}
 	
 	private void Update() {
+		if (buttonState == RMXGUIButtonStates.Disabled) {
+			return;
+		}
 		if (allowStillDownTap) {
+			bool held = false;
 			for (int j = 0; j < Input.touches.Length; j++) {
 				if (Input.touches [j].phase != TouchPhase.Ended && Input.touches [j].phase != TouchPhase.Canceled) {
 					RaycastHit raycastHit;
@@ -87,12 +91,15 @@ public class RMXGUITouchButton : MonoBehaviour {
 					if (Physics.Raycast (ray, out raycastHit)) {
 						if (raycastHit.collider != null && raycastHit.collider.name == base.gameObject.name) {
 							SetBtnDown ();
+							held = true;
 						}
-					} else {
-						SetBtnUp ();
 					}
 				}
 			}
+			if (tapped && !held) {
+				SetBtnUp ();
+			}
+			tapped = held;
 		} else if (!tapped) {
 				for (int k = 0; k < Input.touches.Length; k++) {
 					if (Input.touches [k].phase != TouchPhase.Ended && Input.touches [k].phase != TouchPhase.Canceled) {
@@ -104,7 +111,7 @@ public class RMXGUITouchButton : MonoBehaviour {
 								SetBtnDown ();
 								tapped = true;
 							}
-						} else {							
+						} else if (!tapped) {
 							SetBtnUp ();
 							tapped = false;
 						}
@@ -112,7 +119,7 @@ public class RMXGUITouchButton : MonoBehaviour {
 				}
 			}
 
-		if (Input.touchCount == 0) {
+		if (Input.touchCount == 0 && tapped) {
 			tapped = false;
 			SetBtnUp ();
 		}
@@ -250,7 +257,7 @@ public class RMXGUITouchButton : MonoBehaviour {
 			downMesh.GetComponent<Renderer>().enabled = false;
 			overMesh.GetComponent<Renderer>().enabled = false;
 			if (persistentUpMesh) {
-				base.GetComponent<Renderer>().enabled = true;
+				base.GetComponent<Renderer>().enabled = false;
 			}
 		}
 		if (lowerCaseToggle && upTextMesh != null) {
