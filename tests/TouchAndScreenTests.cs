@@ -229,6 +229,17 @@ public class TouchAndScreenTests : GameTest
 		Engine.Frame();
 		Assert.False(bar.wasHolding);
 
+		// dragged past the start pole it reads 0 at the pole, and drags back along the track from there
+		at = Camera.main.WorldToScreenPoint(new Vector3(-6.4f, -3f, 0f));
+		Input.SetMousePosition(at.x, at.y);
+		Input.SetKey(KeyCode.Mouse0, true);
+		Engine.Frame();
+		Engine.Frame();
+		Assert.Equal("000", bar.valueTextMsh.text);
+		at = Camera.main.WorldToScreenPoint(new Vector3(-5f, -3f, 0f));
+		Input.SetMousePosition(at.x, at.y);
+		Engine.Frame();
+		Assert.Equal(-5f, bar.transform.position.x, 3);
 	}
 
 	[Fact]

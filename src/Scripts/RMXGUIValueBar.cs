@@ -76,7 +76,7 @@ public class RMXGUIValueBar : MonoBehaviour {
 				{
 					Debug.Log(base.transform.position.x + " < " + this.uiStartPole.transform.position.x + "sta");
 					this.pos = this.uiStartPole.transform.position;
-					this.pos.x = (this.uiFinishPole.transform.position.x + this.uiStartPole.transform.position.x) * 0.5f;
+					this.pos.x = this.uiStartPole.transform.position.x;
 					base.transform.position = this.pos;
 				}
 				Vector3 position2 = base.transform.position;
@@ -84,7 +84,7 @@ public class RMXGUIValueBar : MonoBehaviour {
 				{
 					Debug.Log(base.transform.position.x + " > " + this.uiFinishPole.transform.position.x + "fin");
 					this.pos = this.uiFinishPole.transform.position;
-					this.pos.x = (this.uiFinishPole.transform.position.x + this.uiStartPole.transform.position.x) * 0.5f;
+					this.pos.x = this.uiFinishPole.transform.position.x;
 					base.transform.position = this.pos;
 				}
 			}
@@ -100,7 +100,7 @@ public class RMXGUIValueBar : MonoBehaviour {
 				if (this.m_hitPlane.Raycast(ray, out distance)) 
 				{
 					Vector3 point = ray.GetPoint(distance);
-					if (distToStart > 0f && distToStart <= 1f) 
+					if (distToStart >= 0f && distToStart <= 1f) 
 					{
 						if (this.horizontal) 
 						{
