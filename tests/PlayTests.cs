@@ -180,6 +180,26 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void ASlowingModWalksSlower() {
+		StartMission();
+		SQ_Player_Sprite p1 = P(1);
+		p1.modSpeed = -0.01f;
+		float x0 = p1.transform.position.x;
+		Play("hold C", "wait 1", "release C");
+		Assert.Equal(x0 + 60 * (p1.moveSpeed - 0.01f), p1.transform.position.x, 1);
+	}
+
+	[Fact]
+	public void TheItemDataIsThatOfTheTypeAskedFor() {
+		BootToMainMenu();
+		SQ_DietItemStaticData data = mission.objStaticData;
+		data.ObjectiveTypeToNameString(SQ_ObjectiveType.ACORN);
+		SQ_DietItemStaticData.SQ_DietItemData walnut = data.ObjectiveTypeToObjectiveData(SQ_ObjectiveType.WALNUT);
+		Assert.Equal("Walnut", walnut.dName);
+		Assert.Equal(data.WALNUT.dType, walnut.dType);
+	}
+
+	[Fact]
 	public void TheClockCountsDownAndTurnsYellowThenRed() {
 		StartMission();
 		SQ_HUD_InGame g = hud.uiInGameHUD;
@@ -236,5 +256,35 @@ public class PlayTests : GameTest
 		Assert.Equal(levelCount, mission.curLevel.objectives.Count);
 		Assert.Contains(spawner.spawnedObjectives[3], mission.curLevel.objectives);
 		Assert.True(mission.curLevel.objectives[0] != null && mission.curLevel.objectives[0].name == "objectiveSeed");
+	}
+
+	[Fact]
+	public void ASpawnerReplacesItsInactiveItemsInTheirSlotsOrClearsThem() {
+		StartMission(4);
+		SQ_ObjectiveSpawner spawner = mission.curLevel.spawners[0];
+		for (int i = 0; i < 20 && spawner.spawnedObjectives.Count < 4; i++) Play("wait 1");
+		int count = spawner.spawnedObjectives.Count;
+		// a gap is filled in its own slot and the old item goes
+		GameObject gone = spawner.spawnedObjectives[1].gameObject;
+		spawner.spawnedObjectives[1].HideAll();
+		spawner.FillGap();
+		Assert.Equal(count, spawner.spawnedObjectives.Count);
+		Assert.True(spawner.spawnedObjectives[1].isActive);
+		Play("wait 0.05");
+		Assert.True(gone == null);
+		// a refilled row gets its new item at once
+		spawner.spawnedObjectives[2].HideAll();
+		spawner.nearestUnitPos = new Vector3(-100f, 0f, 0f);
+		spawner.RefillRow();
+		Assert.True(spawner.spawnedObjectives[2] != null);
+		// dead items are cleared from the lists
+		count = spawner.spawnedObjectives.Count;
+		gone = spawner.spawnedObjectives[0].gameObject;
+		spawner.spawnedObjectives[0].HideAll();
+		spawner.CleanUpDeadUnits();
+		Assert.True(gone == null);
+		Assert.Equal(count - 1, spawner.spawnedObjectives.Count);
+		Assert.All(mission.curLevel.objectives, o => Assert.True(o != null));
+		AssertNoException();
 	}
 }

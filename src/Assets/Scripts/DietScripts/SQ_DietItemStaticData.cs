@@ -134,7 +134,7 @@ public class SQ_DietItemStaticData : MonoBehaviour {
 		APPLE.dDiet=3;
 		APPLE.dPickup=0;
 
-		AVOCADO.dName="Alvocado";
+		AVOCADO.dName="Avocado";
 		AVOCADO.dType=3;
 		AVOCADO.dCalories=500;
 		AVOCADO.dDiet=3;
@@ -380,7 +380,7 @@ public class SQ_DietItemStaticData : MonoBehaviour {
 		GUMMYBEAR.dDiet=1;
 		GUMMYBEAR.dPickup=0;
 
-		HAMBURGER.dName="Harburger";
+		HAMBURGER.dName="Hamburger";
 		HAMBURGER.dType=44;
 		HAMBURGER.dCalories=500;
 		HAMBURGER.dDiet=1;
@@ -626,6 +626,7 @@ public class SQ_DietItemStaticData : MonoBehaviour {
 		returnData.dDiet=0;
 		returnData.dPickup=0;
 
+		ObjectiveTypeToNameString(dType);
 		returnData.dName=privateTempData.dName;
 		returnData.dType=privateTempData.dType;
 		returnData.dCalories=privateTempData.dCalories;

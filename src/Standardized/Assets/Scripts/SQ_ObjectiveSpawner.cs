@@ -159,8 +159,8 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 
 
 		int curPoolIndex = 0;
-		bool reusePoolSlot = usePools && spawnedObjectives.Count >= poolSize;
-		if (usePools) 
+		bool reusePoolSlot = usePools && !useIndex && spawnedObjectives.Count >= poolSize;
+		if (usePools && !useIndex) 
 		{
 			//find a slot or make a new one
 			if( spawnedObjectives.Count >= poolSize )
@@ -238,7 +238,7 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 		}
 
 		m_spawnFreqCnt += 1;		//add to count
-		if (m_spawnFreqCnt > spawnFrequency) 
+		if (m_spawnFreqCnt > spawnFrequency || useIndex) 	//a slot given by index is refilled at once
 		{
 			//spawn objective
 			if( !m_singlePrefabMode )
@@ -275,6 +275,7 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 				}
 				else
 				{
+					oldUnit = spawnedObjectives[ spawnedObjectivesIndex ];
 					spawnedObjectives[ spawnedObjectivesIndex ] = curObjComp;
 				}
 
@@ -297,9 +298,9 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 				}
 
 				//add to level list
-				if (usePools) 
+				if (usePools || useIndex) 
 				{
-					if( reusePoolSlot ) 
+					if( reusePoolSlot || useIndex ) 
 					{
 						parentLevel.objectives[ parentLevel.objectives.IndexOf( oldUnit ) ] = curObjComp;
 					}
@@ -403,7 +404,7 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 		//find the last active obejctive
 		if (spawnedObjectives.Count > 1) 
 		{
-			for (int i = spawnedObjectives.Count-2; i > 0; i-- ) 
+			for (int i = spawnedObjectives.Count-2; i >= 0; i-- ) 
 			{			//skip last unit, going in reverse to only find the last active one
 				if (spawnedObjectives [ i ].isActive) 
 				{
@@ -432,11 +433,12 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 			//look for unit that's not active and find replace it
 			if(!spawnedObjectives[i].isActive)
 			{
-				//spawn new unit
-				SpawnUnit( spawnedObjectives[i].transform.position, 0, true, false );
+				//spawn new unit in its slot
+				SQ_Objective oldUnit = spawnedObjectives[i];
+				SpawnUnit( spawnedObjectives[i].transform.position, i, true, true );
 
 				//destroy old unit
-				Destroy( spawnedObjectives[i] );
+				Destroy( oldUnit.gameObject );
 			}
 		}
 	}
@@ -472,11 +474,13 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 
 	public void CleanUpDeadUnits()
 	{
-		for (int i = 0; i < spawnedObjectives.Count; i++) 
+		for (int i = spawnedObjectives.Count - 1; i >= 0; i--) 
 		{
 			if( spawnedObjectives[i].isActive == false )
 			{
-				DestroyImmediate( spawnedObjectives[i] );
+				parentLevel.objectives.Remove( spawnedObjectives[i] );
+				DestroyImmediate( spawnedObjectives[i].gameObject );
+				spawnedObjectives.RemoveAt( i );
 			}
 		}
 	}

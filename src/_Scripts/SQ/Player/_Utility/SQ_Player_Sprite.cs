@@ -297,7 +297,7 @@ public class SQ_Player_Sprite  : SQ_Player
         }
         HandleScale();
 
-		if(speed < moveSpeed)
+		if(speed < moveSpeed && speed < moveSpeed + modSpeed)
 		{
             speed = 0;
         }
@@ -776,7 +776,7 @@ public class SQ_Player_Sprite  : SQ_Player
 
     public void InputJumpBtnDown()
     {
-        if(jumpCount <= maxJumps)
+        if(jumpCount < maxJumps)
         {
             if(hud)
             {
@@ -788,8 +788,8 @@ public class SQ_Player_Sprite  : SQ_Player
             
             SwitchState(SQ_AnimState.JUMP_IN);
             jumpCount++;
+            rb.velocity = GetComponent<Rigidbody>().velocity + Vector3.up * jumpHeight;
         }
-        if(jumpCount <= maxJumps) {rb.velocity = GetComponent<Rigidbody>().velocity + Vector3.up * jumpHeight;}
     }
         
 	public void InputDownBtnDown()
