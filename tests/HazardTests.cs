@@ -125,6 +125,45 @@ public class HazardTests : GameTest
 	}
 
 	[Fact]
+	public void TheStopZoneRemovesTheEnemyItStopsAndAReplayEveryEnemySpawned() {
+		StartMission(4, 2);
+		spawner.poolSize = 3;
+		WaitForEnemy();
+		SQ_Enemy[] es = mission.curLevel.enemiesParent.GetComponentsInChildren<SQ_Enemy>();
+		Assert.Equal(3, es.Length);
+		SQ_Enemy first = es.First(e => e != spawner.enemyUnit);
+		first.transform.position = GameObject.Find("enemyStop").transform.position;
+		Play("wait 0.1");
+		Assert.True(first == null);
+		Assert.Equal(2, es.Count(e => e != null));
+		hud.MoveToCurrentLevel();
+		Play("wait 0.05");
+		Assert.All(es, e => Assert.True(e == null));
+	}
+
+	[Fact]
+	public void ADeadEnemyHurtsNoOneAndAResetOneCanBeHitAgain() {
+		StartMission(4, 2);
+		mission.curLevel.enemyRevealTime = 0;
+		SQ_Enemy dead = SpawnEnemy(SQ_EnemyAIType.STATIONARY, -4f);
+		SQ_Enemy h = SpawnEnemy(SQ_EnemyAIType.HORIZONTAL, 6f);
+		SQ_Enemy v = SpawnEnemy(SQ_EnemyAIType.VERTICAL, 10f);
+		Play("wait 0.1");
+		dead.Kill();
+		// player 1 walks into its body
+		Play("hold C", "wait 1", "release C");
+		Assert.Equal(mission.player1Info.maxHealth, mission.player1Info.health);
+
+		foreach (SQ_Enemy e in new[] { h, v }) {
+			e.Kill();
+			e.Reset();
+			Assert.True(e.GetComponent<Collider>().enabled);
+			Assert.False(e.GetComponent<Rigidbody>().isKinematic);
+		}
+		AssertNoException();
+	}
+
+	[Fact]
 	public void TeleportersMovePlayersAndEnemies() {
 		StartMission(4);
 		SQ_Player_Sprite p1 = P(1);
@@ -182,6 +221,16 @@ public class HazardTests : GameTest
 		x0 = p1.transform.position.x;
 		Play("hold C", "wait 1", "release C");
 		Assert.Equal(x0 + 60 * p1.moveSpeed, p1.transform.position.x, 1);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void APickupItemWithoutAValueTextStarts() {
+		StartMission(4);
+		GameObject go = new GameObject("pickupPlain");
+		go.transform.parent = mission.curLevel.pickupItemsParent.transform;
+		go.AddComponent<SQ_PickupItem>();
+		Play("wait 0.1");
 		AssertNoException();
 	}
 

@@ -372,7 +372,7 @@ public class SQ_Enemy : MonoBehaviour
 	{
 		if( m_ready )
 		{
-			if(other != null)
+			if(other != null && !isDead)
 			{
 				SQ_Player_Sprite player = other.gameObject.GetComponent<SQ_Player_Sprite>();
 					
@@ -565,6 +565,12 @@ public class SQ_Enemy : MonoBehaviour
 				GetComponent<Collider>().enabled = true;
 				break;
 				
+			case SQ_EnemyAIType.HORIZONTAL:
+				GetComponent<Rigidbody>().isKinematic = false;
+				GetComponent<Rigidbody>().useGravity = true;
+				GetComponent<Collider>().enabled = true;
+				break;
+				
 			case SQ_EnemyAIType.HORIZONTAL_LOOP:
 				GetComponent<Rigidbody>().isKinematic = false;
 				GetComponent<Rigidbody>().useGravity = true;
@@ -580,6 +586,12 @@ public class SQ_Enemy : MonoBehaviour
 			case SQ_EnemyAIType.HORIZONTAL_LOOP_PROJECTILE:
 				GetComponent<Rigidbody>().isKinematic = false;
 				GetComponent<Rigidbody>().useGravity = true;
+				GetComponent<Collider>().enabled = true;
+				break;
+				
+			case SQ_EnemyAIType.VERTICAL:
+				GetComponent<Rigidbody>().isKinematic = false;
+				GetComponent<Rigidbody>().useGravity = false;
 				GetComponent<Collider>().enabled = true;
 				break;
 				

@@ -28,7 +28,7 @@ public class SQ_EnemyStop : MonoBehaviour
 				if(!enemyTemp.isDead)
 				{
 					enemyTemp.Kill();
-					enemyTemp.parentSpawner.ResetLastSpawn();
+					enemyTemp.parentSpawner.ResetLastSpawn(enemyTemp);
 				}
 			}
 		}
@@ -48,7 +48,7 @@ public class SQ_EnemyStop : MonoBehaviour
 				if(!enemyTemp.isDead)
 				{
 					enemyTemp.Kill();
-					enemyTemp.parentSpawner.ResetLastSpawn();
+					enemyTemp.parentSpawner.ResetLastSpawn(enemyTemp);
 				}
 			}
 		}

@@ -33,7 +33,7 @@ public class SQ_EnemyTimeSlow : MonoBehaviour
 				if(!enemyTemp.isDead)
 				{
 					enemyTemp.Kill();
-					enemyTemp.parentSpawner.ResetLastSpawn();
+					enemyTemp.parentSpawner.ResetLastSpawn(enemyTemp);
 				}
 			}
 		}
@@ -54,7 +54,7 @@ public class SQ_EnemyTimeSlow : MonoBehaviour
 				if(!enemyTemp.isDead)
 				{
 					enemyTemp.Kill();
-					enemyTemp.parentSpawner.ResetLastSpawn();
+					enemyTemp.parentSpawner.ResetLastSpawn(enemyTemp);
 				}
 			}
 		}

@@ -104,8 +104,11 @@ public class SQ_PickupItem : MonoBehaviour
 
 	public void SetPickupValue()
 	{
-		valueTxtMesh.text = value.ToString ();
-		valueTxtMesh.GetComponent<Renderer>().enabled = true;
+		if (valueTxtMesh != null) 
+		{
+			valueTxtMesh.text = value.ToString ();
+			valueTxtMesh.GetComponent<Renderer>().enabled = true;
+		}
 
 	}
 

@@ -1,10 +1,12 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class SQ_EnemySpawner : MonoBehaviour 
 {
 	public GameObject 				enemySpawnLoc;
 	public GameObject 				enemyPrefab;
 	public SQ_Enemy					enemyUnit;
+	public List<SQ_Enemy>			enemyUnits = new List<SQ_Enemy>();
 	
 	public SQ_Level					parentLevel;
 	
@@ -42,6 +44,7 @@ public class SQ_EnemySpawner : MonoBehaviour
 			enemyUnit 					= enemyTemp.GetComponent<SQ_Enemy>();
 			enemyTemp.transform.parent 	= parentLevel.enemiesParent.transform;
 			alreadySpawned += 1;
+			enemyUnits.Add(enemyUnit);
 			enemyUnit.parentSpawner		= this;
 			
 			enemyUnit.hud				= parentLevel.missionControl.hud;
@@ -52,11 +55,11 @@ public class SQ_EnemySpawner : MonoBehaviour
 
 	
 	//in case you need to destroy parent spawner script...
-	public void ResetLastSpawn()
+	public void ResetLastSpawn(SQ_Enemy enemy)
 	{
-		if(enemyUnit != null)
+		if(enemy != null)
 		{
-			Destroy(enemyUnit.gameObject);
+			Destroy(enemy.gameObject);
 		}
 	}
 
@@ -65,6 +68,15 @@ public class SQ_EnemySpawner : MonoBehaviour
 	public void Reset()
 	{
 		alreadySpawned = 0;
+		
+		for(int i = 0; i < enemyUnits.Count; i++)
+		{
+			if(enemyUnits[i] != null)
+			{
+				Destroy(enemyUnits[i].gameObject);
+			}
+		}
+		enemyUnits.Clear();
 		
 		if(enemyUnit != null)
 		{
