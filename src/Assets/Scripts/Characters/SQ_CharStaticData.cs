@@ -807,7 +807,7 @@ public class SQ_CharStaticData : MonoBehaviour
 			{
 				if(startingRange.y <= availableCharTypes.Count-1)
 				{
-					randomInt = Random.Range((int)startingRange.x, (int)startingRange.y);
+					randomInt = Random.Range((int)startingRange.x, (int)startingRange.y + 1);
 				}
 			}
 			else

@@ -158,13 +158,15 @@ public class SQ_Objective : MonoBehaviour {
             valueTxt    = value.ToString();
             
             // Show score values (value and healthValue):
-            popcornScoreTxt            = valueTxtMesh.gameObject.AddComponent<RMXVFX_PopcornTextMesh>();
-            popcornScoreTxt.lifetime       = 0.4f;
-            popcornScoreTxt.hideParent     = true;
-            popcornScoreTxt.lookAtCam      = false;
-            popcornScoreTxt.Initialize(valueTxtMesh.transform, Camera.main, valueTxt, valueTxtMesh, valueTxtColor, 0.4f);
-            valueTxtMesh.transform.Translate(0, 0, -0.2f);
-            valueTxtMesh.GetComponent<Renderer>().enabled   = true;
+            if(valueTxtMesh != null) {
+                popcornScoreTxt            = valueTxtMesh.gameObject.AddComponent<RMXVFX_PopcornTextMesh>();
+                popcornScoreTxt.lifetime       = 0.4f;
+                popcornScoreTxt.hideParent     = true;
+                popcornScoreTxt.lookAtCam      = false;
+                popcornScoreTxt.Initialize(valueTxtMesh.transform, Camera.main, valueTxt, valueTxtMesh, valueTxtColor, 0.4f);
+                valueTxtMesh.transform.Translate(0, 0, -0.2f);
+                valueTxtMesh.GetComponent<Renderer>().enabled   = true;
+            }
             
             // Deactivate this objective:
             objectiveComplete                               = true;
@@ -205,13 +207,15 @@ public class SQ_Objective : MonoBehaviour {
             valueTxt    = ( (int)(value * 100f) * 0.25f * 0.01f ).ToString();
             
             // Show score values (value and healthValue):
-            popcornScoreTxt            = valueTxtMesh.gameObject.AddComponent<RMXVFX_PopcornTextMesh>();
-            popcornScoreTxt.lifetime       = 0.4f;
-            popcornScoreTxt.hideParent     = true;
-            popcornScoreTxt.lookAtCam      = false;
-            popcornScoreTxt.Initialize(valueTxtMesh.transform, Camera.main, valueTxt, valueTxtMesh, valueTxtColor, 0.4f);
-            valueTxtMesh.transform.Translate(0, 0, 0.2f);
-            valueTxtMesh.GetComponent<Renderer>().enabled   = true;
+            if(valueTxtMesh != null) {
+                popcornScoreTxt            = valueTxtMesh.gameObject.AddComponent<RMXVFX_PopcornTextMesh>();
+                popcornScoreTxt.lifetime       = 0.4f;
+                popcornScoreTxt.hideParent     = true;
+                popcornScoreTxt.lookAtCam      = false;
+                popcornScoreTxt.Initialize(valueTxtMesh.transform, Camera.main, valueTxt, valueTxtMesh, valueTxtColor, 0.4f);
+                valueTxtMesh.transform.Translate(0, 0, 0.2f);
+                valueTxtMesh.GetComponent<Renderer>().enabled   = true;
+            }
             
             if(fx_edible_bad_explode != null) {
                 fx_edible_bad_explode.gameObject.SetActive(true);
@@ -248,13 +252,15 @@ public class SQ_Objective : MonoBehaviour {
             valueTxt    = "0";
             
             // Show score values (value and healthValue):
-            popcornScoreTxt            = valueTxtMesh.gameObject.AddComponent<RMXVFX_PopcornTextMesh>();
-            popcornScoreTxt.lifetime       = 0.4f;
-            popcornScoreTxt.hideParent     = true;
-            popcornScoreTxt.lookAtCam      = false;
-            popcornScoreTxt.Initialize(valueTxtMesh.transform, Camera.main, valueTxt, valueTxtMesh, valueTxtColor, 0.4f);
-            valueTxtMesh.transform.Translate(0, 0, 0.2f);
-            valueTxtMesh.GetComponent<Renderer>().enabled   = true;
+            if(valueTxtMesh != null) {
+                popcornScoreTxt            = valueTxtMesh.gameObject.AddComponent<RMXVFX_PopcornTextMesh>();
+                popcornScoreTxt.lifetime       = 0.4f;
+                popcornScoreTxt.hideParent     = true;
+                popcornScoreTxt.lookAtCam      = false;
+                popcornScoreTxt.Initialize(valueTxtMesh.transform, Camera.main, valueTxt, valueTxtMesh, valueTxtColor, 0.4f);
+                valueTxtMesh.transform.Translate(0, 0, 0.2f);
+                valueTxtMesh.GetComponent<Renderer>().enabled   = true;
+            }
             
             if(fx_edible_deadly_explode != null) {
                 fx_edible_deadly_explode.gameObject.SetActive(true);
@@ -523,7 +529,9 @@ public class SQ_Objective : MonoBehaviour {
         }
         if(bc == null) {
             bc                  = gameObject.GetComponentInChildren<BoxCollider>();
-            bc.isTrigger        = false;
+            if(bc != null) {
+                bc.isTrigger    = false;
+            }
         }
         if(rb == null) {
             rb                  = gameObject.GetComponent<Rigidbody>();
