@@ -6,7 +6,7 @@ public class SQ_EnemySpawner : MonoBehaviour
 	public GameObject 				enemySpawnLoc;
 	public GameObject 				enemyPrefab;
 	public SQ_Enemy					enemyUnit;
-	public List<SQ_Enemy>			enemyUnits = new List<SQ_Enemy>();
+	private List<SQ_Enemy>			enemyUnits = new List<SQ_Enemy>();
 	
 	public SQ_Level					parentLevel;
 	
