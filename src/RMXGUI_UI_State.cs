@@ -34,22 +34,6 @@ public enum RMXGUI_UI_State
 	exitLevel_confirm		// Are you sure you wish to quit?
 }
 
-public enum BELREBEXGamepad_Type
-{
-	XBOX,
-	PS3,
-	PS4,
-	N3DS,
-	NWIIU,
-	SHIELD_REMOTE,
-	SHIELD_GAMEPAD,
-	FIRETV_REMOTE,
-	FIRETV_GAMEPAD,
-	GOOGLETV_GAMEPAD,
-	OUYA,
-	SATURN_OFFBRAND
-}
-
 internal class GuiMarker
 {
 }
