@@ -692,7 +692,7 @@ public class SQ_Enemy : MonoBehaviour
 		{
 			audSrc.clip				= clip;
 			audSrc.Play();	
-			audSrc.pitch 			= (float)impactCnt + Random.Range(-0.5f, 0.5f);
+			audSrc.pitch 			= impactCnt + Random.Range(-0.5f, 0.5f);
 		}
 	}
 

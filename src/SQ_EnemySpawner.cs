@@ -40,7 +40,7 @@ public class SQ_EnemySpawner : MonoBehaviour
 		{
 			Vector3 spawnPos 			= GetRandomSpawnPos(enemySpawnLoc.transform.position);
 			
-			GameObject enemyTemp 		= Instantiate(enemyPrefab, spawnPos, m_playerFacingDir) as GameObject;
+			GameObject enemyTemp 		= Instantiate(enemyPrefab, spawnPos, m_playerFacingDir);
 			enemyUnit 					= enemyTemp.GetComponent<SQ_Enemy>();
 			enemyTemp.transform.parent 	= parentLevel.enemiesParent.transform;
 			alreadySpawned += 1;

@@ -71,7 +71,7 @@ public class SQ_EnemyStaticData : MonoBehaviour {
 		BADGER.dLocation = "South America";
 	}
 
-	public SQ_EnemyData StageTypeToStageData(SQ_EnemyType dType) {
+	public SQ_EnemyData EnemyTypeToEnemyData(SQ_EnemyType dType) {
 		SQ_EnemyData retVal = new SQ_EnemyData();
 		retVal.dName = string.Empty;
 		retVal.dAltName = string.Empty;
@@ -111,7 +111,7 @@ public class SQ_EnemyStaticData : MonoBehaviour {
 		return retVal;
 	}
 	
-	public SQ_EnemyData StageTypeToStageData(int dType) {
+	public SQ_EnemyData EnemyTypeToEnemyData(int dType) {
 		SQ_EnemyData retVal = new SQ_EnemyData();
 		retVal.dName = string.Empty;
 		retVal.dAltName = string.Empty;
@@ -153,7 +153,7 @@ public class SQ_EnemyStaticData : MonoBehaviour {
 
 	// This method takes in an incoming SQ_EnemyType value 
 	// and returns the name of the enemy.
-	public string StageTypeToNameString(SQ_EnemyType dType) {
+	public string EnemyTypeToNameString(SQ_EnemyType dType) {
 		string retVal = string.Empty;
 		
 		switch(dType) {

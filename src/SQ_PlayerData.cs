@@ -122,8 +122,7 @@ public class SQ_PlayerData : MonoBehaviour
 	public void SetDifficulty( BELREBEX_GameDifficulty dif )
 	{
 		//ratio
-		BELREBEX_GameDifficulty curDif = dif;
-		switch (curDif) 
+		switch (dif) 
 		{
 		case BELREBEX_GameDifficulty.VERY_EASY:
 			maxLives = 7.0f;

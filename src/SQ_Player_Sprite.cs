@@ -1607,7 +1607,7 @@ public class SQ_Player_Sprite  : SQ_Player
 			GameObject deathCatGO = null;
 			GameObject deathDogGO = null;
 
-			Quaternion ret = Quaternion.identity;
+			Quaternion rot = Quaternion.identity;
 
 			if(hud==null)
 			{
@@ -1617,7 +1617,7 @@ public class SQ_Player_Sprite  : SQ_Player
 
 			if(hud.fxHolder.fx_plyr_damage_prefab != null)
 			{
-				damageGO = Instantiate(hud.fxHolder.fx_plyr_damage_prefab,spawnPos,ret) as GameObject;
+				damageGO = Instantiate(hud.fxHolder.fx_plyr_damage_prefab,spawnPos,rot);
 				damageGO.transform.parent = this.gameObject.transform;
 				damageGO.transform.localPosition = Vector3.zero;
 				damageGO.transform.Translate(0,0,-0.1f);
@@ -1628,7 +1628,7 @@ public class SQ_Player_Sprite  : SQ_Player
 
 			if(hud.fxHolder.fx_plyr_respawn_prefab != null)
 			{
-				respawnGO = Instantiate(hud.fxHolder.fx_plyr_respawn_prefab,spawnPos,ret) as GameObject;
+				respawnGO = Instantiate(hud.fxHolder.fx_plyr_respawn_prefab,spawnPos,rot);
 				respawnGO.transform.parent = this.gameObject.transform;
 				respawnGO.transform.localPosition = Vector3.zero;
 				respawnGO.transform.Translate(0,0,-0.1f);
@@ -1639,7 +1639,7 @@ public class SQ_Player_Sprite  : SQ_Player
 
 			if(hud.fxHolder.fx_plyr_death_prefab != null)
 			{
-				deathGO = Instantiate(hud.fxHolder.fx_plyr_death_prefab,spawnPos,ret) as GameObject;
+				deathGO = Instantiate(hud.fxHolder.fx_plyr_death_prefab,spawnPos,rot);
 				deathGO.transform.parent = this.gameObject.transform;
 				deathGO.transform.localPosition = Vector3.zero;
 				deathGO.transform.Translate(0,0,-0.1f);
@@ -1650,7 +1650,7 @@ public class SQ_Player_Sprite  : SQ_Player
 
 			if(hud.fxHolder.fx_plyr_death_bird_predator_prefab != null)
 			{
-				deathBirdGO = Instantiate(hud.fxHolder.fx_plyr_death_bird_predator_prefab,spawnPos,ret) as GameObject;
+				deathBirdGO = Instantiate(hud.fxHolder.fx_plyr_death_bird_predator_prefab,spawnPos,rot);
 				deathBirdGO.transform.parent = this.gameObject.transform;
 				deathBirdGO.transform.localPosition = Vector3.zero;
 				deathBirdGO.transform.Translate(0,0,-0.1f);
@@ -1661,7 +1661,7 @@ public class SQ_Player_Sprite  : SQ_Player
 
 			if(hud.fxHolder.fx_plyr_death_cat_predator_prefab != null)
 			{
-				deathCatGO = Instantiate(hud.fxHolder.fx_plyr_death_cat_predator_prefab,spawnPos,ret) as GameObject;
+				deathCatGO = Instantiate(hud.fxHolder.fx_plyr_death_cat_predator_prefab,spawnPos,rot);
 				deathCatGO.transform.parent = this.gameObject.transform;
 				deathCatGO.transform.localPosition = Vector3.zero;
 				deathCatGO.transform.Translate(0,0,-0.1f);
@@ -1672,7 +1672,7 @@ public class SQ_Player_Sprite  : SQ_Player
 
 			if(hud.fxHolder.fx_plyr_death_dog_predator_prefab != null)
 			{
-				deathDogGO = Instantiate(hud.fxHolder.fx_plyr_death_dog_predator_prefab,spawnPos,ret) as GameObject;
+				deathDogGO = Instantiate(hud.fxHolder.fx_plyr_death_dog_predator_prefab,spawnPos,rot);
 				deathDogGO.transform.parent = this.gameObject.transform;
 				deathDogGO.transform.localPosition = Vector3.zero;
 				deathDogGO.transform.Translate(0,0,-0.1f);
