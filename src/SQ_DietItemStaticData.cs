@@ -1243,22 +1243,21 @@ public class SQ_DietItemStaticData : MonoBehaviour {
 	public GameObject ObjectiveTypeToPrefab(SQ_ObjectiveType dType)
 	{
 		GameObject returnPrefab=null;
-		string nullable = ObjectiveTypeToNameString (dType).ToLower();
-		string courseName = "sq_pck_" + nullable + "_pre";
+		string prefabName = "sq_pck_" + ObjectiveTypeToNameString (dType).ToLower() + "_pre";
 
 		for(int i=0; i<availableObjectiveTypes.Count; i++)
 		{
-			string courseFile = objectivePrefabs[i].name;
-			if(courseFile==courseName)
+			string curPrefabName = objectivePrefabs[i].name;
+			if(curPrefabName==prefabName)
 			{
-				Debug.Log("Found "+courseFile);
+				Debug.Log("Found "+curPrefabName);
 				returnPrefab=objectivePrefabs[i];
 				break;
 			}
 		}
 		if(returnPrefab==null) 
 		{
-			Debug.LogError("ERR >>> Could not find prefab for "+courseName+" in "+gameObject.name);
+			Debug.LogError("ERR >>> Could not find prefab for "+prefabName+" in "+gameObject.name);
 		}
 
 		return returnPrefab;

@@ -163,7 +163,7 @@ public class SQ_MissionControl : MonoBehaviour {
 		if( playerInfo.playerPrefab == null )
 			Debug.LogError("ERR >> InstantiatePlayer: playerInfo.playerPrefab is null");
 			
-		playerInfo.playerGO = Instantiate(playerInfo.playerPrefab, spawnLoc, m_playerFacingDir) as GameObject;		
+		playerInfo.playerGO = Instantiate(playerInfo.playerPrefab, spawnLoc, m_playerFacingDir);		
 		playerInfo.playerInput = playerInfo.playerGO.GetComponent<SQ_Player_Sprite>();
 		playerInfo.playerInput.playerID = playerInfo.playerID;
 		playerInfo.playerInput.isPlayer = !playerInfo.isAI;
@@ -349,7 +349,7 @@ public class SQ_MissionControl : MonoBehaviour {
 		// instance a new one
 		else
 		{
-			GameObject newLevelGO = (GameObject) GameObject.Instantiate(levelPrefabs[levelIndex] );
+			GameObject newLevelGO = GameObject.Instantiate(levelPrefabs[levelIndex] );
 	 		newLevelGO.SetActive(true);
 			SQ_Level newLevel = newLevelGO.GetComponent<SQ_Level>();
 			

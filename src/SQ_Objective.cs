@@ -128,7 +128,7 @@ public class SQ_Objective : MonoBehaviour {
         if(audSrc != null && audFXClip != null) {
             audSrc.clip     = audFXClip;
             audSrc.Play();
-            audSrc.pitch    = 1f + ((float)impactCnt * 0.1f);
+            audSrc.pitch    = 1f + (impactCnt * 0.1f);
         }
     }
     
@@ -138,7 +138,7 @@ public class SQ_Objective : MonoBehaviour {
         if(audSrc != null && audFXClip != null) {
             audSrc.clip     = audFXClip;
             audSrc.Play();
-            audSrc.pitch    = 1f + ((float)impactCnt * 0.1f);
+            audSrc.pitch    = 1f + (impactCnt * 0.1f);
         }
     }
     
@@ -338,7 +338,7 @@ public class SQ_Objective : MonoBehaviour {
         
         // Value text:
         if(valueTxtPre != null) {
-            valueTxtGO                  = Instantiate(valueTxtPre, startPos, startRot) as GameObject;
+            valueTxtGO                  = Instantiate(valueTxtPre, startPos, startRot);
             if(valueTxtGO != null) {
                 valueTxtGO.transform.parent = gameObject.transform;
                 valueTxtGO.transform.localPosition = Vector3.zero;
@@ -350,7 +350,7 @@ public class SQ_Objective : MonoBehaviour {
         
         // Damage FX:
         if(damageFXPre != null) {
-            damageFXGO                  = Instantiate(damageFXPre, startPos, startRot) as GameObject;
+            damageFXGO                  = Instantiate(damageFXPre, startPos, startRot);
             if(damageFXGO != null) {
                 damageFXGO.transform.parent = gameObject.transform;
                 damageFXGO.transform.localPosition = Vector3.zero;
@@ -363,7 +363,7 @@ public class SQ_Objective : MonoBehaviour {
         
         // Edible Good Explode FX:
         if(edibleGoodExplodeFXPre != null) {
-            edibleGoodExplodeFXGO                       = Instantiate(edibleGoodExplodeFXPre, startPos, startRot) as GameObject;
+            edibleGoodExplodeFXGO                       = Instantiate(edibleGoodExplodeFXPre, startPos, startRot);
             if(edibleGoodExplodeFXGO != null) {
                 edibleGoodExplodeFXGO.name                   = "edibleGoodFX_" + edibleGoodExplodeFXGO.name;
                 edibleGoodExplodeFXGO.transform.parent       = gameObject.transform;                
@@ -376,7 +376,7 @@ public class SQ_Objective : MonoBehaviour {
         
         // Edible Bad Explode FX:
         if(edibleBadExplodeFXPre != null) {
-            edibleBadExplodeFXGO                       = Instantiate(edibleBadExplodeFXPre, startPos, startRot) as GameObject;
+            edibleBadExplodeFXGO                       = Instantiate(edibleBadExplodeFXPre, startPos, startRot);
             if(edibleBadExplodeFXGO != null) {
                 edibleBadExplodeFXGO.name            = "edibleBadFX_" + edibleBadExplodeFXGO.name;
                 edibleBadExplodeFXGO.transform.parent= gameObject.transform;                
@@ -389,7 +389,7 @@ public class SQ_Objective : MonoBehaviour {
         
         // Edible Deadly Explode FX:
         if(edibleDeadlyExplodeFXPre != null) {
-            edibleDeadlyExplodeFXGO                       = Instantiate(edibleDeadlyExplodeFXPre, startPos, startRot) as GameObject;
+            edibleDeadlyExplodeFXGO                       = Instantiate(edibleDeadlyExplodeFXPre, startPos, startRot);
             if(edibleDeadlyExplodeFXGO != null) {
                 edibleDeadlyExplodeFXGO.name            = "edibleDeadlyFX_" + edibleDeadlyExplodeFXGO.name;
                 edibleDeadlyExplodeFXGO.transform.parent= gameObject.transform;                
@@ -402,22 +402,22 @@ public class SQ_Objective : MonoBehaviour {
         
         // Explode FX:
         if(dietType == default(SQ_DietType) && explodeFXPre != null) {
-            explodeFXGO                 = Instantiate(explodeFXPre, startPos, startRot) as GameObject;
+            explodeFXGO                 = Instantiate(explodeFXPre, startPos, startRot);
         }
         if(dietType == SQ_DietType.OMNIVORE && omnivoreExplodeFXPre != null) {
-            explodeFXGO                 = Instantiate(omnivoreExplodeFXPre, startPos, startRot) as GameObject;
+            explodeFXGO                 = Instantiate(omnivoreExplodeFXPre, startPos, startRot);
         }
         if(dietType == SQ_DietType.CARNIVORE && carnivoreExplodeFXPre != null) {
-            explodeFXGO                 = Instantiate(carnivoreExplodeFXPre, startPos, startRot) as GameObject;
+            explodeFXGO                 = Instantiate(carnivoreExplodeFXPre, startPos, startRot);
         }
         if(dietType == SQ_DietType.HERBIVORE && herbivoreExplodeFXPre != null) {
-            explodeFXGO                 = Instantiate(herbivoreExplodeFXPre, startPos, startRot) as GameObject;
+            explodeFXGO                 = Instantiate(herbivoreExplodeFXPre, startPos, startRot);
         }
         if(dietType == SQ_DietType.INSECTIVORE && insectivoreExplodeFXPre != null) {
-            explodeFXGO                 = Instantiate(insectivoreExplodeFXPre, startPos, startRot) as GameObject;
+            explodeFXGO                 = Instantiate(insectivoreExplodeFXPre, startPos, startRot);
         }
         if(dietType == SQ_DietType.DEADLY && edibleDeadlyExplodeFXPre != null) {
-            explodeFXGO                 = Instantiate(edibleDeadlyExplodeFXPre, startPos, startRot) as GameObject;
+            explodeFXGO                 = Instantiate(edibleDeadlyExplodeFXPre, startPos, startRot);
         }
         
         if(explodeFXGO != null) {
@@ -464,7 +464,6 @@ public class SQ_Objective : MonoBehaviour {
         ParticleSystem[] myParts    = gameObject.GetComponentsInChildren<ParticleSystem>();
         
         if(everything){
-            // I have manually replaced lists, used for-loops because they're simpler and faster
             for(iter = 0; iter < myParts.Length; iter++) {
                 myParts[iter].Stop();
             }

@@ -256,7 +256,7 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 				}
 			}
 
-			theUnit = Instantiate( unitPrefab, spawnerPos, m_playerFacingDir ) as GameObject;
+			theUnit = Instantiate( unitPrefab, spawnerPos, m_playerFacingDir );
 			if( theUnit != null )
 			{
 				//add to main list
@@ -364,13 +364,10 @@ public class SQ_ObjectiveSpawner : MonoBehaviour
 		{
 			if( spawnedObjectives[i].isActive == false )
 			{
-				Vector3 tempPos1 = spawnedObjectives[i].transform.position;
-				if( tempPos1.x > nearestUnitPos.x )
+				if( spawnedObjectives[i].transform.position.x > nearestUnitPos.x )
 				{
-					Vector3 tempPos2 = spawnedObjectives[i].transform.position;
-					tempPos.x = tempPos2.x;
-					Vector3 tempPos3 = spawnedObjectives[i].transform.position;
-					tempPos.y = tempPos3.y;
+					tempPos.x = spawnedObjectives[i].transform.position.x;
+					tempPos.y = spawnedObjectives[i].transform.position.y;
 					tempPos.z = spawnedObjectives[i].transform.position.z;
 					
 					DestroyImmediate( spawnedObjectives[i].gameObject );
