@@ -74,7 +74,7 @@ public class SQ_AchievementManager : MonoBehaviour {
 			// Texture
 			if(achievement.iconTexture != null){
 				uiIconRndr.enabled = true;
-				uiIconMat.mainTexture = achievement.iconTexture as Texture;
+				uiIconMat.mainTexture = achievement.iconTexture;
 			} else {
 				uiIconRndr.enabled = false;
 				uiIconMat.mainTexture = defaultTexture;

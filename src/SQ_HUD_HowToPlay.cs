@@ -202,8 +202,7 @@ public class SQ_HUD_HowToPlay : MonoBehaviour
 
     public void SwitchControlMode(RMXGUI_ControlMode newMode)
     {
-        RMXGUI_ControlMode useNewMode = newMode;
-        switch (useNewMode)
+        switch (newMode)
         {
             case RMXGUI_ControlMode.TOUCH:
 

@@ -200,7 +200,7 @@ public class SQ_HUD_OnScreenVFX : MonoBehaviour
 			
 			if (camUI3D != null)
 			{
-				camHalfRes = camUI3D.gameObject.AddComponent<BELREBEX_SCRNFX_Half>() as BELREBEX_SCRNFX_Half;
+				camHalfRes = camUI3D.gameObject.AddComponent<BELREBEX_SCRNFX_Half>();
 			}
 		}
 	}
@@ -236,7 +236,7 @@ public class SQ_HUD_OnScreenVFX : MonoBehaviour
 			
 			if (camUI3D != null)
 			{
-				camTVBendFX = camUI3D.gameObject.AddComponent<BELREBEX_SCRNFX_Bend>() as BELREBEX_SCRNFX_Bend;
+				camTVBendFX = camUI3D.gameObject.AddComponent<BELREBEX_SCRNFX_Bend>();
 			}
 		}
 	}
@@ -305,7 +305,7 @@ public class SQ_HUD_OnScreenVFX : MonoBehaviour
 	{
 		if (uiVideoOverlay == null)
 		{
-			uiVideoOverlay = Instantiate(videoOverlayPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			uiVideoOverlay = Instantiate(videoOverlayPrefab, Vector3.zero, Quaternion.identity);
 			uiVideoOverlay.transform.parent = hud.transform;
 			uiVideoOverlay.layer			= hud.layerUI3D;
 			

@@ -769,8 +769,8 @@ public class SQ_HUD_Options : MonoBehaviour {
 			hud.achievementManager.PlayAchievementType(SQ_AchievementType.TURN_UP_THE_2612);
 		}
 		
-		antiAliasVal = Mathf.Clamp((int)antiAliasVal, 0, 4);
-		newPos = uiSliderPositions[(int)antiAliasVal].transform.position;
+		antiAliasVal = Mathf.Clamp(antiAliasVal, 0, 4);
+		newPos = uiSliderPositions[antiAliasVal].transform.position;
 		newPos.y = uiAntiAliasSliderMarker.transform.position.y;
 		newPos.z = uiAntiAliasSliderMarker.transform.position.z;
 		uiAntiAliasSliderMarker.transform.position = newPos;
