@@ -50,13 +50,10 @@ public class RMXGUIValueBar : MonoBehaviour {
 
 	public void SetToPercent( float zeroToOne ) {
 		Vector3 position = base.transform.position;
-		string format = "000";
-		float num = zeroToOne * 100f;
-		this.valueTextMsh.text = num.ToString(format);
+		this.valueTextMsh.text = (zeroToOne * 100f).ToString("000");
 		if (this.horizontal) 
 		{
-			Vector3 position2 = this.uiStartPole.transform.position;
-			position.x = position2.x + this.uiTrackDist * zeroToOne;
+			position.x = this.uiStartPole.transform.position.x + this.uiTrackDist * zeroToOne;
 		}
 		if (!this.horizontal) 
 		{
@@ -71,16 +68,14 @@ public class RMXGUIValueBar : MonoBehaviour {
 		{
 			if (this.horizontal) 
 			{
-				Vector3 position = base.transform.position;
-				if (position.x < this.uiStartPole.transform.position.x) 
+				if (base.transform.position.x < this.uiStartPole.transform.position.x) 
 				{
 					Debug.Log(base.transform.position.x + " < " + this.uiStartPole.transform.position.x + "sta");
 					this.pos = this.uiStartPole.transform.position;
 					this.pos.x = this.uiStartPole.transform.position.x;
 					base.transform.position = this.pos;
 				}
-				Vector3 position2 = base.transform.position;
-				if (position2.x > this.uiFinishPole.transform.position.x) 
+				if (base.transform.position.x > this.uiFinishPole.transform.position.x) 
 				{
 					Debug.Log(base.transform.position.x + " > " + this.uiFinishPole.transform.position.x + "fin");
 					this.pos = this.uiFinishPole.transform.position;
@@ -138,8 +133,7 @@ public class RMXGUIValueBar : MonoBehaviour {
 
 	public void OnTriggerStay( Collider other ) {
 		if (other != null) {
-			RMXGUIValueBar component = other.GetComponent<RMXGUIValueBar>();
-			if (component != null) {
+			if (other.GetComponent<RMXGUIValueBar>() != null) {
 				this.triggerWithBar = false;
 			}
 			else {
