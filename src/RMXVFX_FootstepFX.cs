@@ -58,7 +58,7 @@ public class RMXVFX_FootstepFX : MonoBehaviour
 
 			if(fxGO!=null)
 			{
-				footStepFX = Instantiate(fxGO) as GameObject;
+				footStepFX = Instantiate(fxGO);
 				footStepFX.transform.parent = transform;
 				footStepFX.transform.localPosition = Vector3.zero;
 				fx_footStep = footStepFX.GetComponent<ParticleSystem>();

@@ -107,7 +107,6 @@ public class RMXVFX_PartAnimator : MonoBehaviour
 	//CONTROLS
 	public void LoadSequenceFromName(string seqName)
 	{
-		Vector2 curSeq = Vector2.zero;
 		int seqIndex = 0;
 		if (animNames.Contains(seqName) == true)
 		{

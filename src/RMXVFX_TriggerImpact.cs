@@ -60,7 +60,7 @@ public class RMXVFX_TriggerImpact : MonoBehaviour {
 		{
 			audSrc.clip = audFXClip;
 			audSrc.Play();
-			audSrc.pitch = 1.0f + ((float)impactCnt * 0.1f);
+			audSrc.pitch = 1.0f + (impactCnt * 0.1f);
 		}
 	}
 	
