@@ -14,7 +14,7 @@ public class RMXVFX_2DChildrenLookAtCam : MonoBehaviour
 	void Awake (){
 		m_mainCam = Camera.main;
 		
-		voidTrans = GameObject.CreatePrimitive(PrimitiveType.Cube) as GameObject; 
+		voidTrans = GameObject.CreatePrimitive(PrimitiveType.Cube); 
         voidTrans.name = "_void_transform";
 		voidTrans.GetComponent<Renderer>().enabled = false;
 		voidTrans.SetActive(false);

@@ -135,11 +135,9 @@ public class RMXVFX_Atlas : MonoBehaviour
 	}
 
 	public void LoadSequenceFromName(string seqName){
-		Vector2 sequence = Vector2.zero;
 		int seqIndex = SequenceNameToIndex(seqName);
         m_loop = animSequencesLoop[seqIndex];
-		sequence = animSequences[seqIndex];
-		LoadSequence( sequence );
+		LoadSequence( animSequences[seqIndex] );
 	}
 
 	public void LoadSequenceFromIndex( int seqIndex ){

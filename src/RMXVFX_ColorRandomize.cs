@@ -6,7 +6,7 @@ public class RMXVFX_ColorRandomize : MonoBehaviour {
 	
 	public Color currentColor = Color.gray;
 	private Color startColor = Color.gray;
-    public Vector4 currentColorVec = (Vector4)Color.gray;
+    public Vector4 currentColorVec = Color.gray;
 	
 	public bool isAdditiveShader = true;
 	private string shaderColorName = "_TintColor";

@@ -75,7 +75,7 @@ public class SQ_StoreScreenshotCapture : MonoBehaviour {
 		if(Input.GetKeyDown(screenshotAndroidKey)) { CaptureScreenshot("sqrl", 0, 0, "Android"); }
 	}
 	
-	void CaptureScreenshot(string dinoNameStr, int width_res=0, 
+	void CaptureScreenshot(string shotNameStr, int width_res=0, 
 	                       int height_res=0, 
 	                       string dir = "") {
 		string path = string.Empty;
@@ -93,8 +93,7 @@ public class SQ_StoreScreenshotCapture : MonoBehaviour {
 		
 		if(useCurrentScreenRes) {
 			if(width_res == 0) {
-				Resolution curRes = Screen.currentResolution;
-				width_res = curRes.width;
+				width_res = Screen.currentResolution.width;
 			}
 			
 			if(height_res == 0) {
@@ -123,36 +122,36 @@ public class SQ_StoreScreenshotCapture : MonoBehaviour {
 		path = dir + string.Empty + 
 			aspectWStr + "/";
 		
-		name1 = timeStampStr+"_"+dinoNameStr+"_Cam1_"+width_res.ToString()+"x"+height_res.ToString();
+		name1 = timeStampStr+"_"+shotNameStr+"_Cam1_"+width_res.ToString()+"x"+height_res.ToString();
 		
 		if(capture2Cam != null) {
 			path2 = dir + string.Empty + 
 				aspectWStr + "/";
 			
-			name2 = timeStampStr+"_"+dinoNameStr+"_Cam2_"+width_res.ToString()+"x"+height_res.ToString();
+			name2 = timeStampStr+"_"+shotNameStr+"_Cam2_"+width_res.ToString()+"x"+height_res.ToString();
 		}
 		if(capture3Cam != null) {
 			path3 = dir + string.Empty + 
 				aspectWStr + "/";
 			
-			name3 = timeStampStr+"_"+dinoNameStr+"_Cam3_"+width_res.ToString()+"x"+height_res.ToString();
+			name3 = timeStampStr+"_"+shotNameStr+"_Cam3_"+width_res.ToString()+"x"+height_res.ToString();
 		}
 		if(capture4Cam != null) {
 			path4 = dir + string.Empty + 
 				aspectWStr + "/";
 			
-			name4 = timeStampStr+"_"+dinoNameStr+"_Cam4_"+width_res.ToString()+"x"+height_res.ToString();
+			name4 = timeStampStr+"_"+shotNameStr+"_Cam4_"+width_res.ToString()+"x"+height_res.ToString();
 		}
 		
 		pathUI = dir + string.Empty + 
 			aspectWStr + "/";
 		
-		nameUI = timeStampStr+"_"+dinoNameStr+"_ui_"+width_res.ToString()+"x"+height_res.ToString();
+		nameUI = timeStampStr+"_"+shotNameStr+"_ui_"+width_res.ToString()+"x"+height_res.ToString();
 		
 		pathUI3D = dir + string.Empty +
 			aspectWStr + "/";
 		
-		nameUI3D = timeStampStr+"_"+dinoNameStr+"_ui3D_"+width_res.ToString()+"x"+height_res.ToString();
+		nameUI3D = timeStampStr+"_"+shotNameStr+"_ui3D_"+width_res.ToString()+"x"+height_res.ToString();
 		
 		Debug.Log("< Taking icon for "+name1+" in "+path);
 		string root = Application.persistentDataPath + "/";
