@@ -593,14 +593,14 @@ public class SQ_HUD_CharSelect : MonoBehaviour
 
         for (int i = 0; i < GPActiveIndex.Length; i++)
         {
-            int iii = i;
-            if (iii < tempJoyNames.Count)
+            int joyIndex = i;
+            if (joyIndex < tempJoyNames.Count)
             {
-                iii = (int)tempJoyIndex[i];
+                joyIndex = (int)tempJoyIndex[i];
                 GPStates[i] = true;
                 SetPlayerAI(i + 1, false);
-                GPActiveIndex[i] = iii;
-                ReassignGamepadPrefixToPlayer(iii + 1, i + 1);
+                GPActiveIndex[i] = joyIndex;
+                ReassignGamepadPrefixToPlayer(joyIndex + 1, i + 1);
             }
             else
             {
@@ -772,7 +772,7 @@ public class SQ_HUD_CharSelect : MonoBehaviour
         GameObject uiTemp = hud.charData.CharTypeToPrefab(player1_charType);
         if (uiTemp != null)
         {
-            uiPlayer1CharPrefab = Instantiate(uiTemp, Vector3.zero, Quaternion.identity) as GameObject;
+            uiPlayer1CharPrefab = Instantiate(uiTemp, Vector3.zero, Quaternion.identity);
         }
         else
         {
@@ -869,7 +869,7 @@ public class SQ_HUD_CharSelect : MonoBehaviour
         GameObject uiTemp = hud.charData.CharTypeToPrefab(player2_charType);
         if (uiTemp != null)
         {
-            uiPlayer2CharPrefab = Instantiate(uiTemp, Vector3.zero, Quaternion.identity) as GameObject;
+            uiPlayer2CharPrefab = Instantiate(uiTemp, Vector3.zero, Quaternion.identity);
         }
         else
         {
@@ -966,7 +966,7 @@ public class SQ_HUD_CharSelect : MonoBehaviour
         GameObject uiTemp = hud.charData.CharTypeToPrefab(player3_charType);
         if (uiTemp != null)
         {
-            uiPlayer3CharPrefab = Instantiate(uiTemp, Vector3.zero, Quaternion.identity) as GameObject;
+            uiPlayer3CharPrefab = Instantiate(uiTemp, Vector3.zero, Quaternion.identity);
         }
         else
         {
@@ -1064,7 +1064,7 @@ public class SQ_HUD_CharSelect : MonoBehaviour
         GameObject uiTemp = hud.charData.CharTypeToPrefab(player4_charType);
         if (uiTemp != null)
         {
-            uiPlayer4CharPrefab = Instantiate(uiTemp, Vector3.zero, Quaternion.identity) as GameObject;
+            uiPlayer4CharPrefab = Instantiate(uiTemp, Vector3.zero, Quaternion.identity);
         }
         else
         {

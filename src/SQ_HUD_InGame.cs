@@ -338,10 +338,10 @@ public class SQ_HUD_InGame : MonoBehaviour
         uiP3IconHolder.sharedMesh = FindMesh(SQ_Emote.NORMAL, hud.missionControl.player3Info.playerType);
         uiP4IconHolder.sharedMesh = FindMesh(SQ_Emote.NORMAL, hud.missionControl.player4Info.playerType);
 
-        Renderer player1HealthBarRndr = uiP1IconHolder.GetComponent<Renderer>();
-        Renderer player2HealthBarRndr = uiP2IconHolder.GetComponent<Renderer>();
-        Renderer player3HealthBarRndr = uiP3IconHolder.GetComponent<Renderer>();
-        Renderer player4HealthBarRndr = uiP4IconHolder.GetComponent<Renderer>();
+        Renderer player1IconRndr = uiP1IconHolder.GetComponent<Renderer>();
+        Renderer player2IconRndr = uiP2IconHolder.GetComponent<Renderer>();
+        Renderer player3IconRndr = uiP3IconHolder.GetComponent<Renderer>();
+        Renderer player4IconRndr = uiP4IconHolder.GetComponent<Renderer>();
 
         uiP1IconHolder.GetComponent<Renderer>().material = iconMat;
         uiP2IconHolder.GetComponent<Renderer>().material = iconMat;

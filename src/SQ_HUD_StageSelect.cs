@@ -291,11 +291,10 @@ public class SQ_HUD_StageSelect : MonoBehaviour{
 			for (int i = 0; i < uiStageButtons.Length; i++) {
 				if(uiStageButtons[i].buttonState == RMXGUIButtonStates.Down && uiStageButtons[i].lockState != RMXGUIButtonStates.Disabled){
 					uiStageButtons[i].SetBtnUp(false,RMXGUIButtonStates.Up);
-					int curCheckIIndex = i;
 					ShowStageSelPreview(uiStageButtons[i].infoInt);
 					SetStageSelLevelName(uiStageButtons[i].infoInt);
 					UncheckAllIcons();
-					uiStageCheckIcons[curCheckIIndex].mesh = checkedMesh;
+					uiStageCheckIcons[i].mesh = checkedMesh;
 					hud.sndManager.PlayUISound(hud.sndManager.uiBtnDownSelect);
 				}
 			}
@@ -307,8 +306,7 @@ public class SQ_HUD_StageSelect : MonoBehaviour{
 	public void UncheckAllIcons(){
 
 		for (int i = 0; i < uiStageButtons.Length; i++) {
-			int curCheckIIndex = i;
-			uiStageCheckIcons[curCheckIIndex].mesh = uncheckedMesh;
+			uiStageCheckIcons[i].mesh = uncheckedMesh;
 		}
 		
 	}
@@ -338,7 +336,7 @@ public class SQ_HUD_StageSelect : MonoBehaviour{
 		
 		Destroy(uiLevelPrevPrefab);
 		if(stageId < hud.missionControl.levelPrefabs.Count){
-			uiLevelPrevPrefab = (GameObject)Instantiate(hud.missionControl.levelPrefabs[stageId]);
+			uiLevelPrevPrefab = Instantiate(hud.missionControl.levelPrefabs[stageId]);
 			uiLevelPrevPrefab.SetActive(true);
 			SQ_Level curLevel = uiLevelPrevPrefab.GetComponent<SQ_Level>();
 			if(curLevel != null){
